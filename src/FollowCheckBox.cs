@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 关注按钮扩展
+/// </summary>
+public class FollowCheckBox : CheckBoxButton
+{
+
+}

@@ -1,0 +1,14 @@
+using UGUIExt;
+using UnityEngine;
+using Libs.Core;
+using Libs.Utils;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Libs.EventDispatcher;
+
+/// <summary>
+/// Empty component that holds no state or behaviour.
+/// </summary>
+public class InputSlider : MonoBehaviour
+{
+}

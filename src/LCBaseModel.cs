@@ -1,0 +1,8 @@
+using Libs.Core;
+
+/// <summary>
+/// Base model
+/// </summary>
+public class LCBaseModel
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no members; construction does nothing.
+/// </summary>
+public class iOSDataProvider
+{
+    public iOSDataProvider()
+    {
+    }
+}
