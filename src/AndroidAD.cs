@@ -1,4 +1,3 @@
-using BestHTTP.Authentication;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

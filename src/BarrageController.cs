@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Libs.Utils;
 using System.Collections;
-using Global.Data.Vo;
-using Global.UIFramework;
-using Global.Tools;
-using Global.Managers;
 using UnityEngine;
 
 public class BarrageController

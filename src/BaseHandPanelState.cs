@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VELTATIA.Message;
 
 /// <summary>
 /// Base for the hand panel states; SetParam caches the two panels, so it must run before any enter

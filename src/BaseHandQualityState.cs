@@ -1,5 +1,3 @@
-using VellaVel.Trans;
-using VellaVel.Extend;
 using UnityEngine;
 
 /// <summary>

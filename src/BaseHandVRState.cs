@@ -1,5 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
 
 /// <summary>
 /// Base for the view-control states; SetParam caches the hand, video and info bar panels that the

@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VellaVel.Extend;
 
 /// <summary>
 /// Base for the comment writing states; SetParam must run before enter to set both panels.

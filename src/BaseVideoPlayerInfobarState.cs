@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using HTC.UnityPlugin.Multimedia;
 
 /// <summary>
 /// Base for the playback control-bar states. It only caches the three panels; subclasses must call

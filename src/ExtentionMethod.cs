@@ -10,14 +10,14 @@ using UnityEngine.UI;
 /// </summary>
 public static class ExtentionMethod
 {
-    public static void EMSetActive(this GameObject go, bool isActive)
+    public static void EMSetActive(this GameObject go, bool state)
     {
-        if (go.activeSelf == isActive)
+        if (go.activeSelf == state)
         {
             return;
         }
 
-        go.SetActive(isActive);
+        go.SetActive(state);
     }
 
     public static void EMSetEnable(this Behaviour behaviour, bool isEnabled)

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 关注按钮扩展
 /// </summary>
-public class FollowCheckBox : CheckBoxButton
+public class FollowCheckBox : LCBaseCheckBox
 {
 
 }

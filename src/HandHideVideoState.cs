@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VellaVel.Extend;
 using DG.Tweening;
 
 /// <summary>

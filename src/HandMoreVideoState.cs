@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using VellaVel.Trans;
-using VellaVel.Extend;
 using DG.Tweening;
 using Libs.Utils;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VellaVel.Extend;
 
 /// <summary>
 /// Shows the panorama loading indicator and hides the hand VR back control.

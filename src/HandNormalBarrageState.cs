@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VellaVel.Extend;
 
 /// <summary>
 /// Hides the comment input box.

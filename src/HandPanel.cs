@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Google.ProtocolBuffers;
-using htctest;
 using Libs.Utils;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -10,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
-using Total.ADManager;
 
 
 public class HandPanel : BasePanel
@@ -908,7 +905,7 @@ public class HandPanel : BasePanel
 
     public IEnumerator ShowHandBarrage(BarrageVO barrageVO)
     {
-        var barrageObj = SingletonManager<LCPoolManager>.Instance.GetPool<BarrageItemPool>(PoolType.BarrageItem).GetObject();
+        var barrageObj = SingletonManager<LCPoolManager>.Instance.GetPool<BarrageItemPool>(LCPoolManager.PoolType.BarrageItem).GetObject();
         SingletonManager<LCPoolManager>.Instance.SetObject(barrageObj, BarrageContainer, false);
         barrageObj.GetComponent<Transform>().localScale = new Vector3(1, 1, 1);
         barrageObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
@@ -930,7 +927,7 @@ public class HandPanel : BasePanel
 
         barrageObj.GetComponent<BarrageItem>().animatorCanvasGroup.DOFade(0, 1);
         yield return new WaitForSeconds(1);
-        SingletonManager<LCPoolManager>.Instance.GetPool<BarrageItemPool>(PoolType.BarrageItem).ReturnObject(barrageObj);
+        SingletonManager<LCPoolManager>.Instance.GetPool<BarrageItemPool>(LCPoolManager.PoolType.BarrageItem).ReturnObject(barrageObj);
     }
 
     public void ClearAllVideoBarrage()
@@ -943,6 +940,6 @@ public class HandPanel : BasePanel
             allBarrage.Add(BarrageContainer.GetChild(i).gameObject);
 
         foreach (var barrage in allBarrage)
-            SingletonManager<LCPoolManager>.Instance.GetPool<BarrageItemPool>(PoolType.BarrageItem).ReturnObject(barrage);
+            SingletonManager<LCPoolManager>.Instance.GetPool<BarrageItemPool>(LCPoolManager.PoolType.BarrageItem).ReturnObject(barrage);
     }
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
-using VellaVel.Trans;
 using DG.Tweening;
-using VellaVel.Extend;
 
 /// <summary>
 /// Shows the info bar and the hide-UI button; exit reverses both.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VellaVel.Extend;
 
 /// <summary>
 /// The quality list is closed and only the quality button is shown.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
-using VellaVel.Extend;
 
 /// <summary>
 /// The quality list is open and the hide button replaces the quality button.

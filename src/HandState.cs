@@ -1,5 +1,4 @@
 using UnityEngine;
-using VellaVel.Trans;
 
 /// <summary>
 /// Touch-drag viewing: horizontal drag turns the panorama, vertical drag tilts the camera.
@@ -39,8 +38,8 @@ public class HandState: BaseHandVRState {
         }
 
 		// Drag rotation is skipped while the input field is being dragged, the input slider is in
-		// use, or the hand panel layer is in Start.
-		if (Input.touches.Length > 0 && !handPanel.inputField.isDragInputField && HandPanelLayer.Instance.GetState () != HandPanelEnum.Start && !handPanel.isEnterInputSlider) {
+		// use, or the hand panel layer has no state yet (None).
+		if (Input.touches.Length > 0 && !handPanel.inputField.isDragInputField && HandPanelLayer.Instance.GetState () != HandPanelStateEnum.None && !handPanel.isEnterInputSlider) {
 			if (Input.touches[0].phase == TouchPhase.Moved) {
 				currentPosition = Input.touches [0].position;
 				deltaPosition = currentPosition - lastPosition;

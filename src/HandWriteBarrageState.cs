@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using VellaVel.Trans;
-using VellaVel.Extend;
 using DG.Tweening;
 
 /// <summary>

@@ -4,7 +4,6 @@ using Libs.Core;
 using Libs.Utils;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Libs.EventDispatcher;
 
 /// <summary>
 /// Empty component that holds no state or behaviour.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UGUIExt;
 using Libs.Core;
-using UnityEngine.Networking;
-using NetMsg;
 
 /// <summary>
 /// Guarantees GetComponent in Awake finds the controller.

@@ -48,7 +48,7 @@ public class LCChatRoom : MonoBehaviour
         timerCount = 0;
         if (chatType == ChatType.UserChat)
         {
-            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatItemPool>(PoolType.ChatItem).GetObject();
+            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatItemPool>(LCPoolManager.PoolType.ChatItem).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(chatItem, ChatRoom.transform);
             SingletonManager<LCPoolManager>.Instance.SetRect(chatItem, new Vector3(0, 0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0),
                 new Vector2(0, 0));
@@ -64,7 +64,7 @@ public class LCChatRoom : MonoBehaviour
         }
         else if (chatType == ChatType.AnchorChat)
         {
-            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatAnchorItemPool>(PoolType.ChatAnchorItem).GetObject();
+            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatAnchorItemPool>(LCPoolManager.PoolType.ChatAnchorItem).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(chatItem, ChatRoom.transform);
             SingletonManager<LCPoolManager>.Instance.SetRect(chatItem, new Vector3(0, 0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0),
                 new Vector2(0, 0));
@@ -99,7 +99,7 @@ public class LCChatRoom : MonoBehaviour
                 return;
             }
 
-            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatGiftItemPool>(PoolType.ChatGiftItem).GetObject();
+            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatGiftItemPool>(LCPoolManager.PoolType.ChatGiftItem).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(chatItem, ChatRoom.transform);
             SingletonManager<LCPoolManager>.Instance.SetRect(chatItem, new Vector3(0, 0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0),
                new Vector2(0, 0));
@@ -115,7 +115,7 @@ public class LCChatRoom : MonoBehaviour
         }
         else if (chatType == ChatType.RoomNotice)
         {
-            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatRoomNoticePool>(PoolType.ChatRoomNotice).GetObject();
+            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatRoomNoticePool>(LCPoolManager.PoolType.ChatRoomNotice).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(chatItem, ChatRoom.transform);
             SingletonManager<LCPoolManager>.Instance.SetRect(chatItem, new Vector3(0, 0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0),
                 new Vector2(0, 0));
@@ -128,7 +128,7 @@ public class LCChatRoom : MonoBehaviour
         }
         else if (chatType == ChatType.SystemNotice)
         {
-            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatSystemNoticePool>(PoolType.ChatSystemNotice).GetObject();
+            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatSystemNoticePool>(LCPoolManager.PoolType.ChatSystemNotice).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(chatItem, ChatRoom.transform);
             SingletonManager<LCPoolManager>.Instance.SetRect(chatItem, new Vector3(0, 0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0),
                 new Vector2(0, 0));
@@ -141,7 +141,7 @@ public class LCChatRoom : MonoBehaviour
         }
         else if (chatType == ChatType.UserGuardChat)
         {
-            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatGuardItemPool>(PoolType.ChatGuardItem).GetObject();
+            GameObject chatItem = SingletonManager<LCPoolManager>.Instance.GetPool<ChatGuardItemPool>(LCPoolManager.PoolType.ChatGuardItem).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(chatItem, ChatRoom.transform);
             SingletonManager<LCPoolManager>.Instance.SetRect(chatItem, new Vector3(0, 0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0),
                new Vector2(0, 0));
@@ -197,22 +197,22 @@ public class LCChatRoom : MonoBehaviour
         switch (chatTypeList[0])
         {
             case ChatType.UserChat:
-                SingletonManager<LCPoolManager>.Instance.GetPool<ChatItemPool>(PoolType.ChatItem).ReturnObject(chatList[0]);
+                SingletonManager<LCPoolManager>.Instance.GetPool<ChatItemPool>(LCPoolManager.PoolType.ChatItem).ReturnObject(chatList[0]);
                 break;
             case ChatType.AnchorChat:
-                SingletonManager<LCPoolManager>.Instance.GetPool<ChatAnchorItemPool>(PoolType.ChatAnchorItem).ReturnObject(chatList[0]);
+                SingletonManager<LCPoolManager>.Instance.GetPool<ChatAnchorItemPool>(LCPoolManager.PoolType.ChatAnchorItem).ReturnObject(chatList[0]);
                 break;
             case ChatType.GiftInfo:
-                SingletonManager<LCPoolManager>.Instance.GetPool<ChatGiftItemPool>(PoolType.ChatGiftItem).ReturnObject(chatList[0]);
+                SingletonManager<LCPoolManager>.Instance.GetPool<ChatGiftItemPool>(LCPoolManager.PoolType.ChatGiftItem).ReturnObject(chatList[0]);
                 break;
             case ChatType.RoomNotice:
-                SingletonManager<LCPoolManager>.Instance.GetPool<ChatRoomNoticePool>(PoolType.ChatRoomNotice).ReturnObject(chatList[0]);
+                SingletonManager<LCPoolManager>.Instance.GetPool<ChatRoomNoticePool>(LCPoolManager.PoolType.ChatRoomNotice).ReturnObject(chatList[0]);
                 break;
             case ChatType.SystemNotice:
-                SingletonManager<LCPoolManager>.Instance.GetPool<ChatSystemNoticePool>(PoolType.ChatSystemNotice).ReturnObject(chatList[0]);
+                SingletonManager<LCPoolManager>.Instance.GetPool<ChatSystemNoticePool>(LCPoolManager.PoolType.ChatSystemNotice).ReturnObject(chatList[0]);
                 break;
             case ChatType.UserGuardChat:
-                SingletonManager<LCPoolManager>.Instance.GetPool<ChatGuardItemPool>(PoolType.ChatGuardItem).ReturnObject(chatList[0]);
+                SingletonManager<LCPoolManager>.Instance.GetPool<ChatGuardItemPool>(LCPoolManager.PoolType.ChatGuardItem).ReturnObject(chatList[0]);
                 break;
         }
         if (chatTypeList.Count != 0)

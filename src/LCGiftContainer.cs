@@ -48,7 +48,7 @@ public class LCGiftContainer : LCBaseContainer
     {
         foreach (GameObject item in itemList)
         {
-            SingletonManager<LCPoolManager>.Instance.GetPool<GiftItemPool>(PoolType.GiftItem).ReturnObject(item);
+            SingletonManager<LCPoolManager>.Instance.GetPool<GiftItemPool>(LCPoolManager.PoolType.GiftItem).ReturnObject(item);
         }
         itemList.Clear();
     }

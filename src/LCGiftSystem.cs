@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using EVTAREL.Livecast;
 
 /// <summary>
 /// Queues incoming gift announcements and shows a limited number at a time, and forwards gift picks
@@ -111,7 +110,7 @@ public class LCGiftSystem : MonoBehaviour
 	/// </summary>
 	IEnumerator giftNoticeTween(GiftNoticeVO giftNoticeVO) {
 		//获取
-		GameObject giftNotice = SingletonManager<LCPoolManager>.Instance.GetPool<GiftNoticePool>(PoolType.GiftNotice).GetObject();
+		GameObject giftNotice = SingletonManager<LCPoolManager>.Instance.GetPool<GiftNoticePool>(LCPoolManager.PoolType.GiftNotice).GetObject();
 		SingletonManager<LCPoolManager>.Instance.SetObject(giftNotice, giftNoticePanel.transform, false);
 		SingletonManager<LCPoolManager>.Instance.SetRect(giftNotice, new Vector3(0,0,0), 
 			new Vector2(0,0), new Vector2(0,0), new Vector2(0,0), new Vector2(0, 0));
@@ -167,7 +166,7 @@ public class LCGiftSystem : MonoBehaviour
         // the same time, the oldest is usually the one finishing.
         if (giftNoticeList.Count != 0)
         {
-            SingletonManager<LCPoolManager>.Instance.GetPool<GiftNoticePool>(PoolType.GiftNotice).ReturnObject(giftNoticeList[0]);
+            SingletonManager<LCPoolManager>.Instance.GetPool<GiftNoticePool>(LCPoolManager.PoolType.GiftNotice).ReturnObject(giftNoticeList[0]);
             giftNoticeList.RemoveAt(0);
         }       
     }
@@ -178,7 +177,7 @@ public class LCGiftSystem : MonoBehaviour
 	public void Clear()
 	{
 		foreach (GameObject go in giftNoticeList) {
-			SingletonManager<LCPoolManager>.Instance.GetPool<GiftNoticePool>(PoolType.GiftNotice).ReturnObject(go);
+			SingletonManager<LCPoolManager>.Instance.GetPool<GiftNoticePool>(LCPoolManager.PoolType.GiftNotice).ReturnObject(go);
 		}
 		giftNoticeList.Clear();
 

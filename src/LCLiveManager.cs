@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using EVTAREL.Livecast;
 
 public class LCLiveManager : SingletonManager<LCLiveManager>
 {

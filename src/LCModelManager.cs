@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EVTAREL.Livecast;
 
 public class LCModelManager : SingletonManager<LCModelManager> {
 	private Dictionary<LCModelType, LCBaseModel> modelDic = new Dictionary<LCModelType, LCBaseModel>();

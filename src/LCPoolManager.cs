@@ -7,6 +7,26 @@ using UnityEngine;
 /// </summary>
 public class LCPoolManager : SingletonManager<LCPoolManager>
 {
+    public enum PoolType
+    {
+        ChatItem,
+        ChatAnchorItem,
+        ChatGiftItem,
+        ChatRoomNotice,
+        ChatSystemNotice,
+        ChatContainer,
+        ChatGuardItem,
+        ShortMessageItem,
+        GiftItem,
+        GiftNotice,
+        GiftContainer,
+        RankItem,
+        RankContainer,
+        BarrageItem,
+        VideoBarrageItem,
+        MoreVideoItem
+    }
+
     /// <summary>
     /// Each prefab field is handed to the pool of the matching PoolType in Start, so a field left
     /// empty gives its pool a null Prefab.

@@ -16,7 +16,7 @@ public class LCShortMessageContainer : LCBaseContainer
         ResetContainer();
         foreach (object text in shortMessageList)
         {
-            GameObject item = SingletonManager<LCPoolManager>.Instance.GetPool<shortMessageItemPool>(PoolType.ShortMessageItem).GetObject();
+            GameObject item = SingletonManager<LCPoolManager>.Instance.GetPool<shortMessageItemPool>(LCPoolManager.PoolType.ShortMessageItem).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(item, transform);
             // Anchors each button to the top edge, stretched across the full width.
             SingletonManager<LCPoolManager>.Instance.SetRect(item, new Vector3(0, 0, 0), new Vector2(1f, 1f), new Vector2(0f, 1f), new Vector2(0, 0),
@@ -32,7 +32,7 @@ public class LCShortMessageContainer : LCBaseContainer
     {
         foreach (GameObject item in shortMessageItemList)
         {
-            SingletonManager<LCPoolManager>.Instance.GetPool<shortMessageItemPool>(PoolType.ShortMessageItem).ReturnObject(item);
+            SingletonManager<LCPoolManager>.Instance.GetPool<shortMessageItemPool>(LCPoolManager.PoolType.ShortMessageItem).ReturnObject(item);
         }
         shortMessageItemList.Clear();
     }

@@ -1,3 +1,4 @@
+using Libs.Utils;
 using UGUIExt;
 using UnityEngine;
 using UnityEngine.UI;

@@ -119,7 +119,7 @@ public class ListPagePanel : BasePanel
     {
         // Exit also tells the server channel to reset user-data validity and hides the list
         // advertisement.
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageChannel.SERVER, MessageEvent.RESET_USER_DATA_VALID, null);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, VideoListEvent.RESET_USER_DATA_VALID, null);
         SingletonManager<UIManager>.Instance.isShowCursor = false;
         listMenuGrid.selectedIndex = -1;
         SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentADEnvironment.hideListAD();
@@ -178,12 +178,12 @@ public class ListPagePanel : BasePanel
 
     private void AddMessage()
     {
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageChannel.SERVER).Add(MessageEvent.SET_VIDEO_LIST,this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add(VideoListEvent.SET_VIDEO_LIST,this);
     }
 
     private void RemoveMessage()
     {
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageChannel.SERVER).Remove(MessageEvent.SET_VIDEO_LIST,this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove(VideoListEvent.SET_VIDEO_LIST,this);
     }
 
     public override void Execute(string eventCode, object message)
@@ -192,7 +192,7 @@ public class ListPagePanel : BasePanel
   
         switch (eventCode)
         {
-            case MessageEvent.SET_VIDEO_LIST:
+            case VideoListEvent.SET_VIDEO_LIST:
                 VideoListPageResponseValueObject vo = message as VideoListPageResponseValueObject;
                 // Assumes the message is a VideoListPageResponseValueObject. Any other type makes
                 // vo null and throws on vo.data.
@@ -232,26 +232,26 @@ public class ListPagePanel : BasePanel
         VideoListPageRequestValueObject vo = new VideoListPageRequestValueObject();
         vo.searchClass = classId;
         vo.searchPage = searchPage;
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageChannel.SERVER, MessageEvent.GET_VIDEO_LIST, vo);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, VideoListEvent.GET_VIDEO_LIST, vo);
 
     }
 
     private void __onNetworkChange(VELTATIAManager.NetworkState networkState)
     {
      
-        // Unknown, NoNetwork and Data all show the same browser notice. Only Data and Wifi request
+        // Unknown, NoNetwork and Data all show the same network notice. Only Data and Wifi request
         // the current page again.
         switch (networkState)
         {
             case VELTATIAManager.NetworkState.Unknown:
-                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(NoticeType.HAND_OR_VR_TO_BROWSER);
+                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(0);
                
                 break;
             case VELTATIAManager.NetworkState.NoNetwork:
-                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(NoticeType.HAND_OR_VR_TO_BROWSER);
+                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(0);
                 break;
             case VELTATIAManager.NetworkState.Data:
-                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(NoticeType.HAND_OR_VR_TO_BROWSER);
+                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(0);
                 // The class id is empty here, so the reload may not keep the category chosen from
                 // the menu.
                 SendVideoListRequestMessage(string.Empty,ViewCurrentPage);

@@ -24,7 +24,7 @@ public class MainManager : SingletonManager<MainManager>
     void Start()
     {
         SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentADEnvironment.InitAD();
-        SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.COMMAND_INIT, null);
+        SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCCommandMessage.COMMAND_INIT, null);
         SingletonManager<PanelManager>.Instance.ShowPanel(PanelType.MainPgePanel, false);
         
         

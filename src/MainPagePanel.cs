@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Libs.Core;
 using System.Text.RegularExpressions;
 using UnityEngine.UI;
-using htmARManager;
 using Libs.Utils;
 using UGUIExt;
 
@@ -121,7 +120,7 @@ public class MainPagePanel : BasePanel
             panoramaImg.listener += __openPanoramaPagePanel;
 
             InitSelectedDataGrid();
-            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.MANAGE, "INIT_MAIN_PAGE_USER_MENU", null);
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_MAIN_PAGE_USER_MENU", null);
         }
 
         // The network handler is added on every entry and removed in ExitFunc, so enter and exit
@@ -202,7 +201,7 @@ public class MainPagePanel : BasePanel
             panoramaImg.listener += __openPanoramaPagePanel;
                         
             InitSelectedDataGrid();
-            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.MANAGE, "INIT_MAIN_PAGE_USER_MENU", null);            
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_MAIN_PAGE_USER_MENU", null);            
         }
 
         AddEvent();
@@ -281,17 +280,17 @@ public class MainPagePanel : BasePanel
     {
         // Observers are registered on entry and removed on exit, so replies that arrive while the
         // panel is hidden are not handled here.
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageProto.MANAGE).Add("INIT_MAIN_PAGE_USER_MENU_COMPLETE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("INIT_MAIN_PAGE_USER_MENU_COMPLETE", this);
         
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageProto.MANAGE).Add("INIT_VIDEO_REQUEST_COMPLETE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageProto.MANAGE).Add("SET_SELECT_VIDEO_LIST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("INIT_VIDEO_REQUEST_COMPLETE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("SET_SELECT_VIDEO_LIST", this);
     }
 
     void RemoveMessage()
     {
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageProto.MANAGE).Remove("INIT_MAIN_PAGE_USER_MENU_COMPLETE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageProto.MANAGE).Remove("INIT_VIDEO_REQUEST_COMPLETE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageProto.MANAGE).Remove("SET_SELECT_VIDEO_LIST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("INIT_MAIN_PAGE_USER_MENU_COMPLETE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("INIT_VIDEO_REQUEST_COMPLETE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("SET_SELECT_VIDEO_LIST", this);
     }
 
     public override void Execute(string eventCode, object message)
@@ -336,7 +335,7 @@ public class MainPagePanel : BasePanel
 
         // This requests a login-info refresh, and the UserGlobal values are read straight after.
         // Whether they are updated in time depends on how the dispatch is handled.
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.SERVICE, "GET_LOGIN_INFO", null);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.USER, "GET_LOGIN_INFO", null);
         if (UserGlobal.USER_LOGIN)
         {            
             string userName = UserGlobal.USER_NICKNAME;
@@ -377,7 +376,7 @@ public class MainPagePanel : BasePanel
         {
             return;
         }
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.MANAGE, "GET_SELECT_VIDEO_LIST", null);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "GET_SELECT_VIDEO_LIST", null);
     }
 
     void SetSelectData(List<SelectVO> selectData)
@@ -447,7 +446,7 @@ public class MainPagePanel : BasePanel
         // Opens the catalogue on its first menu entry. The list panel itself is shown when
         // INIT_VIDEO_REQUEST_COMPLETE arrives, in OpenListPagePanel.
         listPagePanel.lastSelectIndex = 0;
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.MANAGE, "INIT_VIDEO_REQUEST", VideoRequestEnum.ThreeDVideo);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_VIDEO_REQUEST", VideoRequestEnum.ThreeDVideo);
     }
     void __openPanoramaPagePanel()
     {
@@ -458,7 +457,7 @@ public class MainPagePanel : BasePanel
             item.spriteState.rolloverSprite = focus;
         }
         listPagePanel.lastSelectIndex = 0;
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.MANAGE, "INIT_VIDEO_REQUEST", VideoRequestEnum.PanoVideo);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_VIDEO_REQUEST", VideoRequestEnum.PanoVideo);
     }
  
     void __onUserPanelSelectionChanged(DataGrid grid, int oldIndex, int newIndex, bool isProgrammatic)
@@ -477,7 +476,7 @@ public class MainPagePanel : BasePanel
             UserDataGrid.selectedIndex = -1;
             // The user-menu index becomes the starting menu entry on the list page.
             listPagePanel.lastSelectIndex = newIndex;
-            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageProto.MANAGE, "INIT_VIDEO_REQUEST", VideoRequestEnum.UserVideo);
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_VIDEO_REQUEST", VideoRequestEnum.UserVideo);
         }
     }
     void __onSeletedPanelSelectionChanged(DataGrid grid, int oldIndex, int newIndex, bool isProgrammatic)
@@ -501,13 +500,13 @@ public class MainPagePanel : BasePanel
         switch (networkState)
         {
             case VELTATIAManager.NetworkState.Unknown:
-                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(NoticePanel.Status.NETWORK);
+                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(0);
                 break;
             case VELTATIAManager.NetworkState.NoNetwork:
-                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(NoticePanel.Status.NETWORK);
+                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(0);
                 break;
             case VELTATIAManager.NetworkState.Data:
-                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(NoticePanel.Status.NETWORK);
+                SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(0);
                 RefreshLoginView();
                 GetSelectedData();
                 break;

@@ -19,7 +19,7 @@ public class MoreVideonContainer : MonoBehaviour
         {
             // Pooled objects may keep the position, rotation and scale of their last use, so all
             // three are reset after reparenting.
-            GameObject obj = SingletonManager<LCPoolManager>.Instance.GetPool<MoreVideoItemPool>(PoolType.MoreVideoItem).GetObject();
+            GameObject obj = SingletonManager<LCPoolManager>.Instance.GetPool<MoreVideoItemPool>(LCPoolManager.PoolType.MoreVideoItem).GetObject();
             SingletonManager<LCPoolManager>.Instance.SetObject(obj, base.transform, false);
 
             obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 0, 0);
@@ -41,7 +41,7 @@ public class MoreVideonContainer : MonoBehaviour
     {
         foreach (GameObject obj in moreVideoItemList)
         {
-            SingletonManager<LCPoolManager>.Instance.GetPool<MoreVideoItemPool>(PoolType.MoreVideoItem).ReturnObject(obj);
+            SingletonManager<LCPoolManager>.Instance.GetPool<MoreVideoItemPool>(LCPoolManager.PoolType.MoreVideoItem).ReturnObject(obj);
         }
         moreVideoItemList.Clear();
     }

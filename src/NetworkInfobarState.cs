@@ -1,15 +1,5 @@
-using Assets.Scripts.Control;
-using Assets.Scripts.Event;
-using Assets.Scripts.Notification;
-using Assets.Scripts.Notification.NotifyBody;
-using Assets.Scripts.Story;
-using Assets.Scripts.Tools;
-using Assets.Scripts.Tools.FlashPlayer.SubtitlesManager;
 using DG.Tweening;
-using HTCUnityPlugin.VivePointer.Scripts;
-using Libs.Mediator;
 using Libs.Utils;
-using MediaPlayerAVPro;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -87,7 +87,7 @@ public partial class NoticePanel : BasePanel {
 
 		// In 360 video or a locked display, the notice follows the head only while pitch is 0 or
 		// more; otherwise it sits in the main canvas facing the head's current rotation.
-		if (videoPanel.gameObject.activeSelf && ((VideoTypeInfobarLayer.Instance.GetState() == VideoTypeEnum.Video360 || DisplayInfobarLayer.Instance.GetState() == DisplayEnum.Lock))) {
+		if (videoPanel.gameObject.activeSelf && ((VideoTypeInfobarLayer.Instance.GetState() == VideoTypeInfobarEnum.Pano || DisplayInfobarLayer.Instance.GetState() == DisplayEnum.Lock))) {
 			if (GvrHead.pitchAngle >= 0) {
 				transform.SetParent(videoPanel.headCanvas);
 				// With yLerp at -250 this gives y = (-250 + 180) * 0.002 = -0.14, placing the

@@ -91,7 +91,7 @@ public class PanoVideoRequest : BaseVideoRequest
         videoListPageResponseVO.data = currentClientPageData;
         videoListPageResponseVO.currentPage = videoListModule.CurrentClientPage;
         videoListPageResponseVO.totalPage = videoListModule.TotalClientPage;
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageType.Common, "SET_VIDEO_LIST", videoListPageResponseVO);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_VIDEO_LIST", videoListPageResponseVO);
     }
 
     private void InitMenuOverList()

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using EVTAREL.Livecast;
 
 public class RankContainer : LCBaseContainer {
 	private List<GameObject> itemList = new List<GameObject>();
@@ -16,7 +15,7 @@ public class RankContainer : LCBaseContainer {
 		ResetContainer();
 
 		foreach (RankUserVO vo in rankList) {
-				GameObject go = SingletonManager<LCPoolManager>.Instance.GetPool<RankItemPool>(PoolType.RankItem).GetObject();
+				GameObject go = SingletonManager<LCPoolManager>.Instance.GetPool<RankItemPool>(LCPoolManager.PoolType.RankItem).GetObject();
 				SingletonManager<LCPoolManager>.Instance.SetObject(go, transform, false);
 				SingletonManager<LCPoolManager>.Instance.SetRect(go, new Vector3(0, 0, 0), 
 					new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0));
@@ -38,7 +37,7 @@ public class RankContainer : LCBaseContainer {
 	{
 		foreach (GameObject go in itemList)
 		{
-			SingletonManager<LCPoolManager>.Instance.GetPool<RankItemPool>(PoolType.RankItem).ReturnObject(go);
+			SingletonManager<LCPoolManager>.Instance.GetPool<RankItemPool>(LCPoolManager.PoolType.RankItem).ReturnObject(go);
 		}
 		itemList.Clear();
 	}

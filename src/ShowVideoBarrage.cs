@@ -25,7 +25,7 @@ public class ShowVideoBarrage : BaseVideoBarrage
     /// </summary>
     public override void BarrageBreathe()
     {
-        if (HandVRLayer.Instance.GetState() == HandVRState.HandState)
+        if (HandVRLayer.Instance.GetState() == HandVREnum.Hand)
         {
             handPanel.BarrageContainerCanvasGroup.alpha = 1;
             videoInfobarPanel.barrageCanvasCanvasGroup.alpha = 0;

@@ -78,7 +78,7 @@ public class ThreeDVideoRequest : BaseVideoRequest
         pageResponse.data = videoList;
         pageResponse.currentPage = module.CurrentClientPage;
         pageResponse.totalPage = module.TotalClientPage;
-        MessageCenter.Instance.Dispatch(CmdEnum.VIEW_EVENT, "SET_VIDEO_LIST", pageResponse);
+        MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_VIDEO_LIST", pageResponse);
     }
 
     private void InitMenu3DList()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARVRFunctionSet;
 
 /// <summary>
 /// Plain play mode: both eyes see the whole frame through the scaled images. It re-lists

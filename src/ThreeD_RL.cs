@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARVRFunctionSet;
 
 /// <summary>
 /// Side-by-side 3D mode, shown through the unscaled image pair.

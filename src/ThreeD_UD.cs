@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARVRFunctionSet;
 
 /// <summary>
 /// Over-under 3D mode, shown through the unscaled image pair.

@@ -64,7 +64,7 @@ public class UserVideoRequest : BaseVideoRequest
             pageResponse.data = data;
             pageResponse.currentPage = module.CurrentClientPage;
             pageResponse.totalPage = module.TotalClientPage;
-            MessageCenter.Instance.Dispatch(CmdEnum.VIEW_EVENT, "SET_VIDEO_LIST", pageResponse);
+            MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_VIDEO_LIST", pageResponse);
             return;
         }
 
@@ -92,7 +92,7 @@ public class UserVideoRequest : BaseVideoRequest
         pageResponse2.data = newData;
         pageResponse2.currentPage = module.CurrentClientPage;
         pageResponse2.totalPage = module.TotalClientPage;
-        MessageCenter.Instance.Dispatch(CmdEnum.VIEW_EVENT, "SET_VIDEO_LIST", pageResponse2);
+        MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_VIDEO_LIST", pageResponse2);
     }
 
     private void InitMenuUserList()

@@ -211,7 +211,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
             Debug.Log(chatVO.nickName);
             chatVO.comment = dataArray[3];
             Debug.Log(chatVO.comment);
-            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.COMMAND_GET_COMMENT, chatVO);
+            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCCommandMessage.COMMAND_GET_COMMENT, chatVO);
         }
     }
 
@@ -269,7 +269,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
 
     private void LoginStatedidChange(string message)
     {
-        SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.COMMAND_LOGINSTATE_CHANGE, message);
+        SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCCommandMessage.COMMAND_LOGINSTATE_CHANGE, message);
     }
 
     /// <summary>
@@ -279,7 +279,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
     private void MemberLeaveFromLiveRoom(string message)
     {
         Debug.Log("用户离开房间");
-        SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.COMMAND_MEMBER_LEAVE, null);
+        SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCCommandMessage.COMMAND_MEMBER_LEAVE, null);
     }
 
     /// <summary>
@@ -318,11 +318,11 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
         {
             // Confirms the switch to nextRoomVO, which must be set before the app reports the join
             // result.
-            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.VIEW_CHANGE_ROOM_CALLBACK_SUCCESS, nextRoomVO);
+            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCViewMessage.VIEW_CHANGE_ROOM_CALLBACK_SUCCESS, nextRoomVO);
         }
         else
         {
-            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.VIEW_CHANGE_ROOM_CALLBACK_FAIL, null);
+            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCViewMessage.VIEW_CHANGE_ROOM_CALLBACK_FAIL, null);
         }
 
     }
@@ -660,7 +660,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
             // Convert.ToInt32 throws on non-numeric stat or mode, and this method has no catch.
             vo.stat = System.Convert.ToInt32(live.anchorStat);
             vo.mode = System.Convert.ToInt32(live.anchorMode);
-            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(CommandType.COMMAND_START_PLAY_LIVE_CAST, vo);
+            SingletonManager<LCMessageCenter>.Instance.LCSendMessage(LCCommandMessage.COMMAND_START_PLAY_LIVE_CAST, vo);
         }
     }
 

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using System.Text;
 using UGUIExt;
 using System.Collections.Generic;
-using Google.ProtocolBuffers;
 
 public class VideoInfobarPanel : BasePanel
 {
@@ -178,7 +177,7 @@ public class VideoInfobarPanel : BasePanel
 
     public Slider timeSlider;
     public Slider inputSlider;
-    public VideoTriggerController inputSliderTrigger;
+    public TriggerController inputSliderTrigger;
 
     public Text currentTimeText;
     public Text inputTimeText;
@@ -1360,7 +1359,7 @@ public class VideoInfobarPanel : BasePanel
     #region 弹幕
     public IEnumerator ShowVideoBarrageCoroutine(BarrageVO barrageVO)
     {
-        GameObject barrageObj = SingletonManager<LCPoolManager>.Instance.GetPool<VideoBarrageItemPool>(PoolType.VideoBarrageItem).GetObject();
+        GameObject barrageObj = SingletonManager<LCPoolManager>.Instance.GetPool<VideoBarrageItemPool>(LCPoolManager.PoolType.VideoBarrageItem).GetObject();
 
         SingletonManager<LCPoolManager>.Instance.SetObject(barrageObj, barrageCanvas.transform, false);
         barrageObj.transform.localScale = new Vector3(1, 1, 1);
@@ -1383,7 +1382,7 @@ public class VideoInfobarPanel : BasePanel
         // one-second wait after it matches the DOFade duration, so an item is not reused mid-fade.
         barrageObj.GetComponent<CanvasGroup>().DOFade(0, 1);
         yield return new WaitForSeconds(1);
-        SingletonManager<LCPoolManager>.Instance.GetPool<VideoBarrageItemPool>(PoolType.VideoBarrageItem).ReturnObject(barrageObj);
+        SingletonManager<LCPoolManager>.Instance.GetPool<VideoBarrageItemPool>(LCPoolManager.PoolType.VideoBarrageItem).ReturnObject(barrageObj);
 
     }
 
@@ -1401,7 +1400,7 @@ public class VideoInfobarPanel : BasePanel
 
         foreach (var item in barrageObjList)
         {
-            SingletonManager<LCPoolManager>.Instance.GetPool<VideoBarrageItemPool>(PoolType.VideoBarrageItem).ReturnObject(item);
+            SingletonManager<LCPoolManager>.Instance.GetPool<VideoBarrageItemPool>(LCPoolManager.PoolType.VideoBarrageItem).ReturnObject(item);
         }
     }
     #endregion

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJson;
 
 /// <summary>
 /// Central store for video list state: the active request strategy, the category being browsed,
@@ -142,23 +141,23 @@ public class VideoListModule : VeltaTiaBusinessModule
     public override void OnBusinessAdd()
     {
         base.OnBusinessAdd();
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Add("INIT_MAIN_PAGE_USER_MENU", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Add("INIT_VIDEO_REQUEST", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Add("GET_SELECT_VIDEO_LIST", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Add("GET_VIDEO_LIST", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Add("RESET_CACHED_PAGE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Add("RESET_USER_DATA_VALID", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("INIT_MAIN_PAGE_USER_MENU", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("INIT_VIDEO_REQUEST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("GET_SELECT_VIDEO_LIST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("GET_VIDEO_LIST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("RESET_CACHED_PAGE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("RESET_USER_DATA_VALID", this);
     }
 
     public override void OnBusinessRemove()
     {
         base.OnBusinessRemove();
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Remove("INIT_MAIN_PAGE_USER_MENU", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Remove("INIT_VIDEO_REQUEST", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Remove("GET_SELECT_VIDEO_LIST", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Remove("GET_VIDEO_LIST", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Remove("RESET_CACHED_PAGE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(MessageType.Common).Remove("RESET_USER_DATA_VALID", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("INIT_MAIN_PAGE_USER_MENU", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("INIT_VIDEO_REQUEST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("GET_SELECT_VIDEO_LIST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("GET_VIDEO_LIST", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("RESET_CACHED_PAGE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_LIST).Remove("RESET_USER_DATA_VALID", this);
     }
 
     public override void Execute(string eventCode, object message)
@@ -197,7 +196,7 @@ public class VideoListModule : VeltaTiaBusinessModule
     private void InitMainPageUserMenu()
     {
         List<ListMenuVo> listMenu = videoRequestDic[VideoRequestEnum.UserVideo].ListMenu;
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageType.Common, "INIT_MAIN_PAGE_USER_MENU_COMPLETE", listMenu);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_MAIN_PAGE_USER_MENU_COMPLETE", listMenu);
     }
 
     private void InitVideoRequest(VideoRequestEnum videoRequestEnum)
@@ -211,7 +210,7 @@ public class VideoListModule : VeltaTiaBusinessModule
             isUserVideo = CurrentVideoRequest.IsUserVideo
         };
 
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageType.Common, "INIT_VIDEO_REQUEST_COMPLETE", videoListMenuVo);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "INIT_VIDEO_REQUEST_COMPLETE", videoListMenuVo);
     }
 
     private void GetSelectVideoList()
@@ -221,7 +220,7 @@ public class VideoListModule : VeltaTiaBusinessModule
         if (SelectData.Count != 0)
         {
             SingletonManager<VELTATIAManager>.Instance.canGetSelectedData = true;
-            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(MessageType.Common, "SET_SELECT_VIDEO_LIST", SelectData);
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_SELECT_VIDEO_LIST", SelectData);
         }
         else
         {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using weltaRex;
-using Google.ProtocolBuffers;
 
 public class VideoManager : SingletonManager<VideoManager>
 {
@@ -658,7 +657,7 @@ public class VideoManager : SingletonManager<VideoManager>
         // request calls back into Play(url).
         if (string.IsNullOrEmpty(currentVideoUrl) || currentVideoUrl == "error")
         {
-            if (HandVRLayer.Instance.GetState() == DeviceState.Hand)
+            if (HandVRLayer.Instance.GetState() == HandVREnum.Hand)
             {
                 HandRequestPlay(this.videoVO);
             }

@@ -3,20 +3,14 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 using System;
 using System.Collections.Generic;
-using LCSDK;
 using Libs.Core;
 
 using Libs.Utils;
-using Google.ProtocolBuffers;
-using Holoville.VELTATIAPlayer.VELTATIAPlayer;
-using Libs.Protocol.Consumer;
-using Libs.Net.Service;
 
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine.Rendering;
 
-using com.htc.vr.extension;
 using weltaRex;
 
 /// <summary>

@@ -116,11 +116,11 @@ public class VideoPlayModule : VeltaTiaBusinessModule
 			}
 
 			//SetVideoType
-			MessageCenter.Instance.Dispatch(CmdEnum.BUSINESS_EVENT, VideoPlayEvent.SET_VIDEO_TYPE, videoType);
+			MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.SET_VIDEO_TYPE, videoType);
 		}
 		
 		//SetVideoViewMode
-		MessageCenter.Instance.Dispatch(CmdEnum.BUSINESS_EVENT, VideoPlayEvent.SET_VIDEO_PLAY_MODE, this.videoPlayMode);
+		MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.SET_VIDEO_PLAY_MODE, this.videoPlayMode);
 	}
 	
 	private void CaculateOriginalVideoRatio()
@@ -159,7 +159,7 @@ public class VideoPlayModule : VeltaTiaBusinessModule
 			ratio = new Vector2(960, 540 * videoRatio / screenRatio);
 		}
 
-		MessageCenter.Instance.Dispatch(CmdEnum.BUSINESS_EVENT, VideoPlayEvent.SET_ORIGINAL_RATIO, ratio);
+		MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.SET_ORIGINAL_RATIO, ratio);
 	}
 
 	private void CaculateBarrageQueue()
@@ -324,7 +324,7 @@ public class VideoPlayModule : VeltaTiaBusinessModule
 		}
 		
 		//SetVideoType
-		MessageCenter.Instance.Dispatch(CmdEnum.BUSINESS_EVENT, VideoPlayEvent.SET_VIDEO_TYPE, videoType);
+		MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.SET_VIDEO_TYPE, videoType);
 	}
 	
 	void SetVideoSource()
@@ -345,7 +345,7 @@ public class VideoPlayModule : VeltaTiaBusinessModule
 			break;
 		}
 		
-		MessageCenter.Instance.Dispatch(CmdEnum.BUSINESS_EVENT, VideoPlayEvent.SET_VIDEO_SOURCE, tempVideoSource);
+		MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.SET_VIDEO_SOURCE, tempVideoSource);
 	}
 
 	private void ReloadAndClipBarrageQueue(VideoVo videoVO, long time)
@@ -364,7 +364,7 @@ public class VideoPlayModule : VeltaTiaBusinessModule
 		this.SetVideoTypeAndCacheVideoPlayMode();
 		// The on-screen comments and the pending queue are both cleared so nothing from the last
 		// video shows.
-		MessageCenter.Instance.Dispatch(CmdEnum.BUSINESS_EVENT, VideoPlayEvent.CLEAN_VIEW_BARRAGE, null);
+		MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.CLEAN_VIEW_BARRAGE, null);
 		BarrageController.Instance.ClearBarrageQueue();
 	}
 }

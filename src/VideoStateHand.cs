@@ -1,18 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Control;
-using Assets.Scripts.Event;
-using Assets.Scripts.Notification;
-using Assets.Scripts.Notification.NotifyBody;
-using Assets.Scripts.Story;
-using Assets.Scripts.Tools;
-using Libs.Mediator;
-using Assets.Scripts.Tools.FlashPlayer.SubtitlesManager;
-using MediaPlayerAVPro;
 using DG.Tweening;
 using UnityEngine.UI;
-using HTCUnityPlugin.VivePointer.Scripts;
 
 /// <summary>
 /// Quality choices are enabled: the button and hand control accept input and both labels are drawn

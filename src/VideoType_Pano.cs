@@ -56,7 +56,7 @@ public class VideoType_Pano : BaseVideoType, ICursorTriggerChange, IInteractiveN
 			}
 			// With no display infobar the panel is only tilted 45° about x and keeps its current
 			// parent and position.
-			if (DisplayInfobarLayer.Instance.GetState() == DisplayInfobarEnum.None)
+			if (DisplayInfobarLayer.Instance.GetState() == DisplayEnum.None)
 			{
 				Quaternion localRotation = videoPanel.transform.localRotation;
 				videoPanel.transform.localRotation = Quaternion.Euler(45f, localRotation.eulerAngles.y, localRotation.eulerAngles.z);
@@ -78,7 +78,7 @@ public class VideoType_Pano : BaseVideoType, ICursorTriggerChange, IInteractiveN
 			}
 			// Any of these states parks the panel on the main canvas instead of letting it follow
 			// the head.
-			if (DisplayInfobarLayer.Instance.GetState() == DisplayInfobarEnum.None || SelectInfobarLayer.Instance.GetState() == SelectEnum.Mode || VideoPlayerInfobarLayer.Instance.GetState() == VideoPlayerInfobarEnum.End)
+			if (DisplayInfobarLayer.Instance.GetState() == DisplayEnum.None || SelectInfobarLayer.Instance.GetState() == SelectEnum.Mode || VideoPlayerInfobarLayer.Instance.GetState() == VideoPlayerInfobarEnum.End)
 			{
 				videoPanel.transform.SetParent(videoPanel.mainCanvas);
 				videoPanel.transform.SetSiblingIndex(2);

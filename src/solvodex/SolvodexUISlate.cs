@@ -4,8 +4,6 @@ using UnityEngine.Rendering;
 using System;
 using System.Collections.Generic;
 
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Core;
 using DG.Tweening;
 
 

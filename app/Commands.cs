@@ -1,0 +1,379 @@
+// The commands of the start, one a line; each echoes "> command" first, then prints what it
+// produces:
+//   send OBJECT METHOD [ARG]   the host's UnitySendMessage (ARG is the rest of the line)
+//   enter PATH | exit PATH     the pointer (gaze) enters / leaves the object at that hierarchy path
+//   down PATH | up PATH | click PATH   pointer press, release, click on the object at PATH
+//   key KEY                    a key held for one frame (Escape is the Android back key)
+//   wait SECONDS               let frames run on the real clock
+//   show [PATH]                the active objects under PATH (default: every root) with their texts
+//                              and image names, <gaze> on gaze triggers, <button> on buttons
+// Pointer events go through ExecuteEvents as the gaze/controller input module sends them: enter and
+// exit to the object and its parents (up to the part shared with the object hovered before), down,
+// up and click to the first handler up the hierarchy. A gaze "click" in this app is `enter` and a
+// wait while the trigger fills.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace VeltaTia.App
+{
+    public class Commands
+    {
+        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH]";
+
+        readonly TextWriter output;
+        double waitUntil;
+        int waitFrames;
+        GameObject hovered;
+        GameObject pressed;
+
+        public Commands(TextWriter output)
+        {
+            this.output = output;
+        }
+
+        /// <summary>
+        /// Whether a `wait`, a `key` or a pointer event still holds the following commands back.
+        /// </summary>
+        public bool Waiting(double now)
+        {
+            return waitFrames > 0 || now < waitUntil;
+        }
+
+        /// <summary>
+        /// Called by the loop after each frame.
+        /// </summary>
+        public void FrameDone()
+        {
+            if (waitFrames > 0)
+            {
+                waitFrames--;
+            }
+        }
+
+        public void Execute(string line, double now)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                return;
+            }
+            output.WriteLine("> " + line);
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string verb = parts[0];
+            string rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            try
+            {
+                switch (verb)
+                {
+                    case "send":
+                        Send(rest);
+                        break;
+                    case "enter":
+                    case "exit":
+                    case "down":
+                    case "up":
+                    case "click":
+                        Pointer(verb, rest);
+                        break;
+                    case "key":
+                        Key(rest);
+                        break;
+                    case "wait":
+                        double seconds;
+                        if (!double.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0)
+                        {
+                            output.WriteLine(Usage);
+                            break;
+                        }
+                        waitUntil = now + seconds;
+                        break;
+                    case "show":
+                        Show(rest);
+                        break;
+                    default:
+                        output.WriteLine(Usage);
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                output.WriteLine("Error: " + e);
+            }
+        }
+
+        void Send(string rest)
+        {
+            string[] parts = rest.Split(new[] { ' ' }, 3);
+            if (parts.Length < 2 || parts[0].Length == 0)
+            {
+                output.WriteLine(Usage);
+                return;
+            }
+            string arg = parts.Length > 2 ? parts[2] : string.Empty;
+            if (!Engine.SendMessage(parts[0], parts[1], arg))
+            {
+                output.WriteLine("no active object " + parts[0] + " with a method " + parts[1]);
+            }
+        }
+
+        void Key(string rest)
+        {
+            KeyCode key;
+            if (!Enum.TryParse(rest, true, out key))
+            {
+                output.WriteLine("unknown key " + rest);
+                return;
+            }
+            Engine.PressKey(key);
+            // The key is down during the next frame; the following commands wait for it.
+            waitFrames = 1;
+        }
+
+        #region Pointer
+
+        void Pointer(string verb, string path)
+        {
+            GameObject target = Scene.Find(path);
+            if (target == null)
+            {
+                output.WriteLine("no object at " + path);
+                return;
+            }
+            if (!target.activeInHierarchy)
+            {
+                output.WriteLine(path + " is not active");
+                return;
+            }
+            // The input module delivers the event during a frame: the following commands wait
+            // for that frame to run (so a trigger switched on by this event has started).
+            waitFrames = 1;
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            data.pointerEnter = hovered;
+            data.pointerPress = pressed;
+            switch (verb)
+            {
+                case "enter":
+                    Enter(target, data);
+                    break;
+                case "exit":
+                    foreach (GameObject go in Chain(target, null))
+                    {
+                        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerExitHandler);
+                    }
+                    if (hovered != null && (hovered == target || IsUnder(hovered, target)))
+                    {
+                        hovered = null;
+                    }
+                    break;
+                case "down":
+                    pressed = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
+                    Report(verb, pressed);
+                    break;
+                case "up":
+                    Report(verb, ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler));
+                    pressed = null;
+                    break;
+                case "click":
+                    Report(verb, ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// As the input module does when the pointer moves from the hovered object to the target:
+        /// exit to the old object and its parents, enter to the new object and its parents, both up
+        /// to (not including) the parent they share.
+        /// </summary>
+        void Enter(GameObject target, PointerEventData data)
+        {
+            GameObject shared = null;
+            if (hovered != null)
+            {
+                List<GameObject> targetChain = Chain(target, null);
+                foreach (GameObject go in Chain(hovered, null))
+                {
+                    if (targetChain.Contains(go))
+                    {
+                        shared = go;
+                        break;
+                    }
+                }
+                foreach (GameObject go in Chain(hovered, shared))
+                {
+                    ExecuteEvents.Execute(go, data, ExecuteEvents.pointerExitHandler);
+                }
+            }
+            data.pointerEnter = target;
+            foreach (GameObject go in Chain(target, shared))
+            {
+                ExecuteEvents.Execute(go, data, ExecuteEvents.pointerEnterHandler);
+            }
+            hovered = target;
+        }
+
+        /// <summary>
+        /// The object and its parents, up to (not including) stop.
+        /// </summary>
+        static List<GameObject> Chain(GameObject from, GameObject stop)
+        {
+            List<GameObject> chain = new List<GameObject>();
+            for (Transform t = from.transform; t != null; t = t.parent)
+            {
+                if (stop != null && t.gameObject == stop)
+                {
+                    break;
+                }
+                chain.Add(t.gameObject);
+            }
+            return chain;
+        }
+
+        static bool IsUnder(GameObject go, GameObject parent)
+        {
+            for (Transform t = go.transform.parent; t != null; t = t.parent)
+            {
+                if (t.gameObject == parent)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        void Report(string verb, GameObject handler)
+        {
+            if (handler == null)
+            {
+                output.WriteLine("no " + verb + " handler");
+            }
+        }
+
+        #endregion
+
+        #region Show
+
+        void Show(string path)
+        {
+            StringBuilder text = new StringBuilder();
+            if (path.Length == 0)
+            {
+                foreach (GameObject root in Engine.Roots.ToList())
+                {
+                    if (root != null && root.activeSelf)
+                    {
+                        ShowTree(root, 0, text);
+                    }
+                }
+            }
+            else
+            {
+                GameObject go = Scene.Find(path);
+                if (go == null)
+                {
+                    output.WriteLine("no object at " + path);
+                    return;
+                }
+                if (!go.activeInHierarchy)
+                {
+                    output.WriteLine(path + " is not active");
+                    return;
+                }
+                if (!ShowTree(go, 0, text))
+                {
+                    text.AppendLine(go.name);
+                }
+            }
+            output.Write(text.ToString());
+        }
+
+        /// <summary>
+        /// Writes the object if it shows something (a text, an image, a gaze trigger or a button) or
+        /// if one of its active children does, then those children, indented. Returns whether it
+        /// wrote.
+        /// </summary>
+        static bool ShowTree(GameObject go, int depth, StringBuilder text)
+        {
+            StringBuilder below = new StringBuilder();
+            Transform transform = go.transform;
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                GameObject child = transform.GetChild(i).gameObject;
+                if (child.activeSelf)
+                {
+                    ShowTree(child, depth + 1, below);
+                }
+            }
+            string what = Describe(go);
+            if (what.Length == 0 && below.Length == 0)
+            {
+                return false;
+            }
+            text.Append(' ', depth * 2).Append(go.name).Append(what).Append(Alpha(go)).AppendLine();
+            text.Append(below);
+            return true;
+        }
+
+        static string Describe(GameObject go)
+        {
+            StringBuilder what = new StringBuilder();
+            foreach (Text label in go.GetComponents<Text>())
+            {
+                if (label.enabled && !string.IsNullOrEmpty(label.text))
+                {
+                    what.Append("  \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+                }
+            }
+            foreach (Image image in go.GetComponents<Image>())
+            {
+                if (image.enabled && image.sprite != null)
+                {
+                    what.Append("  [").Append(image.sprite.name).Append(']');
+                }
+            }
+            foreach (RawImage image in go.GetComponents<RawImage>())
+            {
+                if (image.enabled && image.texture != null)
+                {
+                    what.Append("  [").Append(image.texture.name).Append(']');
+                }
+            }
+            // What the gaze can trigger (a TriggerController fills and fires) or press (a Button).
+            TriggerController trigger = go.GetComponent<TriggerController>();
+            if (trigger != null && trigger.enabled)
+            {
+                what.Append("  <gaze>");
+            }
+            Button button = go.GetComponent<Button>();
+            if (button != null && button.enabled && button.interactable)
+            {
+                what.Append("  <button>");
+            }
+            return what.ToString();
+        }
+
+        /// <summary>
+        /// A group faded out (alpha below 1) is marked on objects that are written anyway.
+        /// </summary>
+        static string Alpha(GameObject go)
+        {
+            StringBuilder what = new StringBuilder();
+            foreach (CanvasGroup group in go.GetComponents<CanvasGroup>())
+            {
+                if (group.alpha < 1f)
+                {
+                    what.Append("  (alpha ").Append(group.alpha.ToString("0.##", CultureInfo.InvariantCulture)).Append(')');
+                }
+            }
+            return what.ToString();
+        }
+
+        #endregion
+    }
+}

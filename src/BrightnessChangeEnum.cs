@@ -1,0 +1,10 @@
+/// <summary>
+/// Brightness button state.
+/// </summary>
+public enum BrightnessChangeEnum
+{
+    None,
+    Normal,
+    Up,
+    Down
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Whether the livecast chat panel is shown.
+/// </summary>
+public enum ChatStateEnum
+{
+    None,
+    Show,
+    Hide
+}

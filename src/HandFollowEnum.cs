@@ -1,0 +1,9 @@
+/// <summary>
+/// Hand mode: whether the anchor is followed.
+/// </summary>
+public enum HandFollowEnum
+{
+    None,
+    Followed,
+    NotFollow
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Hand mode: network or local video.
+/// </summary>
+public enum HandIslocalEnum
+{
+    None,
+    Network,
+    Local
+}

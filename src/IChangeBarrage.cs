@@ -1,0 +1,7 @@
+/// <summary>
+/// A barrage state; shows or hides the barrage.
+/// </summary>
+public interface IChangeBarrage
+{
+    void ChangeBarrage();
+}

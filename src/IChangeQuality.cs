@@ -1,0 +1,7 @@
+/// <summary>
+/// A quality state; switches the stream quality.
+/// </summary>
+public interface IChangeQuality
+{
+    void ChangeQuality();
+}

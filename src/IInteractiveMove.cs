@@ -1,0 +1,7 @@
+/// <summary>
+/// An input method that moves things every frame.
+/// </summary>
+public interface IInteractiveMove
+{
+    void InteractiveMove();
+}

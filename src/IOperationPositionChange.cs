@@ -1,0 +1,7 @@
+/// <summary>
+/// A video type; places the operation panel.
+/// </summary>
+public interface IOperationPositionChange
+{
+    void OperationPositionChange();
+}

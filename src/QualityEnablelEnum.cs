@@ -1,0 +1,9 @@
+/// <summary>
+/// Whether the quality choice is available.
+/// </summary>
+public enum QualityEnablelEnum
+{
+    None,
+    Enable,
+    Disable
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// One instance per plain class, created on first use.
+/// </summary>
+public class SingletonWithoutMono<T> where T : new()
+{
+    private static T _instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new T();
+            }
+            return _instance;
+        }
+    }
+}

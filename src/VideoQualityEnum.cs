@@ -1,0 +1,9 @@
+/// <summary>
+/// Playback quality.
+/// </summary>
+public enum VideoQualityEnum
+{
+    None,
+    High,
+    Original
+}

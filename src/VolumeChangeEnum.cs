@@ -1,0 +1,10 @@
+/// <summary>
+/// Volume button state.
+/// </summary>
+public enum VolumeChangeEnum
+{
+    None,
+    Normal,
+    Up,
+    Down
+}
