@@ -56,6 +56,8 @@ namespace VeltaTia.App
         {
             // What classes look up on their own object.
             { "ListMenuCell", new[] { typeof(TriggerController) } },
+            // A selectable graphic paints its own image (SceneReferences: SelectableGraphic.targetGraphic).
+            { "SelectableGraphic", new[] { typeof(Image) } },
             { "InfobarTriggerController", new[] { typeof(ImmersionButton) } },
             { "BaseToggleButton", new[] { typeof(TriggerController) } },
             { "LCBaseCheckBox", new[] { typeof(TriggerController) } },
@@ -209,6 +211,8 @@ namespace VeltaTia.App
             { "NoticePanel.twoDGoon", "twoDNotice" },
             { "NoticePanel.twoDBack", "twoDNotice" },
             { "NoticePanel.graphicText", "errorGraphic" },
+            { "LockPanel.volumeTxt", "volumeObj" },
+            { "LockPanel.volumeIcon", "volumeObj" },
 
             { "ADManager.HomeAD", "HTCAD" },
             { "ADManager.ListAD", "HTCAD" },
@@ -228,9 +232,15 @@ namespace VeltaTia.App
         };
 
         /// <summary>
+        /// The owner's own object, in SceneReferences.
+        /// </summary>
+        const string Self = "(self)";
+
+        /// <summary>
         /// Fields that refer to the scene's own frame (SceneBuilder's named objects), not to a
         /// placeholder: the canvas the panels sit on (the PanelManager's object; VideoPanel moves
-        /// itself onto it), the canvas that follows the head, the head, the main camera.
+        /// itself onto it), the canvas that follows the head, the head, the main camera; and
+        /// fields that refer to the owner's own object (a button's target graphic is its own image).
         /// </summary>
         public static readonly Dictionary<string, string> SceneReferences = new Dictionary<string, string>
         {
@@ -238,6 +248,7 @@ namespace VeltaTia.App
             { "VideoPanel.headCanvas", "HeadCanvas" },
             { "NoticePanel.headCanvas", "HeadCanvas" },
             { "LCInfoPanel.headCanvas", "HeadCanvas" },
+            { "SelectableGraphic.targetGraphic", Self },
             { "LCLandscapePanel.Head", "Head" },
             { "HandPanel.head", "Head" },
             { "HandPanel.cameraMain", "Main Camera" },
@@ -368,8 +379,7 @@ namespace VeltaTia.App
 
         /// <summary>
         /// The fields the engine would serialize: public or [SerializeField], not static, not
-        /// readonly, not [NonSerialized], not [HideInInspector] (those are not set in a scene),
-        /// declared by the game's classes.
+        /// readonly, not [NonSerialized], declared by the game's classes.
         /// </summary>
         static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
@@ -377,7 +387,7 @@ namespace VeltaTia.App
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsDefined(typeof(HideInInspector), true))
+                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0)
                     {
                         continue;
                     }
@@ -403,6 +413,13 @@ namespace VeltaTia.App
                 object value = field.GetValue(owner);
                 int length;
                 Lengths.TryGetValue(key, out length);
+                // A [HideInInspector] field is serialized but set by no scene: its array or list is
+                // deserialized empty, its reference stays empty.
+                bool hidden = field.IsDefined(typeof(HideInInspector), true);
+                if (hidden)
+                {
+                    length = 0;
+                }
 
                 if (type.IsArray)
                 {
@@ -436,13 +453,16 @@ namespace VeltaTia.App
                 }
                 else if (typeof(Object).IsAssignableFrom(type))
                 {
-                    if ((Object)value != null)
+                    // A field of the owner's own kind (ImmersionButton.childButton) links two
+                    // objects of the scene; it is no part of the owner and stays empty.
+                    if (hidden || (Object)value != null || (typeof(Component).IsAssignableFrom(type) && type.IsInstanceOfType(owner)))
                     {
                         continue;
                     }
                     string sceneName;
-                    GameObject sceneObject;
-                    if (SceneReferences.TryGetValue(key, out sceneName) && sceneObjects.TryGetValue(sceneName, out sceneObject))
+                    GameObject sceneObject = null;
+                    if (SceneReferences.TryGetValue(key, out sceneName)
+                        && (sceneName == Self ? (sceneObject = owner.gameObject) != null : sceneObjects.TryGetValue(sceneName, out sceneObject)))
                     {
                         field.SetValue(owner, type == typeof(GameObject) ? (object)sceneObject : sceneObject.GetComponent(type));
                         continue;
@@ -624,7 +644,7 @@ namespace VeltaTia.App
         /// </summary>
         Transform Group(Component owner, string name, int depth)
         {
-            FieldInfo field = SerializedFields(owner.GetType()).FirstOrDefault(f => f.Name == name
+            FieldInfo field = SerializedFields(owner.GetType()).FirstOrDefault(f => f.Name == name && !f.IsDefined(typeof(HideInInspector), true)
                 && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)));
             if (field != null)
             {
@@ -662,7 +682,7 @@ namespace VeltaTia.App
             {
                 foreach (Type type in extras)
                 {
-                    if (go.GetComponent(type) == null)
+                    if (!Carries(go, type))
                     {
                         go.AddComponent(type);
                     }
@@ -673,6 +693,15 @@ namespace VeltaTia.App
                 AddClassExtras(c, depth + 1);
             }
             Enqueue(go, depth + 1);
+        }
+
+        /// <summary>
+        /// Whether the object carries that component already (for a graphic: any graphic, an
+        /// object draws one).
+        /// </summary>
+        static bool Carries(GameObject go, Type type)
+        {
+            return go.GetComponent(typeof(Graphic).IsAssignableFrom(type) ? typeof(Graphic) : type) != null;
         }
 
         /// <summary>
@@ -694,7 +723,7 @@ namespace VeltaTia.App
                 }
                 foreach (Type type in extras)
                 {
-                    if (c.GetComponent(type) == null)
+                    if (!Carries(c.gameObject, type))
                     {
                         Component added = c.gameObject.AddComponent(type);
                         AddClassExtras(added, depth);

@@ -1,8 +1,10 @@
 // The scene, built in code as the engine would load it (there are no scene or prefab files): the
-// Google VR camera rig, the event system with its input modules, one object per manager the code
-// reaches through SingletonManager<T>.Instance, the ten panels under the PanelManager, the crash
-// reporter, and the `Timer/Timer` resource; the references the scene would have set are blank
-// placeholders (Placeholders).
+// Google VR camera rig (GvrMain / Head / Main Camera, and the canvas that follows the head), the
+// event system with its input modules, one object per manager the code reaches through
+// SingletonManager<T>.Instance (each named after its class: the host sends its messages to
+// "VELTATIAManager"), the ten panels on the PanelManager's object (the world canvas), the crash
+// reporter, and the `Timer/Timer` resource; the references the scene would have set, the prefabs
+// and their art are blank placeholders (Placeholders).
 // Everything is built inactive, filled, then switched on in the project's script execution order:
 // MainManager.Awake builds the players and the message centre, so it runs before the players'
 // managers are enabled and before any Start.
@@ -127,6 +129,10 @@ namespace VeltaTia.App
                 shared.Add(panel.AddComponent(place.Type));
                 panels[place.Type] = panel;
             }
+            // The gaze group the live room's triggers join (LivecastTrigger.livecastTrigger, of the
+            // notice and of the live info panel's unlock): it shows the cursor only while the gaze
+            // is on one of them.
+            shared.Add(panels[typeof(LCInfoPanel)].AddComponent<TriggerGroup>());
 
             GameObject crashReporter = NewRoot("CrashReporter", roots);
             crashReporter.AddComponent<CrashReporter>();

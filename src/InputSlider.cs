@@ -1,7 +1,5 @@
 using UGUIExt;
 using UnityEngine;
-using Libs.Core;
-using Libs.Utils;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

@@ -1,5 +1,3 @@
-using Libs.Core;
-using Libs.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UGUIExt;
-using Libs.Core;
 public class LCBaseButton : LCBaseUI
 {
     

@@ -1,4 +1,3 @@
-using Libs.Core;
 
 /// <summary>
 /// Base model

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Libs.Utils;
 using DG.Tweening;
 
 /// <summary>

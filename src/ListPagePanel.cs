@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Libs.Core;
 using Libs.Utils;
 using UGUIExt;
 using UnityEngine;

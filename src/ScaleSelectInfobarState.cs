@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Libs.Core;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System;
-using Libs.Core;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -55,6 +55,18 @@ namespace UnityEngine
 
         public bool activeSelf => m_ActiveSelf;
 
+        // A prefab asset (outside the scene) is searched as active when it and its parents are active.
+        bool activeForLookup
+        {
+            get
+            {
+                if (m_Destroyed) return false;
+                for (Transform t = m_Transform; !ReferenceEquals(t, null); t = t.m_Parent)
+                    if (!t.m_GameObject.m_ActiveSelf) return false;
+                return true;
+            }
+        }
+
         public bool activeInHierarchy
         {
             get
@@ -191,7 +203,7 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy) return null;
+            if (!includeInactive && !activeForLookup) return null;
             var own = GetComponent(type);
             if (own != null) return own;
             foreach (var child in m_Transform.m_Children)
@@ -216,7 +228,7 @@ namespace UnityEngine
 
         internal void CollectChildren<T>(Type type, bool includeInactive, List<T> into)
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!includeInactive && !activeForLookup) return;
             CollectChildrenRec(type, includeInactive, into);
         }
 
