@@ -1,5 +1,5 @@
-// The commands of the start, one a line; each echoes "> command" first, then prints what it
-// produces:
+// The commands of the start, one a line (blank lines and lines starting with # are skipped); each
+// echoes "> command" first, then prints what it produces:
 //   send OBJECT METHOD [ARG]   the host's UnitySendMessage (ARG is the rest of the line)
 //   enter PATH | exit PATH     the pointer (gaze) enters / leaves the object at that hierarchy path
 //   down PATH | up PATH | click PATH   pointer press, release, click on the object at PATH
@@ -7,6 +7,11 @@
 //   wait SECONDS               let frames run on the real clock
 //   show [PATH]                the active objects under PATH (default: every root) with their texts
 //                              and image names, <gaze> on gaze triggers, <button> on buttons
+//   pause on|off               the app goes to the background / comes back (OnApplicationPause)
+//   head PITCH [YAW]           the headset turns the head to PITCH degrees above the horizon (below
+//                              it if negative) and YAW degrees to the right, as its sensor would
+// PATH is "Root/Child/..." (or a name); NAME#N picks the N-th (from 0) of the children named NAME,
+// e.g. the grids' cells: PanelManager/ListPagePanel/Menu/listMenuGrid/menuPrefab(Clone)#2.
 // Pointer events go through ExecuteEvents as the gaze/controller input module sends them: enter and
 // exit to the object and its parents (up to the part shared with the object hovered before), down,
 // up and click to the first handler up the hierarchy. A gaze "click" in this app is `enter` and a
@@ -25,7 +30,7 @@ namespace VeltaTia.App
 {
     public class Commands
     {
-        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH]";
+        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
 
         readonly TextWriter output;
         double waitUntil;
@@ -54,6 +59,12 @@ namespace VeltaTia.App
             if (waitFrames > 0)
             {
                 waitFrames--;
+            }
+            // An object switched off under the gaze is no longer hit: the gaze rests on it again
+            // only by a new enter (which then enters it anew, if it was switched on again).
+            if (hovered != null && !hovered.activeInHierarchy)
+            {
+                hovered = null;
             }
         }
 
@@ -97,6 +108,12 @@ namespace VeltaTia.App
                     case "show":
                         Show(rest);
                         break;
+                    case "pause":
+                        Engine.ApplicationPause(rest == "on");
+                        break;
+                    case "head":
+                        Head(rest);
+                        break;
                     default:
                         output.WriteLine(Usage);
                         break;
@@ -121,6 +138,33 @@ namespace VeltaTia.App
             {
                 output.WriteLine("no active object " + parts[0] + " with a method " + parts[1]);
             }
+        }
+
+        /// <summary>
+        /// The head of the camera rig turns as the headset's sensor would turn it (the engine's x
+        /// rotation is positive below the horizon); the following commands wait one frame, in
+        /// which GvrHead reads it.
+        /// </summary>
+        void Head(string rest)
+        {
+            string[] parts = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            float pitch;
+            float yaw = 0f;
+            if (parts.Length < 1 || parts.Length > 2
+                || !float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out pitch)
+                || (parts.Length == 2 && !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out yaw)))
+            {
+                output.WriteLine(Usage);
+                return;
+            }
+            GvrHead head = UnityEngine.Object.FindObjectOfType<GvrHead>();
+            if (head == null)
+            {
+                output.WriteLine("no head");
+                return;
+            }
+            head.transform.localRotation = Quaternion.Euler(-pitch, yaw, 0f);
+            waitFrames = 1;
         }
 
         void Key(string rest)

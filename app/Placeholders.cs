@@ -26,6 +26,8 @@
 //     component) until the code shows them.
 //   - SceneReferences: the fields that refer to the scene's frame (the panels' canvas, the head's
 //     canvas, the head, the camera) rather than to a placeholder.
+//   - SameAs: the fields that refer to another scene class's placeholder (one object two classes
+//     reach).
 //   - Prefabs: the fields that hold prefabs (instantiated by the code, never in the scene): made as
 //     prefab assets (Engine.CreatePrefab), not as children.
 using System;
@@ -129,7 +131,9 @@ namespace VeltaTia.App
             { "LCLandscapePanel.LandScapeUIContainer", new[] { typeof(CanvasGroup) } },
             { "LCLandscapePanel.ShortMessagePanel", new[] { typeof(CanvasGroup) } },
             { "LCLandscapePanel.ShortMessageContainer", new[] { typeof(LCShortMessageContainer) } },
-            { "LCLandscapePanel.UserEnter", new[] { typeof(CanvasGroup) } },
+            { "LCLandscapePanel.UserEnter", new[] { typeof(CanvasGroup), typeof(Image) } },
+            { "LCLandscapePanel.giftContainer", new[] { typeof(LCGiftContainer) } },
+            { "LCLandscapePanel.RankContainer", new[] { typeof(RankContainer) } },
             { "LCLandscapePanel.btnNoticeContainer", new[] { typeof(CanvasGroup) } },
             { "LCLandscapePanel.isPlayback", new[] { typeof(CanvasGroup) } },
             { "LCLandscapePanel.changeRoomBtn", new[] { typeof(Image) } },
@@ -152,6 +156,8 @@ namespace VeltaTia.App
             { "HandPanel.hideUIBtn", new[] { typeof(TapTest) } },
             { "HandPanel.showUIBtn", new[] { typeof(TapTest) } },
             { "HandPanel.writeBarrageHideKeyboardBtn", new[] { typeof(TapTest) } },
+            // HandMoreVideoState switches the raycasts of the more-video button's image.
+            { "HandPanel.moreVideo", new[] { typeof(Image) } },
 
             // Player info bar (the ImmersionButton of each InfobarTriggerController comes from its class entry).
             { "VideoInfobarPanel.inputSlider", new[] { typeof(CanvasGroup) } },
@@ -172,6 +178,11 @@ namespace VeltaTia.App
             { "VideoInfobarPanel.hideScaleBtn", new[] { typeof(Image) } },
             { "VideoInfobarPanel.showVolumeBtn", new[] { typeof(Image) } },
             { "VideoInfobarPanel.hideVolumeBtn", new[] { typeof(Image) } },
+            // PauseInfobarState.PauseDelay switches the raycasts of both buttons' images.
+            { "VideoInfobarPanel.playBtn", new[] { typeof(Image) } },
+            { "VideoInfobarPanel.pauseBtn", new[] { typeof(Image) } },
+            // The 3-second pre-roll waits for this slot's ADLoaded (VideoManager.WaitADCoroutine).
+            { "ADManager.AD_PlayerFront3D", new[] { typeof(weltaRex.ExpandADController) } },
         };
 
         /// <summary>
@@ -200,6 +211,174 @@ namespace VeltaTia.App
             { "ListPagePanel.noVideoImg", "Page" },
             { "ListPagePanel.loadImg", "Page" },
             { "ListPagePanel.loadBG", "Page" },
+
+            // A play button that shows while the gaze is on its picture sits on the picture, so
+            // the gaze moving onto it stays on the picture.
+            { "ListPageCell.playImg", "bgTriggerImg" },
+            { "RecommandItem.PlayBtn", "videoImage" },
+
+            // The player's info bar, grouped as its states show and hide it: the bar's area
+            // (panoBtnTrigger: its enter and exit stop and start the 5-second hide, lock and the
+            // mode picker switch it off) around the show/hide buttons and the bar
+            // (InfobarContainer, hidden and shown by the Display states, its buttons on InfobarBG,
+            // which the menus dim), the menus each on its container (the Select states open one,
+            // its hover area around its buttons), the barrage buttons on BarrageContainer (pano
+            // only), the mode picker on modeContainer inside modeRect, the "next" tile, the 3D
+            // recommendations with favourite and download (network films only), and the buttons
+            // of the locked screen.
+            { "VideoInfobarPanel.showInfobarBtn", "panoBtnTrigger" },
+            { "VideoInfobarPanel.hideInfobarBtn", "panoBtnTrigger" },
+            { "VideoInfobarPanel.InfobarContainer", "panoBtnTrigger" },
+            { "VideoInfobarPanel.modeRect", "InfobarContainer" },
+            { "VideoInfobarPanel.InfobarBG", "InfobarContainer" },
+            { "VideoInfobarPanel.showVolumeBtn", "InfobarBG" },
+            { "VideoInfobarPanel.showBrightnessBtn", "InfobarBG" },
+            { "VideoInfobarPanel.BarrageContainer", "InfobarBG" },
+            { "VideoInfobarPanel.showBarrageBtn", "BarrageContainer" },
+            { "VideoInfobarPanel.hideBarrageBtn", "BarrageContainer" },
+            { "VideoInfobarPanel.showQualityBtn", "InfobarBG" },
+            { "VideoInfobarPanel.hideQualityBtn", "InfobarBG" },
+            { "VideoInfobarPanel.showScaleBtn", "InfobarBG" },
+            { "VideoInfobarPanel.showRatioBtn", "InfobarBG" },
+            { "VideoInfobarPanel.showModeBtn", "InfobarBG" },
+            { "VideoInfobarPanel.currentModeText", "InfobarBG" },
+            { "VideoInfobarPanel.playBtn", "InfobarBG" },
+            { "VideoInfobarPanel.pauseBtn", "InfobarBG" },
+            { "VideoInfobarPanel.playAgainBtn", "InfobarBG" },
+            { "VideoInfobarPanel.timeSlider", "InfobarBG" },
+            { "VideoInfobarPanel.inputSlider", "InfobarBG" },
+            { "VideoInfobarPanel.inputSliderTrigger", "InfobarBG" },
+            { "VideoInfobarPanel.currentTimeText", "InfobarBG" },
+            { "VideoInfobarPanel.inputTimeText", "InfobarBG" },
+            { "VideoInfobarPanel.totalTimeText", "InfobarBG" },
+            { "VideoInfobarPanel.currentVideoNameText", "InfobarBG" },
+            { "VideoInfobarPanel.currentVideoNameBG", "InfobarBG" },
+            { "VideoInfobarPanel.backInfobarBtn", "InfobarBG" },
+            { "VideoInfobarPanel.lockInfobarBtn", "InfobarBG" },
+            { "VideoInfobarPanel.RecenterCanvasGroup", "InfobarContainer" },
+            { "VideoInfobarPanel.recenterBtn", "RecenterCanvasGroup" },
+            { "VideoInfobarPanel.VolumeContainer", "InfobarContainer" },
+            { "VideoInfobarPanel.volumeTrigger", "VolumeContainer" },
+            { "VideoInfobarPanel.hideVolumeBtn", "volumeTrigger" },
+            { "VideoInfobarPanel.volumeUp", "volumeTrigger" },
+            { "VideoInfobarPanel.volumeDown", "volumeTrigger" },
+            { "VideoInfobarPanel.volumeUpSelect", "volumeTrigger" },
+            { "VideoInfobarPanel.volumeDownSelect", "volumeTrigger" },
+            { "VideoInfobarPanel.volumeText", "volumeTrigger" },
+            { "VideoInfobarPanel.BrightnessContainer", "InfobarContainer" },
+            { "VideoInfobarPanel.brightnessTrigger", "BrightnessContainer" },
+            { "VideoInfobarPanel.hideBrightnessBtn", "brightnessTrigger" },
+            { "VideoInfobarPanel.brightnessUp", "brightnessTrigger" },
+            { "VideoInfobarPanel.brightnessDown", "brightnessTrigger" },
+            { "VideoInfobarPanel.brightnessUpSelect", "brightnessTrigger" },
+            { "VideoInfobarPanel.brightnessDownSelect", "brightnessTrigger" },
+            { "VideoInfobarPanel.brightnessText", "brightnessTrigger" },
+            { "VideoInfobarPanel.QualityContainer", "InfobarContainer" },
+            { "VideoInfobarPanel.highQualityBtn", "QualityContainer" },
+            { "VideoInfobarPanel.originalQualityBtn", "QualityContainer" },
+            { "VideoInfobarPanel.ScaleContainer", "InfobarContainer" },
+            { "VideoInfobarPanel.scaleTrigger", "ScaleContainer" },
+            { "VideoInfobarPanel.hideScaleBtn", "scaleTrigger" },
+            { "VideoInfobarPanel.standardScaleBtn", "scaleTrigger" },
+            { "VideoInfobarPanel.largeScaleBtn", "scaleTrigger" },
+            { "VideoInfobarPanel.cinemaScaleBtn", "scaleTrigger" },
+            { "VideoInfobarPanel.imaxScaleBtn", "scaleTrigger" },
+            { "VideoInfobarPanel.standardText", "scaleTrigger" },
+            { "VideoInfobarPanel.largeText", "scaleTrigger" },
+            { "VideoInfobarPanel.cinemaText", "scaleTrigger" },
+            { "VideoInfobarPanel.imaxText", "scaleTrigger" },
+            { "VideoInfobarPanel.RatioContainer", "InfobarContainer" },
+            { "VideoInfobarPanel.ratioTrigger", "RatioContainer" },
+            { "VideoInfobarPanel.hideRatioBtn", "ratioTrigger" },
+            { "VideoInfobarPanel.ratio169Btn", "ratioTrigger" },
+            { "VideoInfobarPanel.ratio43Btn", "ratioTrigger" },
+            { "VideoInfobarPanel.ratioOriginalBtn", "ratioTrigger" },
+            { "VideoInfobarPanel.ratio169Text", "ratioTrigger" },
+            { "VideoInfobarPanel.ratio43Text", "ratioTrigger" },
+            { "VideoInfobarPanel.ratioOriginalText", "ratioTrigger" },
+            { "VideoInfobarPanel.modeContainer", "modeRect" },
+            { "VideoInfobarPanel.ThreeDMode", "modeContainer" },
+            { "VideoInfobarPanel.ThreeDUDMode", "modeContainer" },
+            { "VideoInfobarPanel.ThreeDLRMode", "modeContainer" },
+            { "VideoInfobarPanel.HalfMode", "modeContainer" },
+            { "VideoInfobarPanel.HalfUDMode", "modeContainer" },
+            { "VideoInfobarPanel.HalfLRMode", "modeContainer" },
+            { "VideoInfobarPanel.PanoMode", "modeContainer" },
+            { "VideoInfobarPanel.PanoUDMode", "modeContainer" },
+            { "VideoInfobarPanel.PanoLRMode", "modeContainer" },
+            { "VideoInfobarPanel.modeBackBtn", "modeContainer" },
+            { "VideoInfobarPanel.PanoRecommandContainerCanvasGroup", "isPanoRecommand" },
+            { "VideoInfobarPanel.isPanoRecommand", "InfobarContainer" },
+            { "VideoInfobarPanel.recommandPlay", "PanoRecommandContainerCanvasGroup" },
+            { "VideoInfobarPanel.videoNameText", "PanoRecommandContainerCanvasGroup" },
+            { "VideoInfobarPanel.videoImg", "PanoRecommandContainerCanvasGroup" },
+            { "VideoInfobarPanel.threeDRecommandContainer", "isThreeDRecommand" },
+            { "VideoInfobarPanel.recommandContainer", "threeDRecommandContainer" },
+            { "VideoInfobarPanel.isThreeDLocal", "threeDRecommandContainer" },
+            { "VideoInfobarPanel.collectContainer", "isThreeDLocal" },
+            { "VideoInfobarPanel.collect", "collectContainer" },
+            { "VideoInfobarPanel.cancelCollect", "collectContainer" },
+            { "VideoInfobarPanel.downloadContainer", "isThreeDLocal" },
+            { "VideoInfobarPanel.download", "downloadContainer" },
+            { "VideoInfobarPanel.canceldownload", "downloadContainer" },
+            { "VideoInfobarPanel.lockPlayAgainBtn", "lockPlayAgainContainer" },
+            { "VideoInfobarPanel.unlockInfobarBtn", "unlockBtnTrigger" },
+
+            // The hand panel: the quality options on the list the Hand quality states open and
+            // close, each quality label on its button, the typed barrage in its input box.
+            { "HandPanel.highQulity", "qualityContainer" },
+            { "HandPanel.originalQuality", "qualityContainer" },
+            { "HandPanel.highQualityText", "quality" },
+            { "HandPanel.originalQualityText", "quality" },
+            { "HandPanel.hideHighQualityText", "hideQuality" },
+            { "HandPanel.hideOriginalQualityText", "hideQuality" },
+            { "HandPanel.barrageInputText", "barrageInputBG" },
+
+            // The live room, grouped as the gift and quick-message states show and hide it: the
+            // anchor card (Follow), the rank (Rank), the gift button (btnNoticeContainer) and the
+            // gift panel with its slots, arrows and balances (Gift), the voice panel (Voice), the
+            // chat lines (chatContainer) and the quick-message panel (Chat), the entry banner's
+            // texts on the banner.
+            { "LCLandscapePanel.FollowBG", "Follow" },
+            { "LCLandscapePanel.anchorHeadImg", "Follow" },
+            { "LCLandscapePanel.anchorName", "Follow" },
+            { "LCLandscapePanel.anchorId", "Follow" },
+            { "LCLandscapePanel.followAnchor", "Follow" },
+            { "LCLandscapePanel.RankTitle", "Rank" },
+            { "LCLandscapePanel.currentUser", "Rank" },
+            { "LCLandscapePanel.RankContainer", "Rank" },
+            { "LCLandscapePanel.rankUp", "Rank" },
+            { "LCLandscapePanel.rankBack", "Rank" },
+            { "LCLandscapePanel.btnNoticeContainer", "Gift" },
+            { "LCLandscapePanel.giftBtn", "btnNoticeContainer" },
+            { "LCLandscapePanel.giftPanel", "Gift" },
+            { "LCLandscapePanel.giftContainer", "giftPanel" },
+            { "LCLandscapePanel.giftBack", "giftPanel" },
+            { "LCLandscapePanel.giftLeft", "giftPanel" },
+            { "LCLandscapePanel.giftRight", "giftPanel" },
+            { "LCLandscapePanel.balancePanel", "giftPanel" },
+            { "LCLandscapePanel.SeedImg", "balancePanel" },
+            { "LCLandscapePanel.SeedBalance", "balancePanel" },
+            { "LCLandscapePanel.SunshineImg", "balancePanel" },
+            { "LCLandscapePanel.SunshineBalance", "balancePanel" },
+            { "LCLandscapePanel.chatContainer", "Chat" },
+            { "LCLandscapePanel.ChatRoom", "chatContainer" },
+            { "LCLandscapePanel.shortMessageBtn", "Chat" },
+            { "LCLandscapePanel.ShortMessagePanel", "Chat" },
+            { "LCLandscapePanel.ShortMessageContainer", "ShortMessagePanel" },
+            { "LCLandscapePanel.shortMessageBack", "ShortMessagePanel" },
+            { "LCLandscapePanel.UserEnter", "Chat" },
+            { "LCLandscapePanel.voiceBtn", "Voice" },
+            { "LCLandscapePanel.voicePanel", "Voice" },
+            { "LCLandscapePanel.voiceImg", "voicePanel" },
+            { "LCLandscapePanel.voiceTxt", "voicePanel" },
+            { "LCLandscapePanel.voiceCallbackTxt", "voicePanel" },
+            { "LCLandscapePanel.voiceBack", "voicePanel" },
+            { "LCLandscapePanel.voiceSend", "voicePanel" },
+            { "LCLandscapePanel.voiceRecord", "voicePanel" },
+            { "LCChatRoom.userLevelSprite", "userEnterRect" },
+            { "LCChatRoom.userText", "userEnterRect" },
+            { "LCChatRoom.userLevel", "userEnterRect" },
 
             { "NoticePanel.noticeTxt", "notice" },
             { "NoticePanel.goonBtn", "notice" },
@@ -246,12 +425,30 @@ namespace VeltaTia.App
         {
             { "VideoPanel.mainCanvas", "PanelManager" },
             { "VideoPanel.headCanvas", "HeadCanvas" },
+            // The locked 3D screen goes under the head to follow it (VideoType_LockThreeD).
+            { "VideoPanel.head", "Head" },
             { "NoticePanel.headCanvas", "HeadCanvas" },
             { "LCInfoPanel.headCanvas", "HeadCanvas" },
             { "SelectableGraphic.targetGraphic", Self },
             { "LCLandscapePanel.Head", "Head" },
             { "HandPanel.head", "Head" },
             { "HandPanel.cameraMain", "Main Camera" },
+        };
+
+        /// <summary>
+        /// Fields that refer to another scene class's placeholder ("Class.field"), one object two
+        /// classes reach: the live panel's quick-message list, which the chat room fills and the
+        /// panel listens to, its chat lines' parent and entry banner, its gift panel and gift slots
+        /// (the gift system's), its rank list (the rank system's).
+        /// </summary>
+        public static readonly Dictionary<string, string> SameAs = new Dictionary<string, string>
+        {
+            { "LCChatRoom.shortMessageContainer", "LCLandscapePanel.ShortMessageContainer" },
+            { "LCChatRoom.ChatRoom", "LCLandscapePanel.ChatRoom" },
+            { "LCChatRoom.userEnterRect", "LCLandscapePanel.UserEnter" },
+            { "LCGiftSystem.giftPanel", "LCLandscapePanel.giftPanel" },
+            { "LCGiftSystem.giftContainer", "LCLandscapePanel.giftContainer" },
+            { "LCRankSystem.rankContainer", "LCLandscapePanel.RankContainer" },
         };
 
         /// <summary>
@@ -298,6 +495,25 @@ namespace VeltaTia.App
             "LockPanel.loadImg",
             "LockPanel.volumeObj",
             "LockPanel.needLoginObj",
+            // The info bar's menus, the hover images of the volume and brightness steps, and the
+            // second button of each pair, until a state opens or swaps them.
+            "VideoInfobarPanel.VolumeContainer",
+            "VideoInfobarPanel.BrightnessContainer",
+            "VideoInfobarPanel.QualityContainer",
+            "VideoInfobarPanel.ScaleContainer",
+            "VideoInfobarPanel.RatioContainer",
+            "VideoInfobarPanel.modeRect",
+            "VideoInfobarPanel.volumeUpSelect",
+            "VideoInfobarPanel.volumeDownSelect",
+            "VideoInfobarPanel.brightnessUpSelect",
+            "VideoInfobarPanel.brightnessDownSelect",
+            "VideoInfobarPanel.hideQualityBtn",
+            "VideoInfobarPanel.hideInfobarBtn",
+            "VideoInfobarPanel.cancelCollect",
+            "VideoInfobarPanel.canceldownload",
+            // The recommendations, until a network film's getMovieInfo fills them.
+            "VideoInfobarPanel.threeDRecommandContainer",
+            "VideoInfobarPanel.PanoRecommandContainerCanvasGroup",
         };
 
         /// <summary>
@@ -387,7 +603,9 @@ namespace VeltaTia.App
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+#pragma warning disable SYSLIB0050 // [NonSerialized] is what the engine's serializer reads.
                     if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0)
+#pragma warning restore SYSLIB0050
                     {
                         continue;
                     }
@@ -457,6 +675,13 @@ namespace VeltaTia.App
                     // objects of the scene; it is no part of the owner and stays empty.
                     if (hidden || (Object)value != null || (typeof(Component).IsAssignableFrom(type) && type.IsInstanceOfType(owner)))
                     {
+                        continue;
+                    }
+                    string sameAs;
+                    Transform same;
+                    if (SameAs.TryGetValue(key, out sameAs) && (same = Other(sameAs, depth)) != null)
+                    {
+                        field.SetValue(owner, type == typeof(GameObject) ? (object)same.gameObject : same.GetComponent(type));
                         continue;
                     }
                     string sceneName;
@@ -636,6 +861,17 @@ namespace VeltaTia.App
             GameObject go = new GameObject(name);
             go.transform.SetParent(parent, false);
             return go;
+        }
+
+        /// <summary>
+        /// The object of another scene class's field ("Class.field", SameAs), made now if still
+        /// empty.
+        /// </summary>
+        Transform Other(string classField, int depth)
+        {
+            string[] parts = classField.Split('.');
+            Component other = shared.FirstOrDefault(c => c != null && c.GetType().Name == parts[0]);
+            return other == null ? null : Group(other, parts[1], depth);
         }
 
         /// <summary>

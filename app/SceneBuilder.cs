@@ -187,13 +187,48 @@ namespace VeltaTia.App
     }
 
     /// <summary>
-    /// Finds objects by hierarchy path, inactive ones included ("Root/Child", or a name).
+    /// Finds objects by hierarchy path, inactive ones included ("Root/Child", or a name). A part
+    /// NAME#N below the first is the N-th (from 0) child of that name, as the grids' cells (clones
+    /// of one prefab) share a name: "UserDataGrid/menuPrefab(Clone)#2".
     /// </summary>
     public static class Scene
     {
         public static GameObject Find(string path)
         {
-            return Engine.Find(path.Trim());
+            string[] parts = path.Trim().Split('/');
+            int plain = 0;
+            while (plain < parts.Length && parts[plain].IndexOf('#') < 0)
+            {
+                plain++;
+            }
+            GameObject go = plain == 0 ? null : Engine.Find(string.Join("/", parts, 0, plain));
+            for (int i = plain; i < parts.Length && go != null; i++)
+            {
+                go = Child(go, parts[i]);
+            }
+            return go;
+        }
+
+        static GameObject Child(GameObject parent, string part)
+        {
+            int hash = part.LastIndexOf('#');
+            int n;
+            if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out n))
+            {
+                hash = part.Length;
+                n = 0;
+            }
+            string name = part.Substring(0, hash);
+            Transform transform = parent.transform;
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                GameObject child = transform.GetChild(i).gameObject;
+                if (child.name == name && n-- == 0)
+                {
+                    return child;
+                }
+            }
+            return null;
         }
     }
 }

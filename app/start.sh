@@ -12,13 +12,18 @@ app=app/bin/Debug/net10.0/VeltaTia.App.dll
 server=stubs/ContentServer/bin/Debug/net10.0/ContentServer.dll
 port=8765
 
-# Builds a project when its output is missing or older than a source file of the repository.
+# Builds a project when its output is missing or older than a source file of the repository
+# (quietly: its output is shown only when the build fails).
 build() {
   local project=$1 output=$2
   if [[ ! -f "$output" ]] || [[ -n "$(find app src stubs Directory.Build.props \
       \( -path '*/bin' -o -path '*/obj' \) -prune -o \
       \( -name '*.cs' -o -name '*.csproj' -o -name '*.props' -o -name '*.json' \) -newer "$output" -print -quit)" ]]; then
-    dotnet build "$project" -nologo -v quiet >&2
+    local out
+    if ! out=$(dotnet build "$project" -nologo -v quiet 2>&1); then
+      echo "$out" >&2
+      exit 1
+    fi
   fi
 }
 build stubs/ContentServer/ContentServer.csproj "$server"

@@ -257,6 +257,7 @@ public class AnchorModel : LCBaseModel
 
                 AnchorModel model = SingletonManager<LCModelManager>.Instance.getModel<AnchorModel>(LCModelType.Anchor);
 
+                model.RoomBeforeChange = (AnchorModel)model.MemberwiseClone();
                 model.CurrentAnchorId = vo.userid.ToString();
                 model.CurrentLiveURL = vo.liveURL;
                 model.CurrentAnchorName = vo.nickname;
@@ -269,6 +270,33 @@ public class AnchorModel : LCBaseModel
                 LCMessageCenter.Instance.LCSendMessage(LCViewMessage.VIEW_CHANGE_ROOM, vo);
             }
         });
+    }
+
+    /// <summary>
+    /// The room GetRandomRoom left; RestoreRoom puts it back when the host does not confirm the
+    /// switch, ChangeAnchor drops it when it does.
+    /// </summary>
+    public AnchorModel RoomBeforeChange { get; set; }
+
+    /// <summary>
+    /// After a failed switch the anchor still on screen stays the current one, so the rank
+    /// refresh, follow and gifts keep to it.
+    /// </summary>
+    public void RestoreRoom()
+    {
+        if (RoomBeforeChange == null)
+        {
+            return;
+        }
+        CurrentAnchorId = RoomBeforeChange.CurrentAnchorId;
+        CurrentLiveURL = RoomBeforeChange.CurrentLiveURL;
+        CurrentAnchorName = RoomBeforeChange.CurrentAnchorName;
+        CurrentAnchorHeadImg = RoomBeforeChange.CurrentAnchorHeadImg;
+        CurrentAnchorPost = RoomBeforeChange.CurrentAnchorPost;
+        CurrentStat = RoomBeforeChange.CurrentStat;
+        CurrentRoomId = RoomBeforeChange.CurrentRoomId;
+        CurrentMode = RoomBeforeChange.CurrentMode;
+        RoomBeforeChange = null;
     }
 
     /// <summary>

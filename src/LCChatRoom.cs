@@ -154,9 +154,10 @@ public class LCChatRoom : MonoBehaviour
             chatItem.GetComponent<LCGuardChatItem>().NickName = nickName;
             chatItem.GetComponent<LCGuardChatItem>().Comment = comment;
         }
-        // Runs for every branch that got this far, including a chatType none of the branches
-        // handle, which adds a type without a line.
-        chatTypeList.Add(chatType);
+        // Only a type that added a line is recorded, so a chatType none of the branches handle
+        // (ChatType.None) leaves the two lists in step.
+        if (chatTypeList.Count < chatList.Count)
+            chatTypeList.Add(chatType);
 
         // With ChatCount 4, the fifth line returns the first one to its pool.
         if (chatList.Count > ChatCount)

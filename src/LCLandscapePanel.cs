@@ -221,6 +221,10 @@ public class LCLandscapePanel : BasePanel
 
         // 绑定事件
         AddEvent();
+        // Network reports reach __onNetworkChange only while VideoManager checks the network
+        // (VELTATIAManager.NetworkChangeDelay); nothing has switched that on when the room is the
+        // first thing entered after the host opens Unity.
+        SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork = true;
 
         // 加入聊天室
         livecastManager.GetComponent<LCChatRoom>().ChatRoomEnter();
@@ -969,6 +973,7 @@ public class LCLandscapePanel : BasePanel
     public void ChangeAnchor()
     {
         Debug.Log("进入房间成功");
+        SingletonManager<LCModelManager>.Instance.getModel<AnchorModel>(LCModelType.Anchor).RoomBeforeChange = null;
         isChangeCallback = true;
         changeRoomBtn.GetComponent<Image>().raycastTarget = true;
 
@@ -993,6 +998,7 @@ public class LCLandscapePanel : BasePanel
     public void ChangeAnchorFail()
     {
         Debug.Log("进入房间失败");
+        SingletonManager<LCModelManager>.Instance.getModel<AnchorModel>(LCModelType.Anchor).RestoreRoom();
         isChangeCallback = true;
         changeRoomBtn.GetComponent<Image>().raycastTarget = true;
         SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel).SetNotice(12);

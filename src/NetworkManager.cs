@@ -243,10 +243,15 @@ public class NetworkManager : SingletonManager<NetworkManager>
     #region 图片
     /// <summary>
     /// Sets the loaded texture on img (when it still exists), then calls success with it; fail gets
-    /// the error text. An empty url loads nothing and goes to fail.
+    /// the error text. An empty url loads nothing: img is cleared (a pooled item reset with a null
+    /// url, RankItem.ResetItem, keeps no picture of its last user) and fail is called.
     /// </summary>
     public void LoadImg(RawImage img, string url, Action<object> success = null, Action<object> fail = null)
     {
+        if (string.IsNullOrEmpty(url) && img != null)
+        {
+            img.texture = null;
+        }
         LoadTexture(url, (tex) =>
         {
             if (img != null)

@@ -62,13 +62,15 @@ public class PanoVideoRequest : BaseVideoRequest
         // Set again before the empty check, so an empty reply still unblocks requests.
         SingletonManager<VELTATIAManager>.Instance.canGetData = true;
 
-        if (data.Count == 0)
-        {
-            return;
-        }
-
         // Throws KeyNotFoundException if this category's reply never carried page.count.
         videoListModule.TotalClientPage = videoListModule.classPageDic[videoListModule.CurrentSearchClass];
+
+        // An empty page still goes to the view: it shows the no-video image and the page numbers.
+        if (data.Count == 0)
+        {
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_VIDEO_LIST", new VideoListPageResponseValueObject { data = data, currentPage = videoListModule.CurrentClientPage, totalPage = videoListModule.TotalClientPage });
+            return;
+        }
 
         // End offset of this client page in the server page: client page 5 is slot (5 - 1) % 3 =
         // 1, so its items are 6 to 11 and this value is 12.

@@ -26,9 +26,9 @@ public class PhoneInfoPanel : BasePanel {
 	public void SetBattery(int cap) {
 		if (!SingletonManager<VELTATIAManager>.Instance.onCharging)
 		{
-			// Rounds up to 20% steps: 1..20 maps to 1 and 100 to 5, so six sprites are needed and
+			// Rounds up to 20% steps: 0..20 maps to 1 and 100 to 5, so six sprites are needed and
 			// 0 is the charging icon.
-			_batteryType = (cap + 19) / 20;
+			_batteryType = Mathf.Max((cap + 19) / 20, 1);
 			batteryImg.sprite = batterySprites[_batteryType];
 		}
 	}
@@ -41,7 +41,7 @@ public class PhoneInfoPanel : BasePanel {
 			batteryImg.sprite = batterySprites[0];
 		}
 		else {
-			_batteryType = (SingletonManager<VELTATIAManager>.Instance.batterylevel + 19) / 20;
+			_batteryType = Mathf.Max((SingletonManager<VELTATIAManager>.Instance.batterylevel + 19) / 20, 1);
 			batteryImg.sprite = batterySprites[_batteryType];
 		}
 	}

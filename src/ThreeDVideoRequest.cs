@@ -61,9 +61,13 @@ public class ThreeDVideoRequest : BaseVideoRequest
         VideoListModule module = ModuleManager.Instance.GetModule<VideoListModule>(VeltaTiaModule.videoListModule);
         // Reopen fetching before any early return so an empty result does not leave it locked.
         VELTATIAManager.Instance.canGetData = true;
-        if (data.Count <= 0)
-            return;
         module.TotalClientPage = module.classPageDic[module.CurrentSearchClass];
+        // An empty page still goes to the view: it shows the no-video image and the page numbers.
+        if (data.Count <= 0)
+        {
+            MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "SET_VIDEO_LIST", new VideoListPageResponseValueObject { data = data, currentPage = module.CurrentClientPage, totalPage = module.TotalClientPage });
+            return;
+        }
         // Items the received page must hold to fill this client page: client page 5 is slot 2 of
         // its group, so 12.
         int num = ((module.CurrentClientPage - 1) % 3 + 1) * 6;

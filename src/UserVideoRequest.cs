@@ -57,6 +57,7 @@ public class UserVideoRequest : BaseVideoRequest
     {
         VideoListModule module = ModuleManager.Instance.GetModule<VideoListModule>(VeltaTiaModule.videoListModule);
         VELTATIAManager.Instance.canGetData = true;
+        module.TotalClientPage = module.classPageDic[module.CurrentSearchClass];
         // Empty lists are still sent on so the view clears, using the current page values.
         if (data.Count <= 0)
         {
@@ -75,7 +76,6 @@ public class UserVideoRequest : BaseVideoRequest
             module.CurrentClientPage = (int)Math.Ceiling((double)data.Count / 6.0);
             module.classCurrentPageDic.EMSave(module.CurrentSearchClass, module.CurrentClientPage);
         }
-        module.TotalClientPage = module.classPageDic[module.CurrentSearchClass];
         // The stored total for the class can be lower still, so clamp a second time.
         if (module.CurrentClientPage > module.TotalClientPage)
             module.CurrentClientPage = module.TotalClientPage;

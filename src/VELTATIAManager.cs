@@ -586,6 +586,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
             VideoVo vo = new VideoVo();
             vo.id = movie.id;
             vo.is3D = movie.is3D;
+            vo.is180 = movie.is180;
             vo.isOver = movie.isOver;
             vo.videoName = movie.videoName;
             ShouldAutorotate = movie.shouldAutorotate;

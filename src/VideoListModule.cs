@@ -441,6 +441,7 @@ public class VideoListModule : VeltaTiaBusinessModule
         SingletonManager<NetworkManager>.Instance.getHomePageData(AnalyzeSelectVideoData, () =>
         {
             Debug.LogError("获取精选数据失败");
+            SingletonManager<VELTATIAManager>.Instance.canGetSelectedData = true;
         });
     }
 
@@ -500,9 +501,12 @@ public class VideoListModule : VeltaTiaBusinessModule
                         selectData.Add(selectVO);
                     }
 
-                    // Re-entering GetSelectVideoList now finds data and dispatches it; if the list
-                    // parsed empty, this starts another fetch.
-                    GetSelectVideoList();
+                    // Re-entering GetSelectVideoList now finds data and dispatches it; an empty
+                    // list only takes the spinner away, and the next entry fetches again.
+                    if (selectData.Count != 0)
+                        GetSelectVideoList();
+                    else
+                        SingletonManager<VELTATIAManager>.Instance.canGetSelectedData = true;
                 }
             }
         }

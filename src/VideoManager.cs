@@ -386,8 +386,8 @@ public class VideoManager : SingletonManager<VideoManager>
         }
 
         VideoPanel videoPanel = SingletonManager<PanelManager>.Instance.GetPanel<VideoPanel>(PanelType.VideoPanel);
-        videoPanel.setUI(_vo);
         videoPanel.setMode(_vo);
+        videoPanel.setUI(_vo);
         videoPanel.setQualityAble(QualityEnablelEnum.Disable);
 
         Debug.Log("加载新影片 清除已有弹幕");
@@ -432,9 +432,9 @@ public class VideoManager : SingletonManager<VideoManager>
             {
                 if (float.Parse(videoVO.totalTime) != 0) //库里的总长度不为0时
                 {
-                    // The server's current time is rounded up and stored as an absolute time,
-                    // which __onPrepare divides by Length.
-                    splastVideoTime = Mathf.CeilToInt(float.Parse(videoVO.currentTime));
+                    // The server's current time is in seconds (uploaded as Time / 1000); it is
+                    // rounded up and stored in ms, as __onPrepare divides it by Length in ms.
+                    splastVideoTime = Mathf.CeilToInt(float.Parse(videoVO.currentTime)) * 1000;
                     Debug.Log("==================== Continue Play" + lastVideoTime.ToString() + "====================");
                 }
             }
@@ -537,6 +537,7 @@ public class VideoManager : SingletonManager<VideoManager>
         VideoPanel videoPanel = SingletonManager<PanelManager>.Instance.GetPanel<VideoPanel>(PanelType.VideoPanel);
         videoPanel.setMode(_vo);
         videoPanel.setUI(_vo);
+        HandIslocalLayer.Instance.ChangeState(_vo.id == "本地" || _vo.id == "缓存" ? HandIslocalEnum.Local : HandIslocalEnum.Network);
         videoPanel.setQualityAble(QualityEnablelEnum.Disable);
 
         Debug.Log("加载新影片 清除已有弹幕");

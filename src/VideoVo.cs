@@ -10,12 +10,13 @@ public class VideoVo
     public string type;
 
     /// <summary>
-    /// Layout codes of the film (is3D "1", "2", "3" ..., is180 "0"/"1") and whether the series is
-    /// complete.
+    /// Layout codes of the film, read by VideoPanel.setMode: is3D ("0", "1", "2", "3", "-1", "-3"),
+    /// isOver ("0" flat, "1" 360°, "2" cube) and is180 ("0"/"1"). Each is "0" unless set: the list
+    /// parsers never set is180, and the local list sets none (its frame size gives the layout).
     /// </summary>
-    public string is3D;
-    public string is180;
-    public string isOver;
+    public string is3D = "0";
+    public string is180 = "0";
+    public string isOver = "0";
 
     public string pptvId;
     public string url;

@@ -1,14 +1,15 @@
 // Stand-in for Google VR's GvrHead (the head-tracked object of the camera rig), written from the
 // game's calls: centerEye (read for its rotation and axes), trackRotation (switched off while the
 // hand-mode barrage input is open), and the static pitchAngle the notice and video panels read to
-// follow the gaze up and down (negative when looking up).
+// follow the gaze up and down (positive when looking up: VideoType_Pano raises onHeadRise, which
+// VideoInfobarPanel.__onRaiseHead takes as the head raised, when it goes above 0).
 using UnityEngine;
 
 public class GvrHead : MonoBehaviour
 {
     /// <summary>
-    /// Pitch of the gaze in degrees, -180..180, negative above the horizon; updated every frame
-    /// from centerEye.
+    /// Pitch of the gaze in degrees, -180..180, positive above the horizon (the engine's x
+    /// rotation is positive below it); updated every frame from centerEye.
     /// </summary>
     public static float pitchAngle;
 
@@ -32,7 +33,7 @@ public class GvrHead : MonoBehaviour
 
     private void Update()
     {
-        pitchAngle = SignedAngle(centerEye.rotation.eulerAngles.x);
+        pitchAngle = -SignedAngle(centerEye.rotation.eulerAngles.x);
     }
 
     /// <summary>
@@ -41,7 +42,7 @@ public class GvrHead : MonoBehaviour
     internal void ResetRotation()
     {
         transform.localRotation = Quaternion.identity;
-        pitchAngle = SignedAngle(centerEye.rotation.eulerAngles.x);
+        pitchAngle = -SignedAngle(centerEye.rotation.eulerAngles.x);
     }
 
     private static float SignedAngle(float degrees)

@@ -58,6 +58,14 @@ namespace VeltaTia.Tests
                 Assert.Equal(1f, fade.GetFloat("_darkness"));
                 Assert.Contains("[host] UnityInitDone()", output.ToString());
 
+                // The screen as the start's `show` prints it: the tiles' names.
+                StringWriter screen = new StringWriter();
+                new Commands(screen).Execute("show PanelManager/MainPagePanel/SelectedPanel", 0);
+                foreach (string name in expected)
+                {
+                    Assert.Contains("movieName  \"" + name + "\"", screen.ToString());
+                }
+
                 Engine.PressKey(KeyCode.Escape);
                 Engine.Step(FrameTime);
                 Assert.Contains("[host] exitUnity()", output.ToString());

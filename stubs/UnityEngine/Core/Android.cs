@@ -47,6 +47,7 @@ namespace UnityEngine
                     if (jo != null) parts.Add(jo.m_ClassName);
                     else if (a == null) parts.Add("null");
                     else if (a is bool) parts.Add((bool)a ? "true" : "false");
+                    else if (a is string[]) parts.Add("[" + string.Join(", ", (string[])a) + "]");
                     else if (a is IFormattable) parts.Add(((IFormattable)a).ToString(null, CultureInfo.InvariantCulture));
                     else parts.Add(a.ToString());
                 }

@@ -67,7 +67,9 @@ namespace UnityEngine
                         SendMessageTo(mb, "Start");
                     }
                 }
-                foreach (var mb in behaviours)
+                // As the engine's update list: a behaviour enabled during the Update pass joins it next frame.
+                var updating = Array.FindAll(behaviours, mb => mb.m_Live && mb.m_Started);
+                foreach (var mb in updating)
                 {
                     if (mb.m_Live && mb.m_Started && !mb.m_Destroyed)
                     {

@@ -1,0 +1,446 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using VeltaTia.App;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace VeltaTia.Tests
+{
+    /// <summary>
+    /// The hand (portrait) mode's jobs as the start runs them: the start's scene, the host's messages
+    /// to VELTATIAManager, pointer events on the hand panel's buttons, the content server replacement
+    /// in-process. Dragging uses Engine.SetTouches (the start has no touch command).
+    /// </summary>
+    [Collection("Engine")]
+    public class HandJobsTests : IDisposable
+    {
+        const float FrameTime = 1f / 60f;
+        const string Glacier = "{\"id\":\"205\",\"videoName\":\"冰川之上\",\"is3D\":\"0\",\"is180\":\"1\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}";
+        const string DeepSea = "{\"id\":\"101\",\"videoName\":\"深海迷踪\",\"is3D\":\"1\",\"is180\":\"0\",\"isOver\":\"0\",\"shouldAutorotate\":\"0\"}";
+        const string LocalGlacier = "{\"videoName\":\"冰川之上\",\"url\":\"file:///sdcard/VeltaTia/205.mp4\",\"is3D\":\"0\",\"isOver\":\"1\",\"source\":\"1\",\"is180\":\"1\",\"shouldAutorotate\":\"0\"}";
+        const string LoggedIn = "{\"Avatar\":\"\",\"NickName\":\"小明\",\"UserId\":\"5001\",\"SessId\":\"s5001\",\"isVeltatiaVip\":false}";
+
+        readonly ContentServer.Server server;
+        readonly TextWriter console;
+        readonly StringWriter output = new StringWriter();
+        readonly HandPanel hand;
+        readonly NoticePanel notice;
+
+        public HandJobsTests()
+        {
+            Engine.Reset();
+            // The state layers are singletons that outlive a scene; a scene's teardown
+            // (UIStateLayerManager.OnDestroy) lets go of the states an earlier test's scene left.
+            Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
+            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
+            server.Start();
+            console = Console.Out;
+            Console.SetOut(output);
+            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
+            NetworkManager.ServerUrl = server.BaseUrl;
+            SceneBuilder.Build();
+            Engine.Step(FrameTime);
+            hand = SingletonManager<PanelManager>.Instance.GetPanel<HandPanel>(PanelType.HandPanel);
+            notice = SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel);
+        }
+
+        public void Dispose()
+        {
+            Engine.SetTouches();
+            Object.DestroyImmediate(SingletonManager<UIStateLayerManager>.Instance.gameObject);
+            Console.SetOut(console);
+            server.Stop();
+            Engine.Reset();
+        }
+
+        #region Jobs
+
+        [Fact]
+        public void HandMessagePlaysTheFilmInPortraitAndDraggingTurnsTheView()
+        {
+            Play("SendHandPanoMovieMessage", Glacier);
+
+            Assert.True(hand.gameObject.activeInHierarchy);
+            Assert.False(GvrViewer.Instance.VRModeEnabled);
+            Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
+            Assert.Contains("startPlayMovie?id=205", Log);
+            Assert.Contains("[player] Load " + server.BaseUrl + "/video/205_hd.mp4", Log);
+
+            Run(0.6f);
+            Drag(new Vector2(100, 300), new Vector2(140, 300));
+            // 40 pixels to the right turn the pano 10 degrees (0.25 a pixel).
+            Assert.True(Quaternion.AngleAxis(10, Vector3.up) == hand.panoDeviation.localRotation);
+            Assert.False(Quaternion.identity == hand.panoDeviation.localRotation);
+        }
+
+        [Fact]
+        public void HandControlsActAndReportTheirStatistics()
+        {
+            Play("SendHandPanoMovieMessage", DeepSea);
+            Click(hand.pause);
+            Assert.Contains("[host] UnityBaiduStatisticsHand(手持暂停)", Log);
+            Assert.Contains("[host] UnityUmengStatistics(PanPlayer, [state, operation], [在线, 暂停])", Log);
+            Assert.False(Advances());
+            Click(hand.play);
+            Assert.True(Advances());
+
+            // Seek: while pressed, the time under the bar previews the dragged point.
+            Pointer(hand.inputSlider.gameObject, ExecuteEvents.pointerDownHandler);
+            hand.inputSlider.value = 0.5f;
+            Run(0.1f);
+            Assert.Equal("01:00", hand.currentTime.text);
+            Pointer(hand.inputSlider.gameObject, ExecuteEvents.pointerUpHandler);
+            Assert.Contains("[player] Seek 0.5 (60000 ms)", Log);
+            Assert.Contains("[在线, 拖动时间轴]", Log);
+
+            Click(hand.quality);
+            Assert.True(hand.qualityContainer.activeSelf);
+            Click(hand.originalQuality);
+            Assert.True(Frames(() => Log.Contains("[player] Load " + server.BaseUrl + "/video/101_original.mp4")));
+            Assert.False(hand.qualityContainer.activeSelf);
+
+            Click(hand.Recenter);
+            Assert.Contains("[在线, 视角重定位]", Log);
+
+            Tap(hand.hideUIBtn);
+            Assert.Equal(HandPanelStateEnum.HideUI, HandPanelLayer.Instance.GetState());
+            Assert.False(hand.back.GetComponent<CanvasGroup>().blocksRaycasts);
+            Tap(hand.showUIBtn);
+            Assert.Equal(HandPanelStateEnum.PlayVideo, HandPanelLayer.Instance.GetState());
+
+            Click(hand.back);
+            Assert.Contains("[在线, 返回]", Log);
+            Assert.Contains("[host] exitUnity()", Log);
+            Assert.False(hand.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void WrittenBarrageIsSentAndFloats()
+        {
+            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
+            Play("SendHandPanoMovieMessage", Glacier);
+
+            Click(hand.writeBarrage);
+            Assert.Contains("[host] UnityWriteBarrage()", Log);
+            Assert.True(hand.barrageInputBG.gameObject.activeSelf);
+            Assert.False(Advances());
+            Tap(hand.inputField.gameObject);
+            Assert.Contains("[host] UnityShowSoftKeyboard()", Log);
+
+            Send("KeyboardValueChange", "好看😀的冰川");
+            Assert.Equal("好看的冰川", hand.barrageInputText.text);
+            Send("KeyboardConfirm", "");
+            Assert.True(Frames(() => Log.Contains("[host] UnitySendDanMuStatistics(false, 5)")));
+            Assert.Contains("SetBarrage?id=205", Log);
+            Assert.Contains("&userid=5001&sessid=s5001", Log);
+            Assert.Contains("好看的冰川", hand.BarrageContainer.GetComponentsInChildren<Text>().Select(t => t.text));
+            Assert.Equal(HandWriteBarrageEnum.Normal, HandWriteBarrageLayer.Instance.GetState());
+            Assert.True(Advances());
+        }
+
+        [Fact]
+        public void VrButtonContinuesTheFilmAndEscapeReturnsToHandMode()
+        {
+            Play("SendHandPanoMovieMessage", Glacier);
+            VideoPanel video = SingletonManager<PanelManager>.Instance.GetPanel<VideoPanel>(PanelType.VideoPanel);
+            int stops = Count("[player] Stop");
+
+            Click(hand.VRbtn);
+            Assert.True(video.gameObject.activeInHierarchy);
+            Assert.False(hand.gameObject.activeInHierarchy);
+            Assert.Equal(HandVREnum.VR, HandVRLayer.Instance.GetState());
+
+            Engine.PressKey(KeyCode.Escape);
+            Run(0.7f);
+            Assert.True(hand.gameObject.activeInHierarchy);
+            Assert.False(video.gameObject.activeInHierarchy);
+            Assert.Equal(HandVREnum.Hand, HandVRLayer.Instance.GetState());
+            Assert.DoesNotContain("exitUnity", Log);
+            Assert.Equal(stops, Count("[player] Stop"));
+            Assert.True(Advances());
+        }
+
+        [Fact]
+        public void MoreVideoListsTheRecommendationsAndATapPlaysOne()
+        {
+            Play("SendHandPanoMovieMessage", Glacier);
+
+            Click(hand.moreVideo);
+            Assert.True(Frames(() => hand.moreVideoContainer.moreVideoItemList.Count == 2));
+            Assert.Equal(new[] { "草原日出", "古城雨巷" }, hand.moreVideoContainer.moreVideoItemList
+                .Select(item => item.GetComponentsInChildren<Text>().First(t => t.name == "videoName").text));
+
+            Pointer(hand.moreVideoContainer.moreVideoItemList[0], ExecuteEvents.pointerClickHandler);
+            Assert.Contains("startPlayMovie?id=206", Log);
+            Assert.Equal("206", SingletonManager<VideoManager>.Instance.videoVO.id);
+            Assert.Equal(HandPanelStateEnum.PlayVideo, HandPanelLayer.Instance.GetState());
+        }
+
+        [Fact]
+        public void UploaderCardFollowsRewardsOpensThePageAndShares()
+        {
+            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
+            Send("isShowRewardWhenEndPlaying", "1");
+            Play("SendHandPanoMovieMessage", Glacier);
+            Assert.True(Frames(() => HandFollowLayer.Instance.GetState() == HandFollowEnum.NotFollow && Log.Contains("未关注")));
+            Assert.Equal("光影工作室", hand.handFollowContainer.anchorName.text);
+            Assert.True(hand.reward.gameObject.activeSelf);
+
+            Click(hand.followBtn);
+            Assert.True(Frames(() => notice.twoDFollowSuccess.gameObject.activeSelf));
+            Assert.Contains("FollowAnchor?userid=5001&anchorid=9001", Log);
+            Assert.Equal(HandFollowEnum.Followed, HandFollowLayer.Instance.GetState());
+
+            Click(hand.reward);
+            Assert.Contains("[host] UnityVideoReward(9001, " + server.BaseUrl + "/img/anchor9001.png, 205)", Log);
+            Click(hand.headImg);
+            Assert.Contains("[host] UnityNavToUpmaster(9001)", Log);
+            Click(hand.share);
+            Assert.Contains("[host] UnityShareVideo(205, " + server.BaseUrl + "/img/m205_cross.png", Log);
+        }
+
+        [Fact]
+        public void MobileDataPausesTheOnlineFilmGoOnResumesAndBackLeaves()
+        {
+            Play("SendHandPanoMovieMessage", Glacier);
+
+            Send("SendNetWorkStatus", "1");
+            Run(1.1f);
+            Assert.True(notice.twoDNotice.activeInHierarchy);
+            Assert.False(Advances());
+            Click(notice.twoDGoon);
+            Assert.False(notice.twoDNotice.activeInHierarchy);
+            Assert.True(Advances());
+
+            Send("SendNetWorkStatus", "-1");
+            Run(1.1f);
+            Assert.True(notice.twoDNetworkAbnormal.gameObject.activeSelf);
+
+            Send("SendNetWorkStatus", "1");
+            Run(1.1f);
+            Click(notice.twoDBack);
+            Assert.Contains("[host] exitUnity()", Log);
+        }
+
+        #endregion
+
+        #region Rules
+
+        /// <summary>
+        /// The hand statistics and controls follow where the film comes from (HandIslocalLayer,
+        /// joined in VideoManager.HandRequestPlay): a cached film gets the "缓存" variants, no quality
+        /// and no barrage switch; a streamed one the "在线" variants.
+        /// </summary>
+        [Fact]
+        public void HandStatisticsAndControlsFollowTheFilmsSource()
+        {
+            Play("SendHandPanoLocalMovieMessage", LocalGlacier);
+            Assert.Contains("[player] Load file:///sdcard/VeltaTia/205.mp4", Log);
+            Assert.DoesNotContain("startPlayMovie", Log);
+            Assert.Equal(HandIslocalEnum.Local, HandIslocalLayer.Instance.GetState());
+            Assert.False(hand.quality.gameObject.activeSelf);
+            Assert.False(hand.showBarrage.interactable);
+            Click(hand.pause);
+            Assert.Contains("[缓存, 暂停]", Log);
+
+            Play("SendHandPanoMovieMessage", Glacier);
+            Assert.Equal(HandIslocalEnum.Network, HandIslocalLayer.Instance.GetState());
+            Assert.True(hand.quality.gameObject.activeSelf);
+            Assert.True(hand.showBarrage.interactable);
+            Click(hand.pause);
+            Assert.Contains("[在线, 暂停]", Log);
+        }
+
+        [Fact]
+        public void LoggedOutUserIsSentToTheHostsLogin()
+        {
+            Send("isShowRewardWhenEndPlaying", "1");
+            Play("SendHandPanoMovieMessage", Glacier);
+            Assert.True(Frames(() => hand.reward.gameObject.activeSelf));
+
+            Click(hand.writeBarrage);
+            Click(hand.followBtn);
+            Click(hand.reward);
+            Assert.Equal(3, Count("[host] UnityShowLoginView()"));
+            Assert.DoesNotContain("UnityWriteBarrage", Log);
+            Assert.DoesNotContain("FollowAnchor", Log);
+            Assert.DoesNotContain("UnityVideoReward", Log);
+            Assert.NotEqual(HandWriteBarrageEnum.Write, HandWriteBarrageLayer.Instance.GetState());
+        }
+
+        [Fact]
+        public void ConfirmingTheUntouchedHintOrCancellingSendsNothing()
+        {
+            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
+            Play("SendHandPanoMovieMessage", Glacier);
+
+            Click(hand.writeBarrage);
+            Send("KeyboardConfirm", "");
+            Assert.Equal(HandWriteBarrageEnum.Normal, HandWriteBarrageLayer.Instance.GetState());
+            Click(hand.writeBarrage);
+            Send("KeyboardValueChange", "abc");
+            Send("KeyboardCancel", "");
+            Assert.Equal(HandWriteBarrageEnum.Normal, HandWriteBarrageLayer.Instance.GetState());
+            Assert.False(hand.barrageInputBG.gameObject.activeSelf);
+            Run(0.5f);
+            Assert.DoesNotContain("SetBarrage", Log);
+            Assert.True(Advances());
+        }
+
+        [Fact]
+        public void FilmEndOpensTheMoreVideoListOnlyForAStreamedFilm()
+        {
+            AndroidJavaObject.HostAnswers["videoDuration"] = "1500";
+            Play("SendHandPanoLocalMovieMessage", LocalGlacier);
+            Run(2f);
+            Assert.Equal(VideoPlayerInfobarEnum.End, VideoPlayerInfobarLayer.Instance.GetState());
+            Assert.Equal(HandPanelStateEnum.PlayVideo, HandPanelLayer.Instance.GetState());
+
+            // Another film than the more-video job's: the list state keeps the last film's list.
+            Play("SendHandPanoMovieMessage", DeepSea);
+            Run(2f);
+            Assert.Equal(HandPanelStateEnum.MoreVideo, HandPanelLayer.Instance.GetState());
+            Assert.True(Frames(() => hand.moreVideoContainer.moreVideoItemList.Count == 3));
+        }
+
+        [Fact]
+        public void RewardNeedsTheHostsYesAndAFailedFollowShowsItsNotice()
+        {
+            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
+            Send("isShowRewardWhenEndPlaying", "0");
+            Play("SendHandPanoMovieMessage", Glacier);
+            Assert.True(Frames(() => Log.Contains("未关注")));
+            Assert.False(hand.reward.gameObject.activeSelf);
+
+            server.Stop();
+            Click(hand.followBtn);
+            Assert.True(Frames(() => notice.twoDFollowFail.gameObject.activeSelf));
+            Assert.False(notice.twoDFollowSuccess.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void MobileDataLeavesACachedFilmPlaying()
+        {
+            Play("SendHandPanoLocalMovieMessage", LocalGlacier);
+            Send("SendNetWorkStatus", "1");
+            Run(1.1f);
+            Assert.False(notice.twoDNotice.activeInHierarchy);
+            Assert.True(Advances());
+        }
+
+        [Fact]
+        public void NoNetworkNoticeWaitsASecondAndABriefDropShowsNone()
+        {
+            Play("SendHandPanoMovieMessage", Glacier);
+            Send("SendNetWorkStatus", "0");
+            Run(0.2f);
+            Send("SendNetWorkStatus", "2");
+            Run(2.5f);
+            Assert.False(notice.twoDNetworkAbnormal.gameObject.activeSelf);
+
+            Send("SendNetWorkStatus", "0");
+            Run(1.5f);
+            Assert.False(notice.twoDNetworkAbnormal.gameObject.activeSelf);
+            Run(0.7f);
+            Assert.True(notice.twoDNetworkAbnormal.gameObject.activeSelf);
+        }
+
+        #endregion
+
+        #region Helpers
+
+        string Log
+        {
+            get { return output.ToString(); }
+        }
+
+        int Count(string text)
+        {
+            return Log.Split(new[] { text }, StringSplitOptions.None).Length - 1;
+        }
+
+        void Send(string method, string arg)
+        {
+            Assert.True(Engine.SendMessage("VELTATIAManager", method, arg));
+            Engine.Step(FrameTime);
+        }
+
+        /// <summary>The host's hand message; returns once the film plays (the player reported it).</summary>
+        void Play(string method, string json)
+        {
+            int ready = Count("[player] Ready");
+            Send(method, json);
+            Assert.True(Frames(() => Count("[player] Ready") > ready && hand.gameObject.activeInHierarchy
+                && VideoPlayerInfobarLayer.Instance.GetState() == VideoPlayerInfobarEnum.Playing), Log);
+        }
+
+        /// <summary>Whether the film's position moves over a quarter second.</summary>
+        bool Advances()
+        {
+            long before = SingletonManager<VideoManager>.Instance.currentPlayer.Time;
+            Run(0.25f);
+            return SingletonManager<VideoManager>.Instance.currentPlayer.Time > before;
+        }
+
+        /// <summary>Steps frames (sleeping a little for the HTTP replies) until the condition holds, at most 10 s.</summary>
+        static bool Frames(Func<bool> condition)
+        {
+            for (int frame = 0; frame < 1000 && !condition(); frame++)
+            {
+                Engine.Step(FrameTime);
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        static void Run(float seconds)
+        {
+            for (float t = 0; t < seconds; t += FrameTime)
+            {
+                Engine.Step(FrameTime);
+            }
+        }
+
+        static void Pointer<T>(GameObject target, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
+        {
+            Assert.True(target.activeInHierarchy, target.name + " is not active");
+            Assert.NotNull(ExecuteEvents.ExecuteHierarchy(target, new PointerEventData(EventSystem.current), handler));
+            Engine.Step(FrameTime);
+        }
+
+        static void Click(Component button)
+        {
+            Pointer(button.gameObject, ExecuteEvents.pointerClickHandler);
+        }
+
+        static void Tap(GameObject target)
+        {
+            Pointer(target, ExecuteEvents.pointerDownHandler);
+            Pointer(target, ExecuteEvents.pointerUpHandler);
+        }
+
+        /// <summary>One finger put down at from, moved to to, lifted.</summary>
+        static void Drag(Vector2 from, Vector2 to)
+        {
+            Engine.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+            Engine.Step(FrameTime);
+            Engine.SetTouches(new Touch { position = to, phase = TouchPhase.Moved });
+            Engine.Step(FrameTime);
+            Engine.SetTouches();
+            Engine.Step(FrameTime);
+        }
+
+        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
+        }
+
+        #endregion
+    }
+}

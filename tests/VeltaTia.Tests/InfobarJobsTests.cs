@@ -1,0 +1,572 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using VeltaTia.App;
+using Xunit;
+
+namespace VeltaTia.Tests
+{
+    /// <summary>
+    /// Issue 8, the playback info bar: the start's scene, host settings (app/host.json, changed where
+    /// a job needs a login, ads or a short film) and commands (`enter PATH`: the gaze fills the
+    /// trigger in a second; host messages), the content server in-process. One test per job, then
+    /// the rules the jobs rest on.
+    /// </summary>
+    [Collection("Engine")]
+    public class InfobarJobsTests : IDisposable
+    {
+        const float Frame = 1f / 60f;
+        const string Bar = "PanelManager/VideoPanel/VideoInfobarPanel";
+        const string Box = Bar + "/panoBtnTrigger/InfobarContainer";
+        const string BarBG = Box + "/InfobarBG";
+        const string Films3D = Bar + "/isThreeDRecommand/threeDRecommandContainer";
+        const string Show = Bar + "/panoBtnTrigger/showInfobarBtn";
+        // Films of the server's data as the host sends them.
+        static readonly string Film101 = Film("101", "深海迷踪", "1", "0", "0");
+        static readonly string Film201 = Film("201", "舞台中央", "0", "1", "0");
+        static readonly string Film205 = Film("205", "冰川之上", "0", "1", "1");
+        const string LocalFilm = "{\"videoName\":\"my.mp4\",\"url\":\"file:///sdcard/my.mp4\",\"is3D\":\"2\",\"isOver\":\"0\",\"source\":\"0\",\"is180\":\"0\",\"shouldAutorotate\":\"0\"}";
+        const string LoggedIn = "{\"Avatar\":\"a.png\",\"NickName\":\"小明\",\"UserId\":\"10001\",\"SessId\":\"s10001\",\"isVeltatiaVip\":false}";
+
+        readonly ContentServer.Server server;
+        readonly TextWriter console;
+        readonly StringWriter output = new StringWriter();
+        readonly Commands commands;
+
+        public InfobarJobsTests()
+        {
+            ResetLayers();
+            Engine.Reset();
+            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
+            server.Start();
+            console = Console.Out;
+            Console.SetOut(output);
+            commands = new Commands(output);
+            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
+            NetworkManager.ServerUrl = server.BaseUrl;
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(console);
+            server.Stop();
+            ResetLayers();
+            Engine.Reset();
+        }
+
+        #region jobs
+
+        [Fact]
+        public void PlayPauseAndSeekDriveThePlayerAndTheBar()
+        {
+            Play(Film101);
+            Gaze(Show);
+            Gaze(BarBG + "/pauseBtn");
+            Assert.Equal(VideoPlayerInfobarEnum.Pause, PlayerState);
+            Assert.True(On(Info.playBtn));
+            Assert.False(Video.isPlaying);
+
+            Gaze(BarBG + "/playBtn");
+            Assert.Equal(VideoPlayerInfobarEnum.Playing, PlayerState);
+            Assert.True(On(Info.pauseBtn));
+
+            // The gaze pointer over the hover slider sets its value; the trigger seeks there.
+            Info.inputSlider.value = 0.5f;
+            Gaze(BarBG + "/inputSliderTrigger");
+            Assert.InRange(Video.currentPlayer.Position, 0.5f, 0.6f);
+            Assert.StartsWith("01:0", Info.currentTimeText.text);
+            Assert.InRange(Info.timeSlider.value, 0.5f, 0.6f);
+        }
+
+        [Fact]
+        public void VolumeAndBrightnessStepTheHostAndShowItsPercent()
+        {
+            Play(Film101);
+            Gaze(Show);
+            Gaze(BarBG + "/showVolumeBtn");
+            string menu = Box + "/VolumeContainer/volumeTrigger";
+            Assert.Equal("50%", Info.volumeText.text);
+
+            AndroidJavaObject.HostAnswers["UnityGetVolume"] = "0.6";
+            Do("enter " + menu + "/volumeUp");
+            Do("enter " + menu + "/volumeUpSelect");
+            Run(1.1f);
+            int steps = Count("[host] UnityVolumeUp()");
+            Assert.True(steps >= 2);
+            Assert.Equal("60%", Info.volumeText.text);
+            Do("enter " + menu);
+            Run(1.1f);
+            Assert.Equal(steps, Count("[host] UnityVolumeUp()"));
+
+            // The host's own reports: the lock panel's overlay waits until the menu is closed.
+            LockPanel lockPanel = Panels.GetPanel<LockPanel>(PanelType.LockPanel);
+            Do("send VELTATIAManager SendVolume 0.73");
+            Assert.Equal("73%", Info.volumeText.text);
+            Assert.False(lockPanel.volumeObj.activeSelf);
+            Do("exit " + menu);
+            Assert.False(Info.VolumeContainer.activeSelf);
+            Do("send VELTATIAManager SendVolume 0.4");
+            Assert.True(lockPanel.volumeObj.activeSelf);
+            Assert.Equal("40%", lockPanel.volumeTxt.text);
+
+            Gaze(BarBG + "/showBrightnessBtn");
+            Do("enter " + Box + "/BrightnessContainer/brightnessTrigger/brightnessDown");
+            Assert.Equal(1, Count("[host] UnityBrightnessDown()"));
+            Do("send VELTATIAManager SendBrightness 0.9");
+            Assert.Equal("90%", Info.brightnessText.text);
+        }
+
+        [Fact]
+        public void TheBarShowsHidesHidesItselfAndHidesWhenTheHeadIsRaised()
+        {
+            Play(Film205);
+            Gaze("showInfobarBtn");
+            Assert.True(Info.InfobarContainer.activeInHierarchy);
+            Assert.Equal("冰川之上", Info.currentVideoNameText.text);
+            Gaze("hideInfobarBtn");
+            Assert.False(Info.InfobarContainer.activeSelf);
+
+            // Five seconds after the gaze leaves the bar's area.
+            Gaze("showInfobarBtn");
+            Do("exit panoBtnTrigger");
+            Run(4.5f);
+            Assert.True(Info.InfobarContainer.activeSelf);
+            Run(0.6f);
+            Assert.False(Info.InfobarContainer.activeSelf);
+
+            Gaze("showInfobarBtn");
+            Do("head 20");
+            Assert.Equal(DisplayEnum.Hide, DisplayInfobarLayer.Instance.GetState());
+            Assert.False(Info.InfobarContainer.activeSelf);
+        }
+
+        [Fact]
+        public void TheModePickerRewritesALocalFilmsLayout()
+        {
+            Start();
+            Do("send VELTATIAManager SendMoviePlayURL " + LocalFilm);
+            Assert.True(Until(() => Video.isVideoReady));
+            Gaze(Show);
+            Gaze(BarBG + "/showModeBtn");
+            Assert.Equal(SelectEnum.Mode, SelectInfobarLayer.Instance.GetState());
+            Gaze("PanelManager/modeContainer/PanoMode");
+
+            Assert.Equal("2 1 0", Info.currentVideo.is3D + " " + Info.currentVideo.isOver + " " + Info.currentVideo.is180);
+            Assert.Equal(VideoTypeInfobarEnum.Pano, VideoTypeInfobarLayer.Instance.GetState());
+            Assert.Equal("360°", Info.currentModeText.text);
+            Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Output);
+            Gaze("PanelManager/modeContainer/modeBackBtn");
+            Assert.False(Info.modeRect.activeSelf);
+        }
+
+        [Fact]
+        public void RatioAndScaleResizeTheScreen()
+        {
+            Play(Film101);
+            Assert.Equal(new Vector2(960 * 1.3f, 540 * 1.3f), VP.leftVideoImgRectTransform.sizeDelta);
+            Gaze(Show);
+            Gaze(BarBG + "/showRatioBtn");
+            Gaze(Box + "/RatioContainer/ratioTrigger/ratio43Btn");
+            Assert.Equal("<color=#FFFFFFFF><b>4:3</b></color>", Info.ratio43Text.text);
+            Do("exit " + Box + "/RatioContainer/ratioTrigger");
+            Gaze(BarBG + "/showScaleBtn");
+            Gaze(Box + "/ScaleContainer/scaleTrigger/imaxScaleBtn");
+
+            Assert.Equal(new Vector2(960 * 1.9f, 720 * 1.9f), VP.leftVideoImgRectTransform.sizeDelta);
+            Assert.Equal("<color=#FFFFFFFF><b>IMAX</b></color>", Info.imaxText.text);
+            Assert.False(Info.imaxScaleBtn.GetComponent<ImmersionButton>().Enable);
+        }
+
+        [Fact]
+        public void OriginalQualityReloadsTheOriginalUrlAtTheSamePoint()
+        {
+            Play(Film201);
+            Assert.Equal(QualityEnablelEnum.Enable, QualityEnableInfobarLayer.Instance.GetState());
+            Run(2f);
+            Gaze("showInfobarBtn");
+            Gaze("showQualityBtn");
+            long before = Video.currentPlayer.Time;
+            Gaze("originalQualityBtn");
+            Assert.True(Until(() => Video.currentVideoUrl.EndsWith("/video/201_original.mp4") && Video.isVideoReady));
+
+            Assert.Contains("startPlayMovieByType?id=201&is3d=0&flag=0&isover=1&pptvid=&type=22", Output);
+            Assert.InRange(Video.currentPlayer.Time, before, before + 2500);
+            Assert.False(Info.originalQualityBtn.GetComponent<ImmersionButton>().Enable);
+            Assert.True(Info.highQualityBtn.GetComponent<ImmersionButton>().Enable);
+        }
+
+        [Fact]
+        public void BarrageFloatsTheFilmsCommentsInTimeAndHides()
+        {
+            Play(Film201);
+            Assert.True(Until(() => Barrage().Contains("转身看后面！")));
+            Assert.InRange(Video.currentPlayer.Time, 5000, 6500);
+
+            Gaze("showInfobarBtn");
+            Gaze("hideBarrageBtn");
+            Assert.Equal(0f, Info.barrageCanvasCanvasGroup.alpha);
+            Assert.True(On(Info.showBarrageBtn));
+            Assert.False(Info.hideBarrageBtn.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheFilmsInfoFillsTheIntroductionAndTheNextTilesAndAPickPlaysIt()
+        {
+            Play(Film101);
+            RecommandContainer tiles = Info.recommandContainer;
+            Assert.True(Until(() => tiles.gameObject.activeInHierarchy));
+            Assert.Equal("光影工作室", TextAt(Films3D + "/recommandContainer/introduceItem/anchorName"));
+            Assert.Equal("<color=#A3A3A3>下一部:</color><color=#DEDEDE>城市夜行</color>", Info.videoNameText.text);
+            Assert.Equal("山谷回声", TextAt(Films3D + "/recommandContainer/recommandDown/videoText"));
+
+            string down = Films3D + "/recommandContainer/recommandDown/videoImage";
+            Do("enter " + down);
+            Gaze(down + "/PlayBtn");
+            Assert.Equal("103", Video.videoVO.id);
+            Assert.True(Until(() => Video.currentVideoUrl.EndsWith("/video/103_hd.mp4")));
+        }
+
+        [Fact]
+        public void CollectAndCancelGoToTheServerAndItsListSetsTheButton()
+        {
+            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
+            Play(Film101);
+            string buttons = Films3D + "/isThreeDLocal/collectContainer/";
+            Gaze(buttons + "collect");
+            Assert.True(On(Info.cancelCollect));
+            Assert.True(Until(() => Collected("101")));
+
+            Play(Film101);
+            Assert.True(Until(() => On(Info.cancelCollect)));
+            Run(1f);
+            Gaze(buttons + "cancelCollect");
+            Assert.True(On(Info.collect));
+            Assert.True(Until(() => !Collected("101")));
+        }
+
+        [Fact]
+        public void DownloadCallsTheHostAndItsStateSetsTheIcon()
+        {
+            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
+            Play(Film101);
+            Assert.Contains("[host] UnityCheckDownload(101)", Output);
+            Do("send VELTATIAManager SendDownloadState 3");
+            Assert.True(On(Info.canceldownload));
+            Do("send VELTATIAManager SendDownloadState -1");
+            Assert.True(On(Info.download));
+
+            // On mobile data the download waits for the confirm notice.
+            Do("send VELTATIAManager SendNetWorkStatus 1");
+            Gaze(Films3D + "/isThreeDLocal/downloadContainer/download");
+            Assert.True(Notice.downloadNotice.activeInHierarchy);
+            Assert.DoesNotContain("[host] UnityDownload(", Output);
+            Gaze("PanelManager/NoticePanel/downloadNotice/downloadConfirm");
+            Assert.Contains("[host] UnityDownload(101, 深海迷踪, " + server.BaseUrl + "/img/m101_cross.png, 1, 0)", Output);
+            Assert.True(On(Info.canceldownload));
+        }
+
+        [Fact]
+        public void MobileDataPausesUntilGoOnWifiRestartsAndNoNetworkShowsTheNotice()
+        {
+            Play(Film101);
+            Do("send VELTATIAManager SendNetWorkStatus 1");
+            Assert.True(Until(() => Notice.notice.activeInHierarchy));
+            Run(0.1f);
+            Assert.Equal("您当前的网络为 2/3/4G", Notice.noticeTxt.text);
+            Assert.False(Video.isPlaying);
+
+            Gaze("PanelManager/NoticePanel/notice/goonBtn");
+            Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, true)", Output);
+            Assert.True(Video.isPlaying);
+            Assert.False(Notice.notice.activeInHierarchy);
+
+            int loads = Count("[player] Load");
+            Do("send VELTATIAManager SendNetWorkStatus 2");
+            Assert.True(Until(() => Count("[player] Load") == loads + 1));
+            Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, false)", Output);
+
+            Do("send VELTATIAManager SendNetWorkStatus 0");
+            Run(1.5f);
+            Assert.False(Notice.networkAbnormal.gameObject.activeSelf);
+            Assert.True(Until(() => Notice.networkAbnormal.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void WithAdsOnThePreRollWaitsThreeSecondsAndTheSceneSlotsShow()
+        {
+            AndroidJavaObject.HostAnswers["UnityGetBooleanSp"] = "true";
+            AndroidJavaObject.HostAnswers["UnityGetViveAD"] = "7";
+            Play(Film101, false);
+            ADManager ads = SingletonManager<ADManager>.Instance;
+            Assert.True(ads.PlayerAD.activeInHierarchy && ads.AD_PlayerFront3D.activeSelf);
+            Assert.True(ads.AD_PlayerSceneLeft.activeInHierarchy && ads.AD_PlayerSceneBack.activeInHierarchy);
+            Run(2.5f);
+            Assert.DoesNotContain("startPlayMovie?id=101", Output);
+            Assert.True(Until(() => Video.isVideoReady));
+            Assert.False(ads.PlayerAD.activeSelf);
+            Assert.Contains("startPlayMovie?id=101", Output);
+        }
+
+        [Fact]
+        public void RecenterTurnsTheViewBack()
+        {
+            Play(Film101);
+            Transform head = UnityEngine.Object.FindObjectOfType<GvrHead>().transform;
+            Gaze(Show);
+            Do("head 10 -60");
+            Gaze(Box + "/RecenterCanvasGroup/recenterBtn");
+            Assert.Equal(Quaternion.identity, head.localRotation);
+            Assert.Contains("[host] UnityBaiduStatisticsImmersion3D(沉浸-3D定位)", Output);
+        }
+
+        #endregion
+
+        #region rules
+
+        [Fact]
+        public void ChangeStateExitsTheOldStateBeforeEnteringTheNew()
+        {
+            Play(Film101);
+            SelectInfobarLayer.Instance.ChangeState(SelectEnum.Volume);
+            Assert.True(Info.VolumeContainer.activeSelf);
+            Assert.False(Info.showVolumeBtn.gameObject.activeSelf);
+            SelectInfobarLayer.Instance.ChangeState(SelectEnum.Scale);
+            Assert.False(Info.VolumeContainer.activeSelf);
+            Assert.True(Info.showVolumeBtn.gameObject.activeSelf);
+            Assert.True(Info.ScaleContainer.activeSelf);
+
+            DisplayInfobarLayer.Instance.ChangeState(DisplayEnum.Show);
+            Assert.True(Info.hideInfobarBtn.gameObject.activeSelf && !Info.showInfobarBtn.gameObject.activeSelf);
+            DisplayInfobarLayer.Instance.ChangeState(DisplayEnum.Hide);
+            Assert.False(Info.hideInfobarBtn.gameObject.activeSelf || Info.InfobarContainer.activeSelf);
+
+            // The Up state's exit stops the host's one-second volume steps.
+            VolumeChangeInfobarLayer.Instance.ChangeState(VolumeChangeEnum.Up);
+            Run(1.5f);
+            VolumeChangeInfobarLayer.Instance.ChangeState(VolumeChangeEnum.Normal);
+            int steps = Count("[host] UnityVolumeUp()");
+            Run(2f);
+            Assert.Equal(2, steps);
+            Assert.Equal(steps, Count("[host] UnityVolumeUp()"));
+        }
+
+        [Fact]
+        public void PlayerEventsMoveTheBarThroughNotreadyLoadingPlayingPauseAndEnd()
+        {
+            AndroidJavaObject.HostAnswers["videoDuration"] = "6000";
+            Play(Film101, false);
+            Assert.Equal(VideoPlayerInfobarEnum.Notready, PlayerState);
+            Assert.False(Info.pauseBtn.GetComponent<ImmersionButton>().Enable);
+            Assert.True(VP.ThreeDLoadingImg.enabled);
+            Assert.Equal("00:00", Info.totalTimeText.text);
+
+            Assert.True(Until(() => PlayerState == VideoPlayerInfobarEnum.Playing));
+            Assert.True(Info.pauseBtn.GetComponent<ImmersionButton>().Enable);
+            Assert.False(VP.ThreeDLoadingImg.enabled);
+            Assert.Equal("00:06", Info.totalTimeText.text);
+
+            // A stall: the player's buffering event, then playing again.
+            Video.currentPlayer.OnBuffering();
+            Assert.Equal(VideoPlayerInfobarEnum.Loading, PlayerState);
+            Assert.True(VP.ThreeDLoadingImg.enabled);
+            Run(0.5f);
+            Assert.Equal(VideoPlayerInfobarEnum.Playing, PlayerState);
+
+            Assert.True(Until(() => PlayerState == VideoPlayerInfobarEnum.End));
+            Assert.True(On(Info.playAgainBtn));
+            // The bar is shown at the end, and hiding it is refused there.
+            Gaze(Bar + "/panoBtnTrigger/hideInfobarBtn");
+            Assert.True(Info.InfobarContainer.activeSelf);
+            Gaze(BarBG + "/playAgainBtn");
+            Assert.Equal(2, Count("startPlayMovie?id=101"));
+            Assert.True(Until(() => PlayerState == VideoPlayerInfobarEnum.Playing));
+        }
+
+        [Fact]
+        public void LockMovesTheScreenOntoTheHeadAndUnlockPutsItBack()
+        {
+            Play(Film101);
+            Gaze(Show);
+            Gaze(BarBG + "/lockInfobarBtn");
+            Assert.Equal(DisplayEnum.Lock, DisplayInfobarLayer.Instance.GetState());
+            Assert.Same(GameObject.Find("GvrMain/Head").transform, VP.threeDPlayer.transform.parent);
+            Material sky = SingletonManager<VeltaTiaResourceManager>.Instance.skyboxPlayer;
+            Assert.Equal(0f, sky.GetFloat("_Exposure"));
+            Assert.False(Info.InfobarContainer.activeSelf);
+
+            Gaze("GvrMain/Head/HeadCanvas/VideoPanel/VideoInfobarPanel/unlockBtnTrigger/unlockInfobarBtn");
+            Assert.Equal(DisplayEnum.Show, DisplayInfobarLayer.Instance.GetState());
+            Assert.Same(VP.playerContainer.transform, VP.threeDPlayer.transform.parent);
+            Assert.Equal(1f, sky.GetFloat("_Exposure"));
+        }
+
+        [Fact]
+        public void LoggedOutCollectAndDownloadOnlyShowTheLoginReminder()
+        {
+            Play(Film101);
+            Gaze(Films3D + "/isThreeDLocal/collectContainer/collect");
+            Assert.True(Panels.GetPanel<LockPanel>(PanelType.LockPanel).needLoginObj.activeSelf);
+            Assert.True(On(Info.collect));
+            Gaze(Films3D + "/isThreeDLocal/downloadContainer/download");
+            Assert.DoesNotContain("Collection?", Output);
+            Assert.DoesNotContain("[host] UnityDownload(", Output);
+            Assert.DoesNotContain("[host] UnityCheckDownload(", Output);
+        }
+
+        [Fact]
+        public void WithoutAnOriginalTypeOrCommentsQualityDoesNothingAndNothingFloats()
+        {
+            Play(Film205);
+            Assert.Equal(QualityEnablelEnum.Disable, QualityEnableInfobarLayer.Instance.GetState());
+            Gaze("showInfobarBtn");
+            Gaze("showQualityBtn");
+            Assert.False(Info.QualityContainer.activeSelf);
+            Assert.Equal(SelectEnum.Normal, SelectInfobarLayer.Instance.GetState());
+            Assert.Contains("\"list\":[],\"count\":0", Output);
+            Run(6f);
+            Assert.Empty(Barrage());
+        }
+
+        [Fact]
+        public void ALocalFilmHasTheModePickerButNoInfoAndMobileDataDoesNotPauseIt()
+        {
+            Start();
+            Do("send VELTATIAManager SendMoviePlayURL " + LocalFilm);
+            Assert.True(Until(() => Video.isVideoReady));
+            Assert.True(Info.showModeBtn.gameObject.activeSelf);
+            Assert.False(Info.threeDRecommandContainer.activeSelf);
+            Assert.DoesNotContain("getMovieInfo", Output);
+
+            Do("send VELTATIAManager SendNetWorkStatus 1");
+            Run(1.5f);
+            Assert.True(Video.isPlaying);
+            Assert.False(Notice.notice.activeInHierarchy);
+        }
+
+        #endregion
+
+        #region helpers
+
+        static VideoManager Video { get { return SingletonManager<VideoManager>.Instance; } }
+
+        static PanelManager Panels { get { return SingletonManager<PanelManager>.Instance; } }
+
+        static VideoInfobarPanel Info { get { return Panels.GetPanel<VideoInfobarPanel>(PanelType.VideoInfobarPanel); } }
+
+        static VideoPanel VP { get { return Panels.GetPanel<VideoPanel>(PanelType.VideoPanel); } }
+
+        static NoticePanel Notice { get { return Panels.GetPanel<NoticePanel>(PanelType.NoticePanel); } }
+
+        static VideoPlayerInfobarEnum PlayerState { get { return VideoPlayerInfobarLayer.Instance.GetState(); } }
+
+        static bool On(Component c) { return c.gameObject.activeInHierarchy; }
+
+        string Output { get { return output.ToString(); } }
+
+        // The layers are singletons that outlive a scene; the scene's UIStateLayerManager lets go
+        // of their states when it is destroyed (Engine.Reset destroys without callbacks).
+        static void ResetLayers()
+        {
+            UnityEngine.Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
+        }
+
+        void Start()
+        {
+            SceneBuilder.Build();
+            Engine.Step(Frame);
+            Do("send VELTATIAManager SendScreenOrientation 0");
+            MainPagePanel main = Panels.GetPanel<MainPagePanel>(PanelType.MainPgePanel);
+            Assert.True(Until(() => main.selectItems[0].movieName.text.Length > 0));
+        }
+
+        // The host sends a film (after entering Unity); waits until it plays.
+        void Play(string film, bool wait = true)
+        {
+            if (!Output.Contains("Enter Unity"))
+            {
+                Start();
+            }
+            int loads = Count("[player] Ready");
+            Do("send VELTATIAManager SendMovieMessage " + film);
+            if (wait)
+            {
+                Assert.True(Until(() => Count("[player] Ready") > loads && Video.isVideoReady
+                    && PlayerState == VideoPlayerInfobarEnum.Playing), Output);
+                Run(0.2f);
+            }
+        }
+
+        // A command of the start, then the frame it asks for.
+        void Do(string line)
+        {
+            commands.Execute(line, 0);
+            Engine.Step(Frame);
+            commands.FrameDone();
+        }
+
+        // The gaze rests on a trigger until it has filled (one second).
+        void Gaze(string path)
+        {
+            Do("enter " + path);
+            Assert.DoesNotContain(path + " is not active", Output);
+            Run(1.2f);
+        }
+
+        void Run(float seconds)
+        {
+            for (float t = 0f; t < seconds; t += Frame)
+            {
+                Engine.Step(Frame);
+                commands.FrameDone();
+            }
+        }
+
+        // Frames (with real time for the server's replies) until the condition holds, at most ~10 s.
+        bool Until(Func<bool> condition)
+        {
+            for (int frame = 0; frame < 600 && !condition(); frame++)
+            {
+                Engine.Step(Frame);
+                commands.FrameDone();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
+
+        static string Film(string id, string name, string is3D, string isOver, string is180)
+        {
+            return "{\"id\":\"" + id + "\",\"videoName\":\"" + name + "\",\"is3D\":\"" + is3D + "\",\"isOver\":\"" + isOver + "\",\"is180\":\"" + is180 + "\"}";
+        }
+
+        static string TextAt(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+
+        static string[] Barrage()
+        {
+            return Info.barrageCanvas.GetComponentsInChildren<VideoBarrageItem>().Select(item => item.GetComponentInChildren<Text>().text).ToArray();
+        }
+
+        bool Collected(string id)
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                string list = client.GetStringAsync(server.BaseUrl + "/getCollectionList?userid=10001&sessid=s10001").Result;
+                return list.Contains("\"id\":\"" + id + "\"");
+            }
+        }
+
+        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
+        }
+
+        #endregion
+    }
+}

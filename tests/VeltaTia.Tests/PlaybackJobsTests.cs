@@ -1,0 +1,414 @@
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using VeltaTia.App;
+using Xunit;
+
+namespace VeltaTia.Tests
+{
+    /// <summary>
+    /// Issue 7, VR playback: the start's scene, its host settings (app/host.json, then a logged-in
+    /// user and a 20 s film), the content server replacement in-process, and the start's own
+    /// commands (host messages, gaze, keys, pause). One test per job, then the rules they rest on.
+    /// </summary>
+    [Collection("Engine")]
+    public class PlaybackJobsTests : IDisposable
+    {
+        const float Frame = 1f / 60f;
+        const string Film101 = "{\"id\":\"101\",\"videoName\":\"深海迷踪\",\"is3D\":\"1\",\"is180\":\"0\",\"isOver\":\"0\",\"shouldAutorotate\":\"0\"}";
+        const string Film201 = "{\"id\":\"201\",\"videoName\":\"舞台中央\",\"is3D\":\"0\",\"is180\":\"0\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}";
+        const string Cell = "PanelManager/ListPagePanel/Page/listPageGrid/pagePrefab(Clone)#0/bgTriggerImg";
+
+        readonly ContentServer.Server server;
+        readonly TextWriter console;
+        readonly StringWriter output = new StringWriter();
+        readonly Commands commands;
+
+        public PlaybackJobsTests()
+        {
+            Engine.Reset();
+            // The state layers are singletons that outlive a scene: the layer manager's teardown
+            // lets go of the states an earlier scene left.
+            UnityEngine.Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
+            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
+            server.Start();
+            console = Console.Out;
+            Console.SetOut(output);
+            commands = new Commands(output);
+            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
+            Host("isLogin", "{\"Avatar\":\"\",\"NickName\":\"小明\",\"UserId\":\"10001\",\"SessId\":\"s10001\",\"isVeltatiaVip\":false}");
+            Host("videoDuration", "20000");
+            NetworkManager.ServerUrl = server.BaseUrl;
+        }
+
+        public void Dispose()
+        {
+            UnityEngine.Object.DestroyImmediate(SingletonManager<UIStateLayerManager>.Instance.gameObject);
+            Console.SetOut(console);
+            server.Stop();
+            Engine.Reset();
+        }
+
+        #region jobs
+
+        [Fact]
+        public void NetworkPlaybackFromTheHostResumesAtTheHostSavedPoint()
+        {
+            Host("UnityGetMoviePosition", "5000");
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+
+            Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
+            Assert.True(Panel.gameObject.activeInHierarchy);
+            Assert.EndsWith("/video/101_hd.mp4", Video.currentVideoUrl);
+            Assert.InRange(Video.currentPlayer.Position, 0.25f, 0.3f);
+            Assert.Equal(VideoPlayModeEnum._3DLeftRight, Panel.currentVideoMode);
+            Assert.Contains("uploadPlayCount?id=101", Output);
+        }
+
+        [Fact]
+        public void NetworkPlaybackWithoutNetworkShowsTheNoticeAndLoadsNothing()
+        {
+            Start();
+            Do("send VELTATIAManager SendNetWorkStatus 0");
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+
+            NoticePanel notice = SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel);
+            Assert.True(Until(() => notice.networkAbnormal.gameObject.activeInHierarchy));
+            Run(0.5f);
+            Assert.DoesNotContain("[player] Load", Output);
+        }
+
+        [Fact]
+        public void LocalListPickGuessesThePanoLayoutAndResumesAtTheHostPoint()
+        {
+            Host("videoWidth", "3840");
+            Host("videoHeight", "1920");
+            Host("UnityGetMoviePosition", "6000");
+            Start();
+            Gaze("PanelManager/MainPagePanel/UserMenuPanel/UserDataGrid/menuPrefab(Clone)#0");
+            Do("send VELTATIAManager SendLocalData {\"body\":[{\"url\":\"/sdcard/Movies/beach.mp4\",\"name\":\"海边\",\"thumbnailFile\":\"\"}]}");
+            Run(0.1f);
+            Do("enter " + Cell);
+            Gaze(Cell + "/playImg");
+
+            Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
+            Assert.Equal("/sdcard/Movies/beach.mp4", Video.currentVideoUrl);
+            Assert.Equal(VideoPlayModeEnum._PanoOriginal, Panel.currentVideoMode);
+            Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Output);
+            Assert.Contains("[player] Seek 0.3 (6000 ms)", Output);
+        }
+
+        [Fact]
+        public void LocalPlaybackWithAnEmptyUrlPlaysNothing()
+        {
+            Start();
+            Do("send VELTATIAManager SendMoviePlayURL {\"videoName\":\"海边\",\"url\":\"\",\"is3D\":\"0\",\"isOver\":\"0\",\"source\":\"0\",\"is180\":\"0\",\"shouldAutorotate\":\"0\"}");
+
+            Assert.True(Until(() => Output.Contains("请求播放影片出错")));
+            Assert.DoesNotContain("[player] Load", Output);
+            Assert.False(Video.isVideoReady);
+        }
+
+        [Fact]
+        public void A180FilmFromTheHostGetsThe180Layout()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage {\"id\":\"205\",\"videoName\":\"冰川之上\",\"is3D\":\"0\",\"is180\":\"1\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}");
+
+            Assert.True(Until(() => Video.isVideoReady));
+            Assert.Equal(VideoTypeEnum.Pano, Panel.currentVideoTypeEnum);
+            Assert.Equal(VideoPlayModeEnum._Half2D, Panel.currentVideoMode);
+            Assert.True(Panel.leftHalfRender.enabled);
+            Assert.False(Panel.centerOverRender.enabled);
+        }
+
+        [Fact]
+        public void TheHostSkyboxIsDownloadedAndShownElseThePlayerSkybox()
+        {
+            Host("UnityGetSkyboxUrl", server.BaseUrl + "/img/m201_cross.png");
+            Start();
+            VeltaTiaResourceManager resources = SingletonManager<VeltaTiaResourceManager>.Instance;
+            Do("send VELTATIAManager SendMovieMessage " + Film201);
+
+            Assert.True(Until(() => RenderSettings.skybox == resources.skyboxDownload));
+            Assert.IsType<Cubemap>(resources.skyboxDownload.GetTexture("_Tex"));
+
+            // No URL (the harmless mistake): the built-in player skybox.
+            Do("key Escape");
+            Assert.True(Until(() => !Panel.gameObject.activeInHierarchy));
+            Host("UnityGetSkyboxUrl", "");
+            Do("send VELTATIAManager SendMovieMessage " + Film201);
+            Assert.True(Until(() => RenderSettings.skybox == resources.skyboxPlayer));
+        }
+
+        [Fact]
+        public void BackUploadsTheHistorySavesThePositionAndReturns()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+            Assert.True(Until(() => Video.isVideoReady));
+            Run(5f);
+            Do("key Escape");
+
+            Assert.True(Until(() => Output.Contains("uploadHistory?id=101&totaltime=20&time=5&")));
+            Assert.Matches(new Regex(@"\[host\] UnitySaveMoviePostion\(5\d\d\d, 深海迷踪\)"), Output);
+            Assert.Matches(new Regex(@"\[host\] UnitySendWatchDuration\([45]\)"), Output);
+            Assert.False(Panel.gameObject.activeInHierarchy);
+            Assert.True(SingletonManager<PanelManager>.Instance.GetPanel<MainPagePanel>(PanelType.MainPgePanel).gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void TheEndShowsReplayAndRecommendations()
+        {
+            Host("videoDuration", "4000");
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+
+            Assert.True(Until(() => VideoPlayerInfobarLayer.Instance.GetState() == VideoPlayerInfobarEnum.End));
+            Assert.Equal(RecommandEnum.Both, RecommandInfobarLayer.Instance.GetState());
+            Assert.True(Panel.videoInfobarPanel.playAgainBtn.gameObject.activeInHierarchy);
+            Assert.True(Until(() => Output.Contains("uploadHistory?id=101&totaltime=4&time=0&")));
+        }
+
+        [Fact]
+        public void TheEndOfANetworkPanoFilmGoesOnToTheNext()
+        {
+            Host("videoDuration", "4000");
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film201);
+
+            Assert.True(Until(() => Video.currentVideoUrl != null && Video.currentVideoUrl.EndsWith("/video/202_hd.mp4") && Video.isVideoReady));
+            Assert.Equal("202", SingletonManager<VELTATIAManager>.Instance.currentMovieId);
+        }
+
+        [Fact]
+        public void PauseStopsAndResumeReloadsAtTheLastPoint()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+            Assert.True(Until(() => Video.isVideoReady));
+            Run(5f);
+
+            Do("pause on");
+            Assert.True(Video.isApplicationPause);
+            Assert.False(Video.isVideoReady);
+            float last = Video.lastVideoTime;
+            Assert.InRange(last, 0.24f, 0.27f);
+
+            int loads = Count("[player] Load");
+            Do("pause off");
+            Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
+            Assert.Equal(loads + 1, Count("[player] Load"));
+            Assert.InRange(Video.currentPlayer.Position, last, last + 0.01f);
+        }
+
+        [Fact]
+        public void ResumeWithoutNetworkStaysStoppedUntilItComesBack()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+            Assert.True(Until(() => Video.isVideoReady));
+            Run(2f);
+            Do("pause on");
+            Do("send VELTATIAManager SendNetWorkStatus 0");
+            int loads = Count("[player] Load");
+            Do("pause off");
+            Run(2f);
+            Assert.Equal(loads, Count("[player] Load"));
+
+            Do("send VELTATIAManager SendNetWorkStatus 2");
+            Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0.09f));
+        }
+
+        #endregion
+
+        #region rules
+
+        /// <summary>
+        /// VideoPanel.setMode: the first match of (is3D, isOver, is180) wins; 180 before cube;
+        /// anything unknown is flat 2D.
+        /// </summary>
+        [Fact]
+        public void SetModeMapsTheLayoutCodes()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+            Assert.True(Until(() => Video.isVideoReady));
+
+            object[][] table =
+            {
+                new object[] { "0", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._Original },
+                new object[] { "1", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._3DLeftRight },
+                new object[] { "2", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._2D },
+                new object[] { "3", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._3DUpDown },
+                new object[] { "-1", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._3DRightLeft },
+                new object[] { "-3", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._3DDownUp },
+                new object[] { "0", "1", "0", VideoTypeEnum.Pano, VideoPlayModeEnum._PanoOriginal },
+                new object[] { "1", "1", "0", VideoTypeEnum.Pano, VideoPlayModeEnum._PanoLeftRight },
+                new object[] { "3", "1", "0", VideoTypeEnum.Pano, VideoPlayModeEnum._PanoUpDown },
+                new object[] { "0", "1", "1", VideoTypeEnum.Pano, VideoPlayModeEnum._Half2D },
+                new object[] { "1", "0", "1", VideoTypeEnum.Pano, VideoPlayModeEnum._HalfLeftRight },
+                new object[] { "-3", "1", "1", VideoTypeEnum.Pano, VideoPlayModeEnum._HalfDownUp },
+                new object[] { "0", "2", "0", VideoTypeEnum.Pano, VideoPlayModeEnum._Youtube2D },
+                new object[] { "3", "2", "0", VideoTypeEnum.Pano, VideoPlayModeEnum._YoutubeUpDown },
+                new object[] { "7", "0", "0", VideoTypeEnum.ThreeD, VideoPlayModeEnum._2D },
+            };
+            foreach (object[] row in table)
+            {
+                Panel.setMode(new VideoVo { id = "101", is3D = (string)row[0], isOver = (string)row[1], is180 = (string)row[2] });
+                Assert.Equal((VideoTypeEnum)row[3], Panel.currentVideoTypeEnum);
+                Assert.Equal((VideoPlayModeEnum)row[4], Panel.currentVideoMode);
+            }
+        }
+
+        /// <summary>
+        /// The history keeps seconds (uploadHistory sends Time / 1000); a pick from the history list
+        /// resumes at that second of the film.
+        /// </summary>
+        [Fact]
+        public void AHistoryPickResumesAtTheSavedSecond()
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                client.GetStringAsync(server.BaseUrl + "/uploadHistory?id=101&totaltime=20&time=10&userid=10001&sessid=s10001").Wait();
+            }
+            Start();
+            Gaze("PanelManager/MainPagePanel/UserMenuPanel/UserDataGrid/menuPrefab(Clone)#2");
+            Assert.True(Until(() => Scene.Find(Cell) != null && Scene.Find(Cell).activeInHierarchy));
+            Do("enter " + Cell);
+            Gaze(Cell + "/playImg");
+
+            Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
+            Assert.Contains("[player] Seek 0.5 (10000 ms)", Output);
+            // The list gives no is180: the film keeps its side-by-side layout.
+            Assert.Equal(VideoPlayModeEnum._3DLeftRight, Panel.currentVideoMode);
+        }
+
+        /// <summary>
+        /// SendPlayerURL: with more than one type, "5", "7", "12", "22" are the original qualities
+        /// and the others the high ones, and switching is enabled; a single type is not split.
+        /// </summary>
+        [Fact]
+        public void ThePlayReplySplitsTheQualities()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+            Assert.True(Until(() => Video.isVideoReady));
+            string id = SingletonManager<VELTATIAManager>.Instance.currentMovieId;
+            string url = server.BaseUrl + "/video/101_hd.mp4";
+
+            Panel.SendPlayerURL(Reply(url, "1", "22", "7", "3", "12", "5"), id);
+            Assert.Equal(new[] { "22", "7", "12", "5" }, Panel.originalQualityList);
+            Assert.Equal(new[] { "1", "3" }, Panel.hightQualityList);
+            Assert.Equal(QualityEnablelEnum.Enable, QualityEnableInfobarLayer.Instance.GetState());
+
+            Panel.SendPlayerURL(Reply(url, "22"), id);
+            Assert.Empty(Panel.originalQualityList);
+            Assert.Empty(Panel.hightQualityList);
+            Assert.Equal(QualityEnablelEnum.Disable, QualityEnableInfobarLayer.Instance.GetState());
+        }
+
+        #endregion
+
+        #region helpers
+
+        static VideoManager Video
+        {
+            get { return SingletonManager<VideoManager>.Instance; }
+        }
+
+        static VideoPanel Panel
+        {
+            get { return SingletonManager<PanelManager>.Instance.GetPanel<VideoPanel>(PanelType.VideoPanel); }
+        }
+
+        string Output
+        {
+            get { return output.ToString(); }
+        }
+
+        static void Host(string method, string answer)
+        {
+            AndroidJavaObject.HostAnswers[method] = answer;
+        }
+
+        /// <summary>
+        /// The scene and its first frame; the host opens the main page.
+        /// </summary>
+        void Start()
+        {
+            SceneBuilder.Build();
+            Engine.Step(Frame);
+            Do("send VELTATIAManager SendScreenOrientation 0");
+            MainPagePanel main = SingletonManager<PanelManager>.Instance.GetPanel<MainPagePanel>(PanelType.MainPgePanel);
+            Assert.True(Until(() => main.gameObject.activeInHierarchy && main.selectItems[0].movieName.text.Length > 0));
+        }
+
+        /// <summary>
+        /// A command of the start, then the frame it asks for.
+        /// </summary>
+        void Do(string line)
+        {
+            commands.Execute(line, 0);
+            Engine.Step(Frame);
+            commands.FrameDone();
+        }
+
+        /// <summary>
+        /// The gaze rests on a trigger until it fires (the fill takes under 2 s).
+        /// </summary>
+        void Gaze(string path)
+        {
+            Do("enter " + path);
+            Run(2f);
+        }
+
+        /// <summary>
+        /// Frames of game time, without waiting for the network.
+        /// </summary>
+        static void Run(float seconds)
+        {
+            for (float t = 0f; t < seconds; t += Frame)
+            {
+                Engine.Step(Frame);
+            }
+        }
+
+        /// <summary>
+        /// Frames (with a little real time for the server's replies) until the condition holds,
+        /// at most about 10 s.
+        /// </summary>
+        static bool Until(Func<bool> condition)
+        {
+            for (int frame = 0; frame < 600 && !condition(); frame++)
+            {
+                Engine.Step(Frame);
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        int Count(string text)
+        {
+            return Regex.Matches(Output, Regex.Escape(text)).Count;
+        }
+
+        static string Reply(string url, params string[] types)
+        {
+            string list = string.Join(",", Array.ConvertAll(types, t => "{\"type\":\"" + t + "\",\"url\":\"" + url + "\"}"));
+            return "{\"body\":{\"list\":[" + list + "],\"playurl\":\"" + url + "\"}}";
+        }
+
+        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
+        }
+
+        #endregion
+    }
+}
