@@ -14,6 +14,23 @@ public class PanelManager : SingletonManager<PanelManager>
     private Dictionary<PanelType, BasePanel> panelDic = new Dictionary<PanelType, BasePanel>();
 
     /// <summary>
+    /// The PanelType each panel class is shown under.
+    /// </summary>
+    private static readonly Dictionary<System.Type, PanelType> panelTypes = new Dictionary<System.Type, PanelType>
+    {
+        { typeof(MainPagePanel), PanelType.MainPgePanel },
+        { typeof(ListPagePanel), PanelType.ListPagePanel },
+        { typeof(VideoPanel), PanelType.VideoPanel },
+        { typeof(VideoInfobarPanel), PanelType.VideoInfobarPanel },
+        { typeof(HandPanel), PanelType.HandPanel },
+        { typeof(NoticePanel), PanelType.NoticePanel },
+        { typeof(LockPanel), PanelType.LockPanel },
+        { typeof(PhoneInfoPanel), PanelType.PhoneInfoPanel },
+        { typeof(LCLandscapePanel), PanelType.LivecastLandscapePanel },
+        { typeof(LCInfoPanel), PanelType.LivecastInfoPanel },
+    };
+
+    /// <summary>
     /// Shown pages, the current one last. Only the last one is entered; the ones below were exited
     /// when they were covered.
     /// </summary>
@@ -306,61 +323,11 @@ public class PanelManager : SingletonManager<PanelManager>
         foreach (BasePanel panel in GetComponentsInChildren<BasePanel>(true))
         {
             PanelType panelType;
-            if (GetPanelType(panel, out panelType))
+            if (panelTypes.TryGetValue(panel.GetType(), out panelType))
             {
                 panelDic[panelType] = panel;
             }
         }
-    }
-
-    private static bool GetPanelType(BasePanel panel, out PanelType panelType)
-    {
-        panelType = PanelType.MainPgePanel;
-        if (panel is MainPagePanel)
-        {
-            panelType = PanelType.MainPgePanel;
-        }
-        else if (panel is ListPagePanel)
-        {
-            panelType = PanelType.ListPagePanel;
-        }
-        else if (panel is VideoPanel)
-        {
-            panelType = PanelType.VideoPanel;
-        }
-        else if (panel is VideoInfobarPanel)
-        {
-            panelType = PanelType.VideoInfobarPanel;
-        }
-        else if (panel is HandPanel)
-        {
-            panelType = PanelType.HandPanel;
-        }
-        else if (panel is NoticePanel)
-        {
-            panelType = PanelType.NoticePanel;
-        }
-        else if (panel is LockPanel)
-        {
-            panelType = PanelType.LockPanel;
-        }
-        else if (panel is PhoneInfoPanel)
-        {
-            panelType = PanelType.PhoneInfoPanel;
-        }
-        else if (panel is LCLandscapePanel)
-        {
-            panelType = PanelType.LivecastLandscapePanel;
-        }
-        else if (panel is LCInfoPanel)
-        {
-            panelType = PanelType.LivecastInfoPanel;
-        }
-        else
-        {
-            return false;
-        }
-        return true;
     }
 
     #endregion

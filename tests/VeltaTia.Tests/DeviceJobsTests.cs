@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
-using VeltaTia.App;
 using Xunit;
 
 namespace VeltaTia.Tests
@@ -15,38 +12,10 @@ namespace VeltaTia.Tests
     /// log, recentering and the ad slots, as the start runs them: the start's scene, the host's
     /// messages to VELTATIAManager, the start's gaze command, the content server in-process.
     /// </summary>
-    [Collection("Engine")]
-    public class DeviceJobsTests : IDisposable
+    public class DeviceJobsTests : JobScene
     {
-        const float FrameTime = 1f / 60f;
         const string DeepSea = "{\"id\":\"101\",\"videoName\":\"深海迷踪\",\"is3D\":\"1\",\"is180\":\"0\",\"isOver\":\"0\",\"shouldAutorotate\":\"1\"}";
         const string Live = "{\"anchorId\":\"9101\",\"anchorName\":\"小桃子\",\"anchorHeadImg\":\"\",\"anchorLiveUrl\":\"{0}/live/501.flv\",\"anchorPost\":\"\",\"anchorStat\":\"{1}\",\"anchorMode\":\"3\",\"isValid\":\"1\"}";
-
-        readonly ContentServer.Server server;
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
-        readonly Commands commands = new Commands(TextWriter.Null);
-        PanelManager panels;
-
-        public DeviceJobsTests()
-        {
-            Engine.Reset();
-            ResetLayers();
-            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            console = Console.Out;
-            Console.SetOut(output);
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            NetworkManager.ServerUrl = server.BaseUrl;
-        }
-
-        public void Dispose()
-        {
-            ResetLayers();
-            Console.SetOut(console);
-            server.Stop();
-            Engine.Reset();
-        }
 
         #region Jobs
 
@@ -63,7 +32,7 @@ namespace VeltaTia.Tests
             Assert.Contains("[host] UnityInitDone()", Log);
             Assert.True(GvrViewer.Instance.VRModeEnabled);
             Assert.Equal(1.6f, GvrViewer.Instance.StereoScreenScale);
-            Assert.True(Frames(() => Log.Contains("FirstRecenter") && main.selectItems[0].movieName.text == "深海迷踪"));
+            Assert.True(Until(() => Log.Contains("FirstRecenter") && main.selectItems[0].movieName.text == "深海迷踪"));
             Assert.Equal(1f, fade.GetFloat("_darkness"));
             Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
             Assert.True(Quaternion.identity == head.localRotation);
@@ -74,13 +43,12 @@ namespace VeltaTia.Tests
         public void BackKeyLeavesUnityAndTheHostsExitLeavesWithoutCallingBack()
         {
             Enter();
-            Engine.PressKey(KeyCode.Escape);
-            Engine.Step(FrameTime);
+            Key(KeyCode.Escape);
             Assert.Equal(1, Count("[host] exitUnity()"));
 
             MainPagePanel main = Panel<MainPagePanel>(PanelType.MainPgePanel);
             Gaze(main.threeDImg);
-            Assert.True(Frames(() => Panel<ListPagePanel>(PanelType.ListPagePanel).gameObject.activeSelf));
+            Assert.True(Until(() => Panel<ListPagePanel>(PanelType.ListPagePanel).gameObject.activeSelf));
             Send("SendExitUnity", "");
             Assert.False(Panel<ListPagePanel>(PanelType.ListPagePanel).gameObject.activeSelf);
             Assert.True(main.gameObject.activeSelf);
@@ -119,7 +87,7 @@ namespace VeltaTia.Tests
             Assert.Equal(1, Count("[player] Pause"));
             int plays = Count("[player] Play");
             Gaze(notice.goonBtn);
-            Assert.True(Frames(() => !notice.notice.activeSelf));
+            Assert.True(Until(() => !notice.notice.activeSelf));
             Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, true)", Log);
             Assert.Equal(plays + 1, Count("[player] Play"));
 
@@ -127,7 +95,7 @@ namespace VeltaTia.Tests
             Send("SendNetWorkStatus", "1");
             Run(1.1f);
             Gaze(notice.backBtn);
-            Assert.True(Frames(() => !Panel<VideoPanel>(PanelType.VideoPanel).gameObject.activeSelf));
+            Assert.True(Until(() => !Panel<VideoPanel>(PanelType.VideoPanel).gameObject.activeSelf));
             Assert.False(notice.notice.activeSelf);
             Assert.True(Panel<MainPagePanel>(PanelType.MainPgePanel).gameObject.activeSelf);
         }
@@ -153,7 +121,7 @@ namespace VeltaTia.Tests
             // Logged out, the player's favourite button reminds to log in.
             PlayFilm();
             Gaze(Panel<VideoInfobarPanel>(PanelType.VideoInfobarPanel).collect);
-            Assert.True(Frames(() => lockPanel.needLoginObj.activeSelf));
+            Assert.True(Until(() => lockPanel.needLoginObj.activeSelf));
             Run(2f);
             Assert.True(lockPanel.needLoginObj.activeSelf);
             Run(2f);
@@ -195,16 +163,16 @@ namespace VeltaTia.Tests
 
             head.localRotation = Quaternion.Euler(10, -60, 0);
             Gaze(Panel<MainPagePanel>(PanelType.MainPgePanel).recenterBtn);
-            Assert.True(Frames(() => Quaternion.identity == head.localRotation));
+            Assert.True(Until(() => Quaternion.identity == head.localRotation));
 
             PlayFilm();
             VideoInfobarPanel bar = Panel<VideoInfobarPanel>(PanelType.VideoInfobarPanel);
             Gaze(bar.showInfobarBtn);
-            Assert.True(Frames(() => bar.recenterBtn.gameObject.activeInHierarchy));
+            Assert.True(Until(() => bar.recenterBtn.gameObject.activeInHierarchy));
             Run(1f);
             head.localRotation = Quaternion.Euler(0, -60, 0);
             Gaze(bar.recenterBtn);
-            Assert.True(Frames(() => Quaternion.identity == head.localRotation));
+            Assert.True(Until(() => Quaternion.identity == head.localRotation));
             Assert.Contains("[host] UnityBaiduStatisticsImmersion3D(沉浸-3D定位)", Log);
         }
 
@@ -218,22 +186,20 @@ namespace VeltaTia.Tests
             Assert.True(ads.AD_Ipad.activeInHierarchy && ads.AD_Pool.activeInHierarchy);
 
             Gaze(Panel<MainPagePanel>(PanelType.MainPgePanel).threeDImg);
-            Assert.True(Frames(() => ads.AD_List2D.activeInHierarchy && ads.AD_List3D.activeInHierarchy));
+            Assert.True(Until(() => ads.AD_List2D.activeInHierarchy && ads.AD_List3D.activeInHierarchy));
             Assert.False(ads.HomeAD.activeSelf);
-            Engine.PressKey(KeyCode.Escape);
-            Engine.Step(FrameTime);
+            Key(KeyCode.Escape);
             Assert.False(ads.ListAD.activeSelf);
 
             // The pre-roll shows for three seconds, then the film is asked for.
             Send("SendMovieMessage", DeepSea);
-            Assert.True(Frames(() => ads.AD_PlayerFront2D.activeInHierarchy && ads.AD_PlayerFront3D.activeInHierarchy), Log);
+            Assert.True(Until(() => ads.AD_PlayerFront2D.activeInHierarchy && ads.AD_PlayerFront3D.activeInHierarchy), Log);
             Assert.True(ads.AD_PlayerSceneLeft.activeInHierarchy && ads.AD_PlayerSceneRight.activeInHierarchy && ads.AD_PlayerSceneBack.activeInHierarchy);
             Assert.DoesNotContain("/startPlayMovie?", Log);
             Run(3.1f);
             Assert.False(ads.PlayerAD.activeSelf);
-            Assert.True(Frames(() => Log.Contains("/startPlayMovie?id=101")));
-            Engine.PressKey(KeyCode.Escape);
-            Engine.Step(FrameTime);
+            Assert.True(Until(() => Log.Contains("/startPlayMovie?id=101")));
+            Key(KeyCode.Escape);
             Assert.False(ads.PlayerSceneAD.activeSelf);
             Assert.True(ads.AD_Ipad.activeInHierarchy);
 
@@ -261,18 +227,16 @@ namespace VeltaTia.Tests
         {
             Enter();
             Send("SendLiveMessage", LiveMessage("1"));
-            Assert.True(Frames(() => Log.Contains("[player] Ready")));
+            Assert.True(Until(() => Log.Contains("[player] Ready")));
             Run(1f);
-            Engine.PressKey(KeyCode.Escape);
-            Engine.Step(FrameTime);
+            Key(KeyCode.Escape);
             int seek = Log.IndexOf("[host] SeekReplayPositionToiOS(", StringComparison.Ordinal);
             Assert.True(seek >= 0, Log);
             Assert.True(Log.IndexOf("[host] exitUnity()", seek, StringComparison.Ordinal) > seek);
 
             Send("SendLiveMessage", LiveMessage("2"));
-            Assert.True(Frames(() => Count("[player] Ready") == 2));
-            Engine.PressKey(KeyCode.Escape);
-            Engine.Step(FrameTime);
+            Assert.True(Until(() => Count("[player] Ready") == 2));
+            Key(KeyCode.Escape);
             Assert.Equal(2, Count("[host] exitUnity()"));
             Assert.Equal(1, Count("[host] SeekReplayPositionToiOS("));
         }
@@ -423,7 +387,7 @@ namespace VeltaTia.Tests
             AndroidJavaObject.HostAnswers["UnityGetBooleanSp"] = "true";
             AndroidJavaObject.HostAnswers["UnityGetViveAD"] = "6";
             Gaze(Panel<MainPagePanel>(PanelType.MainPgePanel).threeDImg);
-            Assert.True(Frames(() => ads.ListAD.activeSelf));
+            Assert.True(Until(() => ads.ListAD.activeSelf));
             Assert.Contains("ADResult : homeMenuPic 6", Log);
             Assert.False(ads.AD_List2D.activeSelf || ads.AD_List3D.activeSelf);
         }
@@ -432,41 +396,9 @@ namespace VeltaTia.Tests
 
         #region Helpers
 
-        string Log
-        {
-            get { return output.ToString(); }
-        }
-
-        int Count(string text)
-        {
-            return Log.Split(new[] { text }, StringSplitOptions.None).Length - 1;
-        }
-
         string LiveMessage(string stat)
         {
             return Live.Replace("{0}", server.BaseUrl).Replace("{1}", stat);
-        }
-
-        T Panel<T>(PanelType type) where T : BasePanel
-        {
-            return panels.GetPanel<T>(type);
-        }
-
-        /// <summary>
-        /// The state layers are plain singletons that outlive a scene: the scene's UIStateLayerManager
-        /// clears them when it is destroyed (Engine.Reset destroys without callbacks).
-        /// </summary>
-        static void ResetLayers()
-        {
-            UnityEngine.Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
-        }
-
-        /// <summary>The scene as the start builds it, and its first frame.</summary>
-        void Boot()
-        {
-            SceneBuilder.Build();
-            Engine.Step(FrameTime);
-            panels = SingletonManager<PanelManager>.Instance;
         }
 
         /// <summary>Boot, then the host enters Unity in VR and the fade ends.</summary>
@@ -474,61 +406,25 @@ namespace VeltaTia.Tests
         {
             Boot();
             Send("SendScreenOrientation", "0");
-            Assert.True(Frames(() => Log.Contains("FirstRecenter")));
+            Assert.True(Until(() => Log.Contains("FirstRecenter")));
         }
 
         void PlayFilm()
         {
             Send("SendMovieMessage", DeepSea);
-            Assert.True(Frames(() => Log.Contains("[player] Ready") && Panel<VideoPanel>(PanelType.VideoPanel).gameObject.activeSelf), Log);
+            Assert.True(Until(() => Log.Contains("[player] Ready") && Panel<VideoPanel>(PanelType.VideoPanel).gameObject.activeSelf), Log);
             Run(0.2f);
-        }
-
-        void Send(string method, string arg)
-        {
-            Assert.True(Engine.SendMessage("VELTATIAManager", method, arg));
-            Engine.Step(FrameTime);
         }
 
         /// <summary>The start's `enter PATH` on the component's object (the gaze then fills its trigger).</summary>
         void Gaze(Component target)
         {
-            string path = target.name;
-            for (Transform t = target.transform.parent; t != null; t = t.parent)
-            {
-                path = t.name + "/" + path;
-            }
-            Assert.True(target.gameObject.activeInHierarchy, path + " is not active");
-            commands.Execute("enter " + path, 0);
+            EnterGaze(PathOf(target));
         }
 
         void Gaze(GameObject target)
         {
             Gaze(target.transform);
-        }
-
-        /// <summary>Steps frames (sleeping a little for the HTTP replies) until the condition holds, at most 10 s.</summary>
-        static bool Frames(Func<bool> condition)
-        {
-            for (int frame = 0; frame < 1000 && !condition(); frame++)
-            {
-                Engine.Step(FrameTime);
-                Thread.Sleep(10);
-            }
-            return condition();
-        }
-
-        static void Run(float seconds)
-        {
-            for (float t = 0; t < seconds; t += FrameTime)
-            {
-                Engine.Step(FrameTime);
-            }
-        }
-
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
         }
 
         #endregion

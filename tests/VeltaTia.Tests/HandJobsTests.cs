@@ -1,14 +1,8 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using VeltaTia.App;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace VeltaTia.Tests
 {
@@ -17,46 +11,27 @@ namespace VeltaTia.Tests
     /// to VELTATIAManager, pointer events on the hand panel's buttons, the content server replacement
     /// in-process. Dragging uses Engine.SetTouches (the start has no touch command).
     /// </summary>
-    [Collection("Engine")]
-    public class HandJobsTests : IDisposable
+    public class HandJobsTests : JobScene
     {
-        const float FrameTime = 1f / 60f;
         const string Glacier = "{\"id\":\"205\",\"videoName\":\"冰川之上\",\"is3D\":\"0\",\"is180\":\"1\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}";
         const string DeepSea = "{\"id\":\"101\",\"videoName\":\"深海迷踪\",\"is3D\":\"1\",\"is180\":\"0\",\"isOver\":\"0\",\"shouldAutorotate\":\"0\"}";
         const string LocalGlacier = "{\"videoName\":\"冰川之上\",\"url\":\"file:///sdcard/VeltaTia/205.mp4\",\"is3D\":\"0\",\"isOver\":\"1\",\"source\":\"1\",\"is180\":\"1\",\"shouldAutorotate\":\"0\"}";
-        const string LoggedIn = "{\"Avatar\":\"\",\"NickName\":\"小明\",\"UserId\":\"5001\",\"SessId\":\"s5001\",\"isVeltatiaVip\":false}";
+        static readonly string LoggedIn = LoginAnswer("5001");
 
-        readonly ContentServer.Server server;
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
         readonly HandPanel hand;
         readonly NoticePanel notice;
 
         public HandJobsTests()
         {
-            Engine.Reset();
-            // The state layers are singletons that outlive a scene; a scene's teardown
-            // (UIStateLayerManager.OnDestroy) lets go of the states an earlier test's scene left.
-            Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
-            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            console = Console.Out;
-            Console.SetOut(output);
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            NetworkManager.ServerUrl = server.BaseUrl;
-            SceneBuilder.Build();
-            Engine.Step(FrameTime);
-            hand = SingletonManager<PanelManager>.Instance.GetPanel<HandPanel>(PanelType.HandPanel);
-            notice = SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel);
+            Boot();
+            hand = Panel<HandPanel>(PanelType.HandPanel);
+            notice = Panel<NoticePanel>(PanelType.NoticePanel);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Engine.SetTouches();
-            Object.DestroyImmediate(SingletonManager<UIStateLayerManager>.Instance.gameObject);
-            Console.SetOut(console);
-            server.Stop();
-            Engine.Reset();
+            base.Dispose();
         }
 
         #region Jobs
@@ -102,7 +77,7 @@ namespace VeltaTia.Tests
             Click(hand.quality);
             Assert.True(hand.qualityContainer.activeSelf);
             Click(hand.originalQuality);
-            Assert.True(Frames(() => Log.Contains("[player] Load " + server.BaseUrl + "/video/101_original.mp4")));
+            Assert.True(Until(() => Log.Contains("[player] Load " + server.BaseUrl + "/video/101_original.mp4")));
             Assert.False(hand.qualityContainer.activeSelf);
 
             Click(hand.Recenter);
@@ -136,7 +111,7 @@ namespace VeltaTia.Tests
             Send("KeyboardValueChange", "好看😀的冰川");
             Assert.Equal("好看的冰川", hand.barrageInputText.text);
             Send("KeyboardConfirm", "");
-            Assert.True(Frames(() => Log.Contains("[host] UnitySendDanMuStatistics(false, 5)")));
+            Assert.True(Until(() => Log.Contains("[host] UnitySendDanMuStatistics(false, 5)")));
             Assert.Contains("SetBarrage?id=205", Log);
             Assert.Contains("&userid=5001&sessid=s5001", Log);
             Assert.Contains("好看的冰川", hand.BarrageContainer.GetComponentsInChildren<Text>().Select(t => t.text));
@@ -172,7 +147,7 @@ namespace VeltaTia.Tests
             Play("SendHandPanoMovieMessage", Glacier);
 
             Click(hand.moreVideo);
-            Assert.True(Frames(() => hand.moreVideoContainer.moreVideoItemList.Count == 2));
+            Assert.True(Until(() => hand.moreVideoContainer.moreVideoItemList.Count == 2));
             Assert.Equal(new[] { "草原日出", "古城雨巷" }, hand.moreVideoContainer.moreVideoItemList
                 .Select(item => item.GetComponentsInChildren<Text>().First(t => t.name == "videoName").text));
 
@@ -188,12 +163,12 @@ namespace VeltaTia.Tests
             AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
             Send("isShowRewardWhenEndPlaying", "1");
             Play("SendHandPanoMovieMessage", Glacier);
-            Assert.True(Frames(() => HandFollowLayer.Instance.GetState() == HandFollowEnum.NotFollow && Log.Contains("未关注")));
+            Assert.True(Until(() => HandFollowLayer.Instance.GetState() == HandFollowEnum.NotFollow && Log.Contains("未关注")));
             Assert.Equal("光影工作室", hand.handFollowContainer.anchorName.text);
             Assert.True(hand.reward.gameObject.activeSelf);
 
             Click(hand.followBtn);
-            Assert.True(Frames(() => notice.twoDFollowSuccess.gameObject.activeSelf));
+            Assert.True(Until(() => notice.twoDFollowSuccess.gameObject.activeSelf));
             Assert.Contains("FollowAnchor?userid=5001&anchorid=9001", Log);
             Assert.Equal(HandFollowEnum.Followed, HandFollowLayer.Instance.GetState());
 
@@ -262,7 +237,7 @@ namespace VeltaTia.Tests
         {
             Send("isShowRewardWhenEndPlaying", "1");
             Play("SendHandPanoMovieMessage", Glacier);
-            Assert.True(Frames(() => hand.reward.gameObject.activeSelf));
+            Assert.True(Until(() => hand.reward.gameObject.activeSelf));
 
             Click(hand.writeBarrage);
             Click(hand.followBtn);
@@ -306,7 +281,7 @@ namespace VeltaTia.Tests
             Play("SendHandPanoMovieMessage", DeepSea);
             Run(2f);
             Assert.Equal(HandPanelStateEnum.MoreVideo, HandPanelLayer.Instance.GetState());
-            Assert.True(Frames(() => hand.moreVideoContainer.moreVideoItemList.Count == 3));
+            Assert.True(Until(() => hand.moreVideoContainer.moreVideoItemList.Count == 3));
         }
 
         [Fact]
@@ -315,12 +290,12 @@ namespace VeltaTia.Tests
             AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
             Send("isShowRewardWhenEndPlaying", "0");
             Play("SendHandPanoMovieMessage", Glacier);
-            Assert.True(Frames(() => Log.Contains("未关注")));
+            Assert.True(Until(() => Log.Contains("未关注")));
             Assert.False(hand.reward.gameObject.activeSelf);
 
             server.Stop();
             Click(hand.followBtn);
-            Assert.True(Frames(() => notice.twoDFollowFail.gameObject.activeSelf));
+            Assert.True(Until(() => notice.twoDFollowFail.gameObject.activeSelf));
             Assert.False(notice.twoDFollowSuccess.gameObject.activeSelf);
         }
 
@@ -355,28 +330,12 @@ namespace VeltaTia.Tests
 
         #region Helpers
 
-        string Log
-        {
-            get { return output.ToString(); }
-        }
-
-        int Count(string text)
-        {
-            return Log.Split(new[] { text }, StringSplitOptions.None).Length - 1;
-        }
-
-        void Send(string method, string arg)
-        {
-            Assert.True(Engine.SendMessage("VELTATIAManager", method, arg));
-            Engine.Step(FrameTime);
-        }
-
         /// <summary>The host's hand message; returns once the film plays (the player reported it).</summary>
         void Play(string method, string json)
         {
             int ready = Count("[player] Ready");
             Send(method, json);
-            Assert.True(Frames(() => Count("[player] Ready") > ready && hand.gameObject.activeInHierarchy
+            Assert.True(Until(() => Count("[player] Ready") > ready && hand.gameObject.activeInHierarchy
                 && VideoPlayerInfobarLayer.Instance.GetState() == VideoPlayerInfobarEnum.Playing), Log);
         }
 
@@ -386,25 +345,6 @@ namespace VeltaTia.Tests
             long before = SingletonManager<VideoManager>.Instance.currentPlayer.Time;
             Run(0.25f);
             return SingletonManager<VideoManager>.Instance.currentPlayer.Time > before;
-        }
-
-        /// <summary>Steps frames (sleeping a little for the HTTP replies) until the condition holds, at most 10 s.</summary>
-        static bool Frames(Func<bool> condition)
-        {
-            for (int frame = 0; frame < 1000 && !condition(); frame++)
-            {
-                Engine.Step(FrameTime);
-                Thread.Sleep(10);
-            }
-            return condition();
-        }
-
-        static void Run(float seconds)
-        {
-            for (float t = 0; t < seconds; t += FrameTime)
-            {
-                Engine.Step(FrameTime);
-            }
         }
 
         static void Pointer<T>(GameObject target, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
@@ -434,11 +374,6 @@ namespace VeltaTia.Tests
             Engine.Step(FrameTime);
             Engine.SetTouches();
             Engine.Step(FrameTime);
-        }
-
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
         }
 
         #endregion

@@ -1,13 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
-using VeltaTia.App;
 using Xunit;
 
 namespace VeltaTia.Tests
@@ -18,10 +13,8 @@ namespace VeltaTia.Tests
     /// trigger in a second; host messages), the content server in-process. One test per job, then
     /// the rules the jobs rest on.
     /// </summary>
-    [Collection("Engine")]
-    public class InfobarJobsTests : IDisposable
+    public class InfobarJobsTests : JobScene
     {
-        const float Frame = 1f / 60f;
         const string Bar = "PanelManager/VideoPanel/VideoInfobarPanel";
         const string Box = Bar + "/panoBtnTrigger/InfobarContainer";
         const string BarBG = Box + "/InfobarBG";
@@ -32,33 +25,7 @@ namespace VeltaTia.Tests
         static readonly string Film201 = Film("201", "舞台中央", "0", "1", "0");
         static readonly string Film205 = Film("205", "冰川之上", "0", "1", "1");
         const string LocalFilm = "{\"videoName\":\"my.mp4\",\"url\":\"file:///sdcard/my.mp4\",\"is3D\":\"2\",\"isOver\":\"0\",\"source\":\"0\",\"is180\":\"0\",\"shouldAutorotate\":\"0\"}";
-        const string LoggedIn = "{\"Avatar\":\"a.png\",\"NickName\":\"小明\",\"UserId\":\"10001\",\"SessId\":\"s10001\",\"isVeltatiaVip\":false}";
-
-        readonly ContentServer.Server server;
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
-        readonly Commands commands;
-
-        public InfobarJobsTests()
-        {
-            ResetLayers();
-            Engine.Reset();
-            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            console = Console.Out;
-            Console.SetOut(output);
-            commands = new Commands(output);
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            NetworkManager.ServerUrl = server.BaseUrl;
-        }
-
-        public void Dispose()
-        {
-            Console.SetOut(console);
-            server.Stop();
-            ResetLayers();
-            Engine.Reset();
-        }
+        static readonly string LoggedIn = LoginAnswer("10001", "小明", "a.png");
 
         #region jobs
 
@@ -160,7 +127,7 @@ namespace VeltaTia.Tests
             Assert.Equal("2 1 0", Info.currentVideo.is3D + " " + Info.currentVideo.isOver + " " + Info.currentVideo.is180);
             Assert.Equal(VideoTypeInfobarEnum.Pano, VideoTypeInfobarLayer.Instance.GetState());
             Assert.Equal("360°", Info.currentModeText.text);
-            Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Output);
+            Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Log);
             Gaze("PanelManager/modeContainer/modeBackBtn");
             Assert.False(Info.modeRect.activeSelf);
         }
@@ -195,7 +162,7 @@ namespace VeltaTia.Tests
             Gaze("originalQualityBtn");
             Assert.True(Until(() => Video.currentVideoUrl.EndsWith("/video/201_original.mp4") && Video.isVideoReady));
 
-            Assert.Contains("startPlayMovieByType?id=201&is3d=0&flag=0&isover=1&pptvid=&type=22", Output);
+            Assert.Contains("startPlayMovieByType?id=201&is3d=0&flag=0&isover=1&pptvid=&type=22", Log);
             Assert.InRange(Video.currentPlayer.Time, before, before + 2500);
             Assert.False(Info.originalQualityBtn.GetComponent<ImmersionButton>().Enable);
             Assert.True(Info.highQualityBtn.GetComponent<ImmersionButton>().Enable);
@@ -255,7 +222,7 @@ namespace VeltaTia.Tests
         {
             AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn;
             Play(Film101);
-            Assert.Contains("[host] UnityCheckDownload(101)", Output);
+            Assert.Contains("[host] UnityCheckDownload(101)", Log);
             Do("send VELTATIAManager SendDownloadState 3");
             Assert.True(On(Info.canceldownload));
             Do("send VELTATIAManager SendDownloadState -1");
@@ -265,9 +232,9 @@ namespace VeltaTia.Tests
             Do("send VELTATIAManager SendNetWorkStatus 1");
             Gaze(Films3D + "/isThreeDLocal/downloadContainer/download");
             Assert.True(Notice.downloadNotice.activeInHierarchy);
-            Assert.DoesNotContain("[host] UnityDownload(", Output);
+            Assert.DoesNotContain("[host] UnityDownload(", Log);
             Gaze("PanelManager/NoticePanel/downloadNotice/downloadConfirm");
-            Assert.Contains("[host] UnityDownload(101, 深海迷踪, " + server.BaseUrl + "/img/m101_cross.png, 1, 0)", Output);
+            Assert.Contains("[host] UnityDownload(101, 深海迷踪, " + server.BaseUrl + "/img/m101_cross.png, 1, 0)", Log);
             Assert.True(On(Info.canceldownload));
         }
 
@@ -282,14 +249,14 @@ namespace VeltaTia.Tests
             Assert.False(Video.isPlaying);
 
             Gaze("PanelManager/NoticePanel/notice/goonBtn");
-            Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, true)", Output);
+            Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, true)", Log);
             Assert.True(Video.isPlaying);
             Assert.False(Notice.notice.activeInHierarchy);
 
             int loads = Count("[player] Load");
             Do("send VELTATIAManager SendNetWorkStatus 2");
             Assert.True(Until(() => Count("[player] Load") == loads + 1));
-            Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, false)", Output);
+            Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, false)", Log);
 
             Do("send VELTATIAManager SendNetWorkStatus 0");
             Run(1.5f);
@@ -307,10 +274,10 @@ namespace VeltaTia.Tests
             Assert.True(ads.PlayerAD.activeInHierarchy && ads.AD_PlayerFront3D.activeSelf);
             Assert.True(ads.AD_PlayerSceneLeft.activeInHierarchy && ads.AD_PlayerSceneBack.activeInHierarchy);
             Run(2.5f);
-            Assert.DoesNotContain("startPlayMovie?id=101", Output);
+            Assert.DoesNotContain("startPlayMovie?id=101", Log);
             Assert.True(Until(() => Video.isVideoReady));
             Assert.False(ads.PlayerAD.activeSelf);
-            Assert.Contains("startPlayMovie?id=101", Output);
+            Assert.Contains("startPlayMovie?id=101", Log);
         }
 
         [Fact]
@@ -322,7 +289,7 @@ namespace VeltaTia.Tests
             Do("head 10 -60");
             Gaze(Box + "/RecenterCanvasGroup/recenterBtn");
             Assert.Equal(Quaternion.identity, head.localRotation);
-            Assert.Contains("[host] UnityBaiduStatisticsImmersion3D(沉浸-3D定位)", Output);
+            Assert.Contains("[host] UnityBaiduStatisticsImmersion3D(沉浸-3D定位)", Log);
         }
 
         #endregion
@@ -414,9 +381,9 @@ namespace VeltaTia.Tests
             Assert.True(Panels.GetPanel<LockPanel>(PanelType.LockPanel).needLoginObj.activeSelf);
             Assert.True(On(Info.collect));
             Gaze(Films3D + "/isThreeDLocal/downloadContainer/download");
-            Assert.DoesNotContain("Collection?", Output);
-            Assert.DoesNotContain("[host] UnityDownload(", Output);
-            Assert.DoesNotContain("[host] UnityCheckDownload(", Output);
+            Assert.DoesNotContain("Collection?", Log);
+            Assert.DoesNotContain("[host] UnityDownload(", Log);
+            Assert.DoesNotContain("[host] UnityCheckDownload(", Log);
         }
 
         [Fact]
@@ -428,7 +395,7 @@ namespace VeltaTia.Tests
             Gaze("showQualityBtn");
             Assert.False(Info.QualityContainer.activeSelf);
             Assert.Equal(SelectEnum.Normal, SelectInfobarLayer.Instance.GetState());
-            Assert.Contains("\"list\":[],\"count\":0", Output);
+            Assert.Contains("\"list\":[],\"count\":0", Log);
             Run(6f);
             Assert.Empty(Barrage());
         }
@@ -441,7 +408,7 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => Video.isVideoReady));
             Assert.True(Info.showModeBtn.gameObject.activeSelf);
             Assert.False(Info.threeDRecommandContainer.activeSelf);
-            Assert.DoesNotContain("getMovieInfo", Output);
+            Assert.DoesNotContain("getMovieInfo", Log);
 
             Do("send VELTATIAManager SendNetWorkStatus 1");
             Run(1.5f);
@@ -453,42 +420,26 @@ namespace VeltaTia.Tests
 
         #region helpers
 
-        static VideoManager Video { get { return SingletonManager<VideoManager>.Instance; } }
+        static VideoInfobarPanel Info { get { return Panel<VideoInfobarPanel>(PanelType.VideoInfobarPanel); } }
 
-        static PanelManager Panels { get { return SingletonManager<PanelManager>.Instance; } }
-
-        static VideoInfobarPanel Info { get { return Panels.GetPanel<VideoInfobarPanel>(PanelType.VideoInfobarPanel); } }
-
-        static VideoPanel VP { get { return Panels.GetPanel<VideoPanel>(PanelType.VideoPanel); } }
-
-        static NoticePanel Notice { get { return Panels.GetPanel<NoticePanel>(PanelType.NoticePanel); } }
+        static VideoPanel VP { get { return Panel<VideoPanel>(PanelType.VideoPanel); } }
 
         static VideoPlayerInfobarEnum PlayerState { get { return VideoPlayerInfobarLayer.Instance.GetState(); } }
 
         static bool On(Component c) { return c.gameObject.activeInHierarchy; }
 
-        string Output { get { return output.ToString(); } }
-
-        // The layers are singletons that outlive a scene; the scene's UIStateLayerManager lets go
-        // of their states when it is destroyed (Engine.Reset destroys without callbacks).
-        static void ResetLayers()
-        {
-            UnityEngine.Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
-        }
-
         void Start()
         {
-            SceneBuilder.Build();
-            Engine.Step(Frame);
+            Boot();
             Do("send VELTATIAManager SendScreenOrientation 0");
-            MainPagePanel main = Panels.GetPanel<MainPagePanel>(PanelType.MainPgePanel);
+            MainPagePanel main = Panel<MainPagePanel>(PanelType.MainPgePanel);
             Assert.True(Until(() => main.selectItems[0].movieName.text.Length > 0));
         }
 
         // The host sends a film (after entering Unity); waits until it plays.
         void Play(string film, bool wait = true)
         {
-            if (!Output.Contains("Enter Unity"))
+            if (!Log.Contains("Enter Unity"))
             {
                 Start();
             }
@@ -497,49 +448,18 @@ namespace VeltaTia.Tests
             if (wait)
             {
                 Assert.True(Until(() => Count("[player] Ready") > loads && Video.isVideoReady
-                    && PlayerState == VideoPlayerInfobarEnum.Playing), Output);
+                    && PlayerState == VideoPlayerInfobarEnum.Playing), Log);
                 Run(0.2f);
             }
-        }
-
-        // A command of the start, then the frame it asks for.
-        void Do(string line)
-        {
-            commands.Execute(line, 0);
-            Engine.Step(Frame);
-            commands.FrameDone();
         }
 
         // The gaze rests on a trigger until it has filled (one second).
         void Gaze(string path)
         {
             Do("enter " + path);
-            Assert.DoesNotContain(path + " is not active", Output);
+            Assert.DoesNotContain(path + " is not active", Log);
             Run(1.2f);
         }
-
-        void Run(float seconds)
-        {
-            for (float t = 0f; t < seconds; t += Frame)
-            {
-                Engine.Step(Frame);
-                commands.FrameDone();
-            }
-        }
-
-        // Frames (with real time for the server's replies) until the condition holds, at most ~10 s.
-        bool Until(Func<bool> condition)
-        {
-            for (int frame = 0; frame < 600 && !condition(); frame++)
-            {
-                Engine.Step(Frame);
-                commands.FrameDone();
-                Thread.Sleep(10);
-            }
-            return condition();
-        }
-
-        int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
 
         static string Film(string id, string name, string is3D, string isOver, string is180)
         {
@@ -560,11 +480,6 @@ namespace VeltaTia.Tests
                 string list = client.GetStringAsync(server.BaseUrl + "/getCollectionList?userid=10001&sessid=s10001").Result;
                 return list.Contains("\"id\":\"" + id + "\"");
             }
-        }
-
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
         }
 
         #endregion

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using ContentServer;
 using UnityEngine;
 using UnityEngine.UI;
-using VeltaTia.App;
 using Xunit;
 
 namespace VeltaTia.Tests
@@ -19,43 +14,10 @@ namespace VeltaTia.Tests
     /// Users: 10001 is a guard of room 501 (anchor 9101), 10002 is not. Every balance is 0 unless a
     /// test sets it.
     /// </summary>
-    [Collection("Engine")]
-    public class LivecastJobsTests : IDisposable
+    public class LivecastJobsTests : JobScene
     {
-        const float FrameTime = 1f / 60f;
         const string Live = "PanelManager/LCLandscapePanel/";
         const string GiftPanel = Live + "Gift/giftPanel/";
-
-        readonly Server server;
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
-        Commands commands;
-
-        public LivecastJobsTests()
-        {
-            Engine.Reset();
-            server = new Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            console = Console.Out;
-            Console.SetOut(output);
-            NetworkManager.ServerUrl = server.BaseUrl;
-        }
-
-        public void Dispose()
-        {
-            // The infobar layers outlive the scene; they are left hidden for the next one.
-            if (commands != null && SingletonWithoutMono<GiftInfobarLayer>.Instance.GetState() == GiftStateEnum.Show)
-            {
-                SingletonWithoutMono<GiftInfobarLayer>.Instance.ChangeState(GiftStateEnum.Hide);
-            }
-            if (commands != null && SingletonWithoutMono<ChatInfobarLayer>.Instance.GetState() == ChatStateEnum.Show)
-            {
-                SingletonWithoutMono<ChatInfobarLayer>.Instance.ChangeState(ChatStateEnum.Hide);
-            }
-            Console.SetOut(console);
-            server.Stop();
-            Engine.Reset();
-        }
 
         #region Jobs
 
@@ -69,7 +31,7 @@ namespace VeltaTia.Tests
             Assert.Equal(0.5f, Panel.ImgRight.uvRect.x);
             foreach (string route in new[] { "GetRoomList", "GetUserList", "CheckFollow", "GiftRank?anchorid=9101", "GetGiftList", "GetShortMessage" })
             {
-                Assert.Contains("Request : " + server.BaseUrl + "/" + route, output.ToString());
+                Assert.Contains("Request : " + server.BaseUrl + "/" + route, Log);
             }
         }
 
@@ -80,7 +42,7 @@ namespace VeltaTia.Tests
             EnterRoom("1", "3", "小桃子的超级无敌直播间", "/nothing.png");
             Assert.Equal("<color=#ffffff>小桃子的超级无敌...</color>", Panel.anchorName.text);
             Assert.Equal("<color=#a3a3a3>ID : 9101</color>", Panel.anchorId.text);
-            Until(() => Panel.anchorPost.texture == Panel.defaultPost);
+            Assert.True(Until(() => Panel.anchorPost.texture == Panel.defaultPost));
             Assert.True(Panel.isPlayback.activeInHierarchy);
         }
 
@@ -101,7 +63,7 @@ namespace VeltaTia.Tests
             Assert.Equal(new[] { "小鱼", "大海", "阿明", "月亮", "星星" }, RankNames());
             Assert.False(Panel.rankBack.gameObject.activeSelf);
             Gaze(Live + "Rank/rankUp");
-            Until(() => RankNames().Length == 2);
+            Assert.True(Until(() => RankNames().Length == 2));
             Assert.Equal(new[] { "路人甲", "木木" }, RankNames());
             // 路人甲 has no picture: the pooled item shows none, not its last user's.
             Assert.Null(Active(Panel.RankContainer.transform)[0].transform.Find("headImg").GetComponent<RawImage>().texture);
@@ -109,9 +71,9 @@ namespace VeltaTia.Tests
             Assert.False(Panel.rankUp.gameObject.activeSelf);
             Assert.True(Panel.rankBack.gameObject.activeSelf);
             // The 60-second refresh asks again for the page on screen.
-            int asked = Count("GiftRank?anchorid=9101");
+            int asked = Lines("GiftRank?anchorid=9101");
             Frames(60 * 60);
-            Assert.Equal(asked + 1, Count("GiftRank?anchorid=9101"));
+            Assert.Equal(asked + 1, Lines("GiftRank?anchorid=9101"));
         }
 
         [Fact]
@@ -119,14 +81,14 @@ namespace VeltaTia.Tests
         {
             Start("10001");
             EnterRoom();
-            Send("ReceiveLiveMessage", "20[*]101[*]小桃子[*]欢迎");
-            Send("ReceiveLiveMessage", "9[*]0[*]阿明[*]主播好");
-            Send("ReceiveLiveMessage", "0[*]104[*]房间[*]八点加播");
-            Send("ReceiveLiveMessage", "18[*]7[*]小鱼[*]守护来了");
-            Send("ReceiveLiveMessage", "5[*]8[*]星星[*]好听");
+            Message("ReceiveLiveMessage", "20[*]101[*]小桃子[*]欢迎");
+            Message("ReceiveLiveMessage", "9[*]0[*]阿明[*]主播好");
+            Message("ReceiveLiveMessage", "0[*]104[*]房间[*]八点加播");
+            Message("ReceiveLiveMessage", "18[*]7[*]小鱼[*]守护来了");
+            Message("ReceiveLiveMessage", "5[*]8[*]星星[*]好听");
             Assert.Equal(4, ChatLines().Count);
             Assert.DoesNotContain(ChatLines(), l => l.Contains("欢迎"));
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"member_add\",\"userid\":\"10003\",\"nickname\":\"星星\",\"level\":\"6\"}");
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"member_add\",\"userid\":\"10003\",\"nickname\":\"星星\",\"level\":\"6\"}");
             Frames(60);
             Assert.Equal("<color=#a3a3a3>当前在线4人</color>", Panel.currentUser.text);
             Assert.Contains("星星 ", Panel.livecastManager.GetComponent<LCChatRoom>().userText.text);
@@ -143,7 +105,7 @@ namespace VeltaTia.Tests
             Assert.Equal(1f, Panel.ShortMessagePanel.GetComponent<CanvasGroup>().alpha);
             Assert.Equal(6, Panel.ShortMessageContainer.GetComponent<LCShortMessageContainer>().shortMessageItemList.Count);
             Gaze(Live + "Chat/ShortMessagePanel/ShortMessageContainer/shortMessageItem(Clone)#3");
-            Assert.Contains("[host] UnitySendText(666)", output.ToString());
+            Assert.Contains("[host] UnitySendText(666)", Log);
         }
 
         [Fact]
@@ -152,12 +114,12 @@ namespace VeltaTia.Tests
             Start("10001");
             EnterRoom();
             Gaze(Live + "Gift/btnNoticeContainer/giftBtn");
-            Until(() => GiftNames().Length == 5 && Panel.SeedBalance.text != string.Empty);
+            Assert.True(Until(() => GiftNames().Length == 5 && Panel.SeedBalance.text != string.Empty));
             Assert.Equal(new[] { "阳光", "棒棒糖", "玫瑰", "掌声", "跑车" }, GiftNames());
             Assert.Equal("<color=#bebebe>0</color>", Panel.SeedBalance.text);
             Gaze(GiftPanel + "giftContainer/giftItemList[1]");
             Assert.True(Notice.noSeed.gameObject.activeSelf);
-            Assert.DoesNotContain("UnitySendGift", output.ToString());
+            Assert.DoesNotContain("UnitySendGift", Log);
             Assert.False(Panel.giftPanel.activeSelf);
         }
 
@@ -166,7 +128,7 @@ namespace VeltaTia.Tests
         {
             Start("10001");
             EnterRoom();
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"gift\",\"fromUserNickname\":\"阿明\",\"giftType\":\"3\",\"count\":\"12\",\"fromUserAvater\":\"\",\"fromUserLevel\":\"9\"}");
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"gift\",\"fromUserNickname\":\"阿明\",\"giftType\":\"3\",\"count\":\"12\",\"fromUserAvater\":\"\",\"fromUserLevel\":\"9\"}");
             Frames(90);
             LCGiftNoticeItem banner = Panel.livecastManager.GetComponent<LCGiftSystem>().giftNoticeList.Single().GetComponent<LCGiftNoticeItem>();
             Assert.Equal("<color=#ff64ad>玫瑰</color>", banner.giftName.text);
@@ -181,12 +143,12 @@ namespace VeltaTia.Tests
             Start("10001");
             EnterRoom();
             Gaze(Live + "Follow/followAnchor");
-            Until(() => output.ToString().Contains("关注主播成功"));
+            Assert.True(Until(() => Log.Contains("关注主播成功")));
             Frames(120);
             Assert.Equal(0f, Panel.followAnchor.GetComponent<CanvasGroup>().alpha);
             // The panel exits when the host resets Unity to the main page (here: the next room).
             EnterRoom();
-            Assert.Contains("[host] changeFollowState()", output.ToString());
+            Assert.Contains("[host] changeFollowState()", Log);
             Assert.False(Panel.followAnchor.GetComponent<CanvasGroup>().blocksRaycasts);
         }
 
@@ -196,9 +158,9 @@ namespace VeltaTia.Tests
             Start("10001");
             EnterRoom();
             Gaze(Live + "changeRoomBtn");
-            Until(() => output.ToString().Contains("[host] UnitySendRoomId(502, 0)"));
-            Send("DidJoinedRoomWithState", "1");
-            Until(() => Panel.currentUser.text.Contains("当前在线2人"));
+            Assert.True(Until(() => Log.Contains("[host] UnitySendRoomId(502, 0)")));
+            Message("DidJoinedRoomWithState", "1");
+            Assert.True(Until(() => Panel.currentUser.text.Contains("当前在线2人")));
             Assert.Equal("<color=#ffffff>阿杰唱歌</color>", Panel.anchorName.text);
             Assert.Equal(server.BaseUrl + "/live/502.flv", SingletonManager<LCLiveManager>.Instance.currentUrl);
             Assert.False(Panel.isGuard);
@@ -209,18 +171,18 @@ namespace VeltaTia.Tests
         {
             Start("10001");
             EnterRoom();
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"op_mute\",\"userid\":\"10001\",\"set\":\"1\"}");
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"op_mute\",\"userid\":\"10001\",\"set\":\"1\"}");
             Gaze(Live + "Chat/shortMessageBtn");
             Assert.True(Notice.mute.gameObject.activeSelf);
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"live_stop\"}");
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"live_stop\"}");
             Assert.True(Panel.isPlayback.activeSelf);
             Assert.Equal("主播已下线，并自动退出房间", Notice.graphicText.text);
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"live_start\",\"liveurl\":\"" + server.BaseUrl + "/live/501.flv\"}");
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"live_start\",\"liveurl\":\"" + server.BaseUrl + "/live/501.flv\"}");
             Assert.False(Panel.isPlayback.activeSelf);
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"op_kick\",\"userid\":\"10002\"}");
-            Assert.DoesNotContain("exitUnity", output.ToString());
-            Send("ReceiveLiveCmdMessage", "{\"action\":\"op_kick\",\"userid\":\"10001\"}");
-            Assert.Contains("[host] exitUnity()", output.ToString());
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"op_kick\",\"userid\":\"10002\"}");
+            Assert.DoesNotContain("exitUnity", Log);
+            Message("ReceiveLiveCmdMessage", "{\"action\":\"op_kick\",\"userid\":\"10001\"}");
+            Assert.Contains("[host] exitUnity()", Log);
         }
 
         [Fact]
@@ -228,23 +190,22 @@ namespace VeltaTia.Tests
         {
             Start("10001");
             EnterRoom();
-            Send("LoginStatedidChange", "1");
+            Message("LoginStatedidChange", "1");
             Assert.True(Notice.experienceOver.gameObject.activeSelf);
             Assert.False(Notice.longinOtherDevice.gameObject.activeSelf);
-            Assert.DoesNotContain("exitUnity", output.ToString());
+            Assert.DoesNotContain("exitUnity", Log);
             Frames(70);
-            Assert.Contains("[host] exitUnity()", output.ToString());
+            Assert.Contains("[host] exitUnity()", Log);
         }
 
         [Fact]
         public void ReplayResumesAtTheHostsSecondAndReportsWhereItStopped()
         {
             Start("10001");
-            EnterRoom("1", "3", null, null, () => Send("SeekReplayPositionToUnity", "30"));
-            Assert.Contains("[player] Seek 0.25 (30000 ms)", output.ToString());
-            Engine.PressKey(KeyCode.Escape);
-            Frames(1);
-            Assert.Contains("[host] SeekReplayPositionToiOS(3", output.ToString());
+            EnterRoom("1", "3", null, null, () => Message("SeekReplayPositionToUnity", "30"));
+            Assert.Contains("[player] Seek 0.25 (30000 ms)", Log);
+            Key(KeyCode.Escape);
+            Assert.Contains("[host] SeekReplayPositionToiOS(3", Log);
         }
 
         [Fact]
@@ -252,16 +213,16 @@ namespace VeltaTia.Tests
         {
             Start("10001");
             EnterRoom();
-            int loads = Count("[player] Load");
-            Send("SendNetWorkStatus", "1");
+            int loads = Lines("[player] Load");
+            Message("SendNetWorkStatus", "1");
             Frames(70);
             Assert.Equal("您当前的网络为 2/3/4G", Notice.noticeTxt.text);
             Assert.True(Notice.notice.activeInHierarchy);
-            Send("SendNetWorkStatus", "2");
+            Message("SendNetWorkStatus", "2");
             Frames(70);
             Assert.False(Notice.notice.activeSelf);
-            Assert.Equal(loads + 1, Count("[player] Load"));
-            Send("SendLiveError", "直播连接中断");
+            Assert.Equal(loads + 1, Lines("[player] Load"));
+            Message("SendLiveError", "直播连接中断");
             Assert.Equal("直播连接中断", Notice.graphicText.text);
         }
 
@@ -275,18 +236,18 @@ namespace VeltaTia.Tests
             Start("10002");
             EnterRoom();
             Gaze(Live + "Gift/btnNoticeContainer/giftBtn");
-            Until(() => GiftNames().Length == 5);
+            Assert.True(Until(() => GiftNames().Length == 5));
             Gaze(GiftPanel + "giftRight");
-            Until(() => GiftNames().Length == 2);
+            Assert.True(Until(() => GiftNames().Length == 2));
             Assert.Equal(new[] { "城堡", "守护之心" }, GiftNames());
             Assert.Equal(2, Panel.giftCurrentPage);
             // Not a guard: the guard gift is refused before the balance is looked at.
             Gaze(GiftPanel + "giftContainer/giftItemList[1]");
             Assert.True(Notice.needGuard.gameObject.activeSelf);
             Gaze(GiftPanel + "giftLeft");
-            Until(() => GiftNames().Length == 5);
+            Assert.True(Until(() => GiftNames().Length == 5));
             Gaze(GiftPanel + "giftLeft");
-            Until(() => GiftNames().Length == 2);
+            Assert.True(Until(() => GiftNames().Length == 2));
             Assert.Equal(2, Panel.giftCurrentPage);
         }
 
@@ -297,17 +258,17 @@ namespace VeltaTia.Tests
             Start("10001");
             EnterRoom();
             Gaze(Live + "Gift/btnNoticeContainer/giftBtn");
-            Until(() => GiftNames().Length == 5 && Panel.SeedBalance.text != string.Empty);
+            Assert.True(Until(() => GiftNames().Length == 5 && Panel.SeedBalance.text != string.Empty));
             Assert.Equal("<color=#bebebe>100</color>", Panel.SeedBalance.text);
             Gaze(GiftPanel + "giftContainer/giftItemList[1]");
-            Assert.Contains("[host] UnitySendGift(2, 9101, 10, 1)", output.ToString());
+            Assert.Contains("[host] UnitySendGift(2, 9101, 10, 1)", Log);
             Assert.Equal("<color=#bebebe>90</color>", Panel.SeedBalance.text);
             // 5 sunshine is more than the 3 there are.
             Gaze(Live + "Gift/btnNoticeContainer/giftBtn");
-            Until(() => GiftNames().Length == 5);
+            Assert.True(Until(() => GiftNames().Length == 5));
             Gaze(GiftPanel + "giftContainer/giftItemList[3]");
             Assert.True(Notice.noSunny.gameObject.activeSelf);
-            Assert.Equal(1, Count("UnitySendGift"));
+            Assert.Equal(1, Lines("UnitySendGift"));
         }
 
         [Fact]
@@ -315,12 +276,12 @@ namespace VeltaTia.Tests
         {
             Start("10001");
             EnterRoom();
-            Send("ReceiveLiveMessage", "3[*]99[*]某人[*]未知类型");
-            Send("ReceiveLiveMessage", "20[*]101[*]小桃子[*]a");
-            Send("ReceiveLiveMessage", "0[*]103[*]系统[*]b");
-            Send("ReceiveLiveMessage", "0[*]104[*]房间[*]c");
-            Send("ReceiveLiveMessage", "18[*]7[*]小鱼[*]d");
-            Send("ReceiveLiveMessage", "9[*]0[*]阿明[*]e");
+            Message("ReceiveLiveMessage", "3[*]99[*]某人[*]未知类型");
+            Message("ReceiveLiveMessage", "20[*]101[*]小桃子[*]a");
+            Message("ReceiveLiveMessage", "0[*]103[*]系统[*]b");
+            Message("ReceiveLiveMessage", "0[*]104[*]房间[*]c");
+            Message("ReceiveLiveMessage", "18[*]7[*]小鱼[*]d");
+            Message("ReceiveLiveMessage", "9[*]0[*]阿明[*]e");
             Transform room = Panel.livecastManager.GetComponent<LCChatRoom>().ChatRoom.transform;
             List<GameObject> lines = Active(room);
             Assert.Equal(4, lines.Count);
@@ -341,7 +302,7 @@ namespace VeltaTia.Tests
             Start("10001");
             EnterRoom();
             SingletonManager<LCMessageCenter>.Instance.LCSendMessage("COMMAND_GET_RANK_CURRENT", 3);
-            Until(() => Count("GiftRank?anchorid=9101") >= 2 && output.ToString().Contains("Rank列表为空"));
+            Assert.True(Until(() => Lines("GiftRank?anchorid=9101") >= 2 && Log.Contains("Rank列表为空")));
             Assert.Equal(5, RankNames().Length);
             Assert.Equal(2, Panel.rankTotalPage);
         }
@@ -352,12 +313,12 @@ namespace VeltaTia.Tests
             Start("10001");
             EnterRoom();
             Gaze(Live + "changeRoomBtn");
-            Until(() => output.ToString().Contains("[host] UnitySendRoomId(502, 0)"));
-            Send("DidJoinedRoomWithState", "0");
+            Assert.True(Until(() => Log.Contains("[host] UnitySendRoomId(502, 0)")));
+            Message("DidJoinedRoomWithState", "0");
             Assert.True(Notice.changeRoomFail.gameObject.activeSelf);
             Assert.Equal("<color=#ffffff>小桃子</color>", Panel.anchorName.text);
             Gaze(Live + "Follow/followAnchor");
-            Assert.Contains("FollowAnchor?userid=10001&anchorid=9101", output.ToString());
+            Assert.Contains("FollowAnchor?userid=10001&anchorid=9101", Log);
         }
 
         #endregion
@@ -370,13 +331,9 @@ namespace VeltaTia.Tests
         /// </summary>
         void Start(string userId)
         {
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            AndroidJavaObject.HostAnswers["isLogin"] = "{\"Avatar\":\"\",\"NickName\":\"u" + userId + "\",\"UserId\":\"" + userId
-                + "\",\"SessId\":\"s" + userId + "\",\"isVeltatiaVip\":false}";
-            SceneBuilder.Build();
-            Engine.Step(FrameTime);
-            commands = new Commands(new StringWriter());
-            Send("SendScreenOrientation", "0");
+            AndroidJavaObject.HostAnswers["isLogin"] = LoginAnswer(userId, "u" + userId);
+            Boot();
+            Message("SendScreenOrientation", "0");
             Frames(60);
         }
 
@@ -386,31 +343,21 @@ namespace VeltaTia.Tests
         /// </summary>
         void EnterRoom(string stat = "2", string mode = "2", string name = "小桃子", string post = "/img/room501.png", Action sameFrame = null)
         {
-            Send("SendLiveMessage", "{\"anchorId\":\"9101\",\"anchorName\":\"" + (name ?? "小桃子") + "\",\"anchorHeadImg\":\"" + server.BaseUrl
+            Message("SendLiveMessage", "{\"anchorId\":\"9101\",\"anchorName\":\"" + (name ?? "小桃子") + "\",\"anchorHeadImg\":\"" + server.BaseUrl
                 + "/img/anchor9101.png\",\"anchorLiveUrl\":\"" + server.BaseUrl + "/live/501.flv\",\"anchorPost\":\"" + server.BaseUrl + (post ?? "/img/room501.png")
                 + "\",\"anchorStat\":\"" + stat + "\",\"anchorMode\":\"" + mode + "\",\"isValid\":\"1\"}");
             if (sameFrame != null)
             {
                 sameFrame();
             }
-            Until(() => Panel.currentUser.text.Contains("当前在线") && RankNames().Length > 0 && output.ToString().Contains("InitImgCache : ")
-                && Panel.ShortMessageContainer.GetComponent<LCShortMessageContainer>().shortMessageItemList.Count > 0);
+            Assert.True(Until(() => Panel.currentUser.text.Contains("当前在线") && RankNames().Length > 0 && Log.Contains("InitImgCache : ")
+                && Panel.ShortMessageContainer.GetComponent<LCShortMessageContainer>().shortMessageItemList.Count > 0));
             Frames(70);
         }
 
         LCLandscapePanel Panel
         {
-            get { return SingletonManager<PanelManager>.Instance.GetPanel<LCLandscapePanel>(PanelType.LivecastLandscapePanel); }
-        }
-
-        NoticePanel Notice
-        {
-            get { return SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel); }
-        }
-
-        void Send(string method, string arg)
-        {
-            Assert.True(Engine.SendMessage("VELTATIAManager", method, arg));
+            get { return Panel<LCLandscapePanel>(PanelType.LivecastLandscapePanel); }
         }
 
         /// <summary>
@@ -418,9 +365,8 @@ namespace VeltaTia.Tests
         /// </summary>
         void Gaze(string path)
         {
-            Assert.True(Scene.Find(path).activeInHierarchy, path + " is not active");
-            commands.Execute("enter " + path, 0);
-            Pace(72);
+            EnterGaze(path);
+            Frames(72, 5);
             commands.Execute("exit " + path, 0);
             Frames(2);
         }
@@ -456,44 +402,12 @@ namespace VeltaTia.Tests
             return list;
         }
 
-        int Count(string text)
-        {
-            return output.ToString().Split('\n').Count(l => l.Contains(text));
-        }
-
-        static void Frames(int count)
-        {
-            for (int i = 0; i < count; i++)
-            {
-                Engine.Step(FrameTime);
-            }
-        }
-
         /// <summary>
-        /// Frames, with a little real time for the server's replies, until the condition holds
-        /// (10 s at most).
+        /// How many lines of the log hold the text.
         /// </summary>
-        static void Until(Func<bool> done)
+        int Lines(string text)
         {
-            for (int i = 0; i < 1000 && !done(); i++)
-            {
-                Pace(1);
-            }
-            Assert.True(done(), "timed out");
-        }
-
-        static void Pace(int count)
-        {
-            for (int i = 0; i < count; i++)
-            {
-                Engine.Step(FrameTime);
-                Thread.Sleep(5);
-            }
-        }
-
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
+            return Log.Split('\n').Count(l => l.Contains(text));
         }
 
         #endregion

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
-using VeltaTia.App;
 using Xunit;
 
 namespace VeltaTia.Tests
@@ -19,42 +16,22 @@ namespace VeltaTia.Tests
     /// start's own commands (`enter PATH` and the trigger's fill), host messages to VELTATIAManager,
     /// the content server replacement in-process on the repository's data (or a copy of it).
     /// </summary>
-    [Collection("Engine")]
-    public class MainPageJobsTests : IDisposable
+    public class MainPageJobsTests : JobScene
     {
-        const float FrameTime = 1f / 60f;
         const string Main = "PanelManager/MainPagePanel";
         const string List = "PanelManager/ListPagePanel";
         const string UserCell = Main + "/UserMenuPanel/UserDataGrid/menuPrefab(Clone)#";
         const string MenuCell = List + "/Menu/listMenuGrid/menuPrefab(Clone)#";
         const string PageCell = List + "/Page/listPageGrid/pagePrefab(Clone)#";
-        const string LoggedIn = "{\"Avatar\":\"/img/u7001.png\",\"NickName\":\"13812345678\",\"UserId\":\"7001\",\"SessId\":\"s7001\",\"isVeltatiaVip\":false}";
         const string LoggedOut = "{\"Avatar\":\"\",\"NickName\":\"\",\"UserId\":\"(null)\",\"SessId\":\"(null)\",\"isVeltatiaVip\":false}";
 
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
-        readonly Commands commands;
         readonly List<string> dataCopies = new List<string>();
-        ContentServer.Server server;
         MainPagePanel main;
         ListPagePanel list;
 
-        public MainPageJobsTests()
+        public override void Dispose()
         {
-            console = Console.Out;
-            Console.SetOut(output);
-            commands = new Commands(output);
-        }
-
-        public void Dispose()
-        {
-            Console.SetOut(console);
-            if (server != null)
-            {
-                server.Stop();
-                Forget();
-            }
-            Engine.Reset();
+            base.Dispose();
             foreach (string dir in dataCopies)
             {
                 Directory.Delete(dir, true);
@@ -92,7 +69,7 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => main.headImg.texture.name == server.BaseUrl + "/img/u7001.png"));
 
             AndroidJavaObject.HostAnswers["isLogin"] = LoggedOut;
-            Assert.True(Engine.SendMessage("VELTATIAManager", "SendLogin", ""));
+            Message("SendLogin", "");
             Assert.Equal("部分功能需登录后使用", main.UserNameText.text);
             Assert.Equal("logoutTexture", main.headImg.texture.name);
         }
@@ -105,8 +82,7 @@ namespace VeltaTia.Tests
             Assert.True(main.UserDataGrid.cellList.All(cell => cell.enabled));
 
             AndroidJavaObject.HostAnswers["isLogin"] = LoggedOut;
-            Engine.SendMessage("VELTATIAManager", "SendLogin", "");
-            Frames(1);
+            Send("SendLogin", "");
             Assert.Equal(new[] { true, true, false, false }, main.UserDataGrid.cellList.Select(cell => cell.enabled));
         }
 
@@ -119,7 +95,7 @@ namespace VeltaTia.Tests
             Assert.Equal("3D影视", list.menuTitleTxt.text);
             Assert.Equal(new[] { "全部", "电影", "动画", "美人", "体验", "纪实", "音乐" }, Cells(list.listMenuGrid.transform));
 
-            Key(KeyCode.Escape);
+            Key(KeyCode.Escape, 2);
             Gaze(Main + "/classifyPanel/panoramaImg");
             Assert.Equal("全景视频", list.menuTitleTxt.text);
             Assert.Equal("全部", Cells(list.listMenuGrid.transform).First());
@@ -149,12 +125,12 @@ namespace VeltaTia.Tests
             Gaze(UserCell + 0);
             Assert.Contains("[host] getLocalList()", Log);
             Assert.Equal("我的", list.menuTitleTxt.text);
-            Send("SendLocalData", "{\"body\":[{\"url\":\"/sdcard/a.mp4\",\"name\":\"我的旅行视频第一集很长\",\"thumbnailFile\":\"\"},{\"url\":\"/sdcard/b.mp4\",\"name\":\"生日\",\"thumbnailFile\":\"\"}]}");
+            Send("SendLocalData", "{\"body\":[{\"url\":\"/sdcard/a.mp4\",\"name\":\"我的旅行视频第一集很长\",\"thumbnailFile\":\"\"},{\"url\":\"/sdcard/b.mp4\",\"name\":\"生日\",\"thumbnailFile\":\"\"}]}", 2);
             Assert.Equal(new[] { "我的旅行视频第一集很...", "生日" }, Cells(list.listPageGrid.transform));
 
             Gaze(MenuCell + 1);
             Assert.Contains("[host] getDownloadList()", Log);
-            Send("SendDownloadData", "{\"body\":[{\"localURL\":\"/sdcard/101.mp4\",\"name\":\"深海迷踪\",\"imageStr\":\"\",\"is3d\":\"1\",\"isover\":\"0\"}]}");
+            Send("SendDownloadData", "{\"body\":[{\"localURL\":\"/sdcard/101.mp4\",\"name\":\"深海迷踪\",\"imageStr\":\"\",\"is3d\":\"1\",\"isover\":\"0\"}]}", 2);
             Assert.Equal(new[] { "深海迷踪" }, Cells(list.listPageGrid.transform));
             Assert.Equal("1/1", list.pageTxt.text);
         }
@@ -190,10 +166,10 @@ namespace VeltaTia.Tests
             Assert.True(Panel<VideoPanel>(PanelType.VideoPanel).gameObject.activeInHierarchy);
             Assert.Equal("101", SingletonManager<VideoManager>.Instance.videoVO.id);
 
-            Key(KeyCode.Escape);
+            Key(KeyCode.Escape, 2);
             Assert.True(list.gameObject.activeInHierarchy);
             Assert.True(Until(() => SingletonManager<VELTATIAManager>.Instance.canGetData));
-            Key(KeyCode.Escape);
+            Key(KeyCode.Escape, 2);
             Assert.True(main.gameObject.activeInHierarchy);
             Assert.False(list.gameObject.activeInHierarchy);
             Assert.False(Module.CheckUserDataValid("收藏"));
@@ -248,8 +224,8 @@ namespace VeltaTia.Tests
             Gaze(MenuCell + 0);
             Assert.True(Until(() => list.contentTitleTxt.text == "全部" && list.pageTxt.text == "2/2"));
 
-            Key(KeyCode.Escape);
-            Send("SendScreenOrientation", "0");
+            Key(KeyCode.Escape, 2);
+            Send("SendScreenOrientation", "0", 2);
             Gaze(Main + "/classifyPanel/threeDImg");
             Assert.True(Until(() => list.pageTxt.text == "1/2"));
         }
@@ -260,8 +236,7 @@ namespace VeltaTia.Tests
             Open();
             Gaze(Main + "/classifyPanel/threeDImg");
             Assert.True(Until(() => list.pageTxt.text == "1/2"));
-            Catch pages = new Catch();
-            MessageCenter.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("SET_VIDEO_LIST", pages);
+            Catch pages = CatchVideoList();
             int mark = Log.Length;
 
             // Two categories picked before the first reply: only the second one's page is shown.
@@ -270,7 +245,7 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => Log.Substring(mark).Split("\"movieList\"").Length == 3));
             Frames(2);
 
-            VideoListPageResponseValueObject shown = Assert.Single(pages.Messages).Item2 as VideoListPageResponseValueObject;
+            VideoListPageResponseValueObject shown = Assert.Single(pages.Messages) as VideoListPageResponseValueObject;
             Assert.All(shown.data, film => Assert.Equal("2", film.classId));
             Assert.Equal(new[] { "深海迷踪", "城市夜行", "山谷回声", "最后一站" }, Cells(list.listPageGrid.transform));
         }
@@ -287,9 +262,9 @@ namespace VeltaTia.Tests
             Assert.False(list.loadImg.activeSelf);
 
             // A user list answered empty by the host: its own page count too, not the catalogue's.
-            Key(KeyCode.Escape);
+            Key(KeyCode.Escape, 2);
             Gaze(UserCell + 1);
-            Send("SendDownloadData", "{\"body\":[]}");
+            Send("SendDownloadData", "{\"body\":[]}", 2);
             Assert.True(list.noVideoImg.enabled);
             Assert.Equal("1/1", list.pageTxt.text);
         }
@@ -328,60 +303,30 @@ namespace VeltaTia.Tests
 
         #region helpers
 
-        string Log
-        {
-            get { return output.ToString(); }
-        }
-
         static VideoListModule Module
         {
             get { return ModuleManager.Instance.GetModule<VideoListModule>(VeltaTiaModule.videoListModule); }
         }
 
         /// <summary>
-        /// A new app run: the game's message centre and modules as a fresh process has them, the
+        /// A new app run (the game's message centre and modules as a fresh process has them): the
         /// server on the data folder (the repository's by default), a logged-in user, the scene, and
         /// the host entering Unity; waits for the featured list (or its failure).
         /// </summary>
         void Open(string data = null, string serverUrl = null)
         {
-            Engine.Reset();
-            UnityEngine.Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
-            Forget();
-            server = new ContentServer.Server(data ?? RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            AndroidJavaObject.HostAnswers["isLogin"] = LoggedIn.Replace("/img/", server.BaseUrl + "/img/");
+            if (data != null)
+            {
+                Serve(data);
+            }
+            AndroidJavaObject.HostAnswers["isLogin"] = LoginAnswer("7001", "13812345678", server.BaseUrl + "/img/u7001.png");
             NetworkManager.ServerUrl = serverUrl ?? server.BaseUrl;
-            SceneBuilder.Build();
-            Engine.Step(FrameTime);
+            Boot();
             main = Panel<MainPagePanel>(PanelType.MainPgePanel);
             list = Panel<ListPagePanel>(PanelType.ListPagePanel);
-            Send("SendScreenOrientation", "0");
+            Send("SendScreenOrientation", "0", 2);
             Assert.True(Until(() => SingletonManager<VELTATIAManager>.Instance.canGetSelectedData));
             Frames(2);
-        }
-
-        /// <summary>
-        /// What the end of an app run lets go of, which outlives a scene here: the state layers'
-        /// states (UIStateLayerManager.OnDestroy), the message centre's observers (the panels of
-        /// the scene) and the modules with their caches.
-        /// </summary>
-        static void Forget()
-        {
-            UIStateLayerManager layers = UnityEngine.Object.FindObjectOfType<UIStateLayerManager>();
-            if (layers != null)
-            {
-                UnityEngine.Object.DestroyImmediate(layers.gameObject);
-            }
-            if (ModuleManager.Instance.GetModule<VideoListModule>(VeltaTiaModule.videoListModule) != null)
-            {
-                ModuleManager.Instance.Destroy();
-            }
-            if (MessageCenter.Instance.areaObserverDic.Count > 0)
-            {
-                MessageCenter.Instance.Destroy();
-            }
         }
 
         /// <summary>
@@ -389,11 +334,10 @@ namespace VeltaTia.Tests
         /// </summary>
         string DataCopy(Action<JsonArray> edit)
         {
-            string source = RepoPath(Path.Combine("stubs", "ContentServer", "data"));
             string dir = Path.Combine(Path.GetTempPath(), "mainpagejobs-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             dataCopies.Add(dir);
-            foreach (string file in Directory.GetFiles(source))
+            foreach (string file in Directory.GetFiles(DataDir))
             {
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             }
@@ -406,17 +350,6 @@ namespace VeltaTia.Tests
         static JsonObject Film(JsonArray movies, string id)
         {
             return movies.Select(m => m.AsObject()).First(m => (string)m["id"] == id);
-        }
-
-        static T Panel<T>(PanelType type) where T : BasePanel
-        {
-            return SingletonManager<PanelManager>.Instance.GetPanel<T>(type);
-        }
-
-        void Send(string method, string arg)
-        {
-            Assert.True(Engine.SendMessage("VELTATIAManager", method, arg));
-            Frames(2);
         }
 
         /// <summary>
@@ -435,39 +368,12 @@ namespace VeltaTia.Tests
             Frames(10, 15);
         }
 
-        void Key(KeyCode key)
-        {
-            Engine.PressKey(key);
-            Frames(2);
-        }
-
         void Server(string route)
         {
             using (HttpClient client = new HttpClient())
             {
                 client.GetStringAsync(server.BaseUrl + "/" + route).Wait();
             }
-        }
-
-        static void Frames(int count, int sleep = 1)
-        {
-            for (int i = 0; i < count; i++)
-            {
-                Engine.Step(FrameTime);
-                Thread.Sleep(sleep);
-            }
-        }
-
-        /// <summary>
-        /// Runs frames until done (at most about ten seconds).
-        /// </summary>
-        static bool Until(Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++)
-            {
-                Frames(1, 10);
-            }
-            return done();
         }
 
         /// <summary>
@@ -491,21 +397,6 @@ namespace VeltaTia.Tests
         List<string> Tiles()
         {
             return main.selectItems.Select(item => item.movieName.text).ToList();
-        }
-
-        class Catch : IExecute
-        {
-            public readonly List<Tuple<string, object>> Messages = new List<Tuple<string, object>>();
-
-            public void Execute(string eventCode, object message)
-            {
-                Messages.Add(Tuple.Create(eventCode, message));
-            }
-        }
-
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
         }
 
         #endregion

@@ -1,12 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using ContentServer;
 using UnityEngine;
-using VeltaTia.App;
 using Xunit;
 
 namespace VeltaTia.Tests
@@ -17,36 +12,13 @@ namespace VeltaTia.Tests
     /// the start, its messages and parsers), each checking what arrives against the server's data
     /// files.
     /// </summary>
-    [Collection("Engine")]
-    public class NetworkTests : IDisposable
+    public class NetworkTests : JobScene
     {
-        const float FrameTime = 1f / 60f;
-
-        readonly Server server;
-        readonly ContentData data;
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
+        readonly ContentData data = ContentData.Load(DataDir);
 
         public NetworkTests()
         {
-            Engine.Reset();
-            string dataDir = RepoPath(Path.Combine("stubs", "ContentServer", "data"));
-            data = ContentData.Load(dataDir);
-            server = new Server(dataDir, 0);
-            server.Start();
-            console = Console.Out;
-            Console.SetOut(output);
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            NetworkManager.ServerUrl = server.BaseUrl;
-            SceneBuilder.Build();
-            Engine.Step(FrameTime);
-        }
-
-        public void Dispose()
-        {
-            Console.SetOut(console);
-            server.Stop();
-            Engine.Reset();
+            Boot();
         }
 
         /// <summary>A list: the 3D catalogue's second page, as VideoListModule asks for it and ThreeDVideoRequest cuts it.</summary>
@@ -59,7 +31,7 @@ namespace VeltaTia.Tests
             module.CurrentVideoRequest = module.videoRequestDic[VideoRequestEnum.ThreeDVideo];
 
             MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "GET_VIDEO_LIST", new VideoListPageRequestValueObject { searchClass = "3D", searchPage = 2 });
-            RunUntil(() => pages.Messages.Count > 0);
+            Assert.True(Until(() => pages.Messages.Count > 0));
 
             VideoListPageResponseValueObject page = (VideoListPageResponseValueObject)pages.Messages[0];
             Assert.Equal(2, page.currentPage);
@@ -79,7 +51,7 @@ namespace VeltaTia.Tests
             VideoPanel videoPanel = SingletonManager<PanelManager>.Instance.GetPanel<VideoPanel>(PanelType.VideoPanel);
 
             videoManager.RequestPlay(vo, false);
-            RunUntil(() => !string.IsNullOrEmpty(videoManager.currentVideoUrl));
+            Assert.True(Until(() => !string.IsNullOrEmpty(videoManager.currentVideoUrl)));
 
             Assert.Equal(server.BaseUrl + film.Play[0].Url, videoManager.currentVideoUrl);
             Assert.Equal(film.Play.Where(p => p.Type != "22").Select(p => p.Type), videoPanel.hightQualityList);
@@ -87,7 +59,7 @@ namespace VeltaTia.Tests
 
             SingletonManager<NetworkManager>.Instance.startPlayMovieByType(film.Id, film.Is3d, "0", film.IsOver, "", videoPanel.originalQualityList[0], film.Name, videoPanel.SendPlayerURLByType, null);
             string original = server.BaseUrl + film.Play.First(p => p.Type == "22").Url;
-            RunUntil(() => videoManager.currentVideoUrl == original);
+            Assert.True(Until(() => videoManager.currentVideoUrl == original));
             Assert.Equal(original, videoManager.currentVideoUrl);
         }
 
@@ -99,13 +71,13 @@ namespace VeltaTia.Tests
             Movie film = data.Movie("102");
             bool uploaded = false;
             SingletonManager<NetworkManager>.Instance.uploadHistory(film.Id, "5400", "1200", (json, id) => uploaded = id == film.Id, null);
-            RunUntil(() => uploaded);
+            Assert.True(Until(() => uploaded));
 
             Catch pages = CatchVideoList();
             VideoListModule module = ModuleManager.Instance.GetModule<VideoListModule>(VeltaTiaModule.videoListModule);
             module.CurrentVideoRequest = module.videoRequestDic[VideoRequestEnum.UserVideo];
             MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "GET_VIDEO_LIST", new VideoListPageRequestValueObject { searchClass = "历史", searchPage = 1 });
-            RunUntil(() => pages.Messages.Count > 0);
+            Assert.True(Until(() => pages.Messages.Count > 0));
 
             VideoListPageResponseValueObject page = (VideoListPageResponseValueObject)pages.Messages[0];
             VideoVo entry = Assert.Single(page.data);
@@ -134,10 +106,10 @@ namespace VeltaTia.Tests
                 SingletonManager<LCMessageCenter>.Instance.RegistViewMessage(name, live);
             }
 
-            Assert.True(Engine.SendMessage("VELTATIAManager", "SendLiveMessage",
-                "{\"anchorId\":\"" + room.UserId + "\",\"anchorName\":\"a\",\"anchorHeadImg\":\"\",\"anchorLiveUrl\":\"" + server.BaseUrl + room.LiveURL + "\",\"anchorPost\":\"\",\"anchorStat\":\"2\",\"anchorMode\":\"1\",\"isValid\":\"1\"}"));
+            Message("SendLiveMessage",
+                "{\"anchorId\":\"" + room.UserId + "\",\"anchorName\":\"a\",\"anchorHeadImg\":\"\",\"anchorLiveUrl\":\"" + server.BaseUrl + room.LiveURL + "\",\"anchorPost\":\"\",\"anchorStat\":\"2\",\"anchorMode\":\"1\",\"isValid\":\"1\"}");
             SingletonManager<LCMessageCenter>.Instance.LCSendMessage("COMMAND_GET_BALANCE", null);
-            RunUntil(() => live.Has("VIEW_GET_USER_COUNT") && live.Has("VIEW_CHECK_GUARD") && live.Has("VIEW_GET_BALANCE") && live.Has("VIEW_GET_RANK_CURRENT"));
+            Assert.True(Until(() => live.Has("VIEW_GET_USER_COUNT") && live.Has("VIEW_CHECK_GUARD") && live.Has("VIEW_GET_BALANCE") && live.Has("VIEW_GET_RANK_CURRENT")));
 
             Assert.Equal(users.Count, (int)live.Last("VIEW_GET_USER_COUNT"));
             Assert.Equal(users.Any(u => u.UserId == "10001" && u.Authority == 7), (bool)live.Last("VIEW_CHECK_GUARD"));
@@ -148,13 +120,10 @@ namespace VeltaTia.Tests
             Assert.Equal(rank.OrderByDescending(e => e.TotalAccount).Take(5).Select(e => e.Username), rankPage.Select(r => r.nickName));
 
             // Gift notices are dropped during the first second in the room.
-            for (int frame = 0; frame < 90; frame++)
-            {
-                Engine.Step(FrameTime);
-            }
-            Assert.True(Engine.SendMessage("VELTATIAManager", "ReceiveLiveCmdMessage",
-                "{\"action\":\"gift\",\"fromUserNickname\":\"n\",\"giftType\":\"" + gift.GiftId + "\",\"count\":\"1\",\"fromUserAvater\":\"\",\"fromUserLevel\":\"1\"}"));
-            RunUntil(() => live.Has("VIEW_GET_GIFT_NOTICE"));
+            Frames(90);
+            Message("ReceiveLiveCmdMessage",
+                "{\"action\":\"gift\",\"fromUserNickname\":\"n\",\"giftType\":\"" + gift.GiftId + "\",\"count\":\"1\",\"fromUserAvater\":\"\",\"fromUserLevel\":\"1\"}");
+            Assert.True(Until(() => live.Has("VIEW_GET_GIFT_NOTICE")));
             object notice = live.Last("VIEW_GET_GIFT_NOTICE");
             Assert.Equal(gift.Name, Field(notice, "giftName"));
             Assert.Equal(server.BaseUrl + gift.Image, Field(notice, "giftImg"));
@@ -172,65 +141,20 @@ namespace VeltaTia.Tests
             notice.networkAbnormal.gameObject.SetActive(false);
 
             MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "GET_VIDEO_LIST", new VideoListPageRequestValueObject { searchClass = "21", searchPage = 1 });
-            RunUntil(() => notice.networkAbnormal.gameObject.activeSelf);
+            Assert.True(Until(() => notice.networkAbnormal.gameObject.activeSelf));
 
             Assert.True(notice.networkAbnormal.gameObject.activeSelf);
             Assert.Empty(pages.Messages);
-            Assert.Contains("Request failed : " + server.BaseUrl + "/getClassList?classId=21", output.ToString());
+            Assert.Contains("Request failed : " + server.BaseUrl + "/getClassList?classId=21", Log);
         }
 
         #region helpers
-        /// <summary>Catches MessageCenter events and livecast view messages.</summary>
-        class Catch : IExecute, ILCMediator
-        {
-            public readonly List<object> Messages = new List<object>();
-            public readonly List<KeyValuePair<string, object>> Named = new List<KeyValuePair<string, object>>();
-
-            public void Execute(string eventCode, object message)
-            {
-                Messages.Add(message);
-            }
-
-            public void HandleMessage(string messageName, object message)
-            {
-                Named.Add(new KeyValuePair<string, object>(messageName, message));
-            }
-
-            public bool Has(string name)
-            {
-                return Named.Any(p => p.Key == name);
-            }
-
-            public object Last(string name)
-            {
-                return Named.Last(p => p.Key == name).Value;
-            }
-        }
-
-        static Catch CatchVideoList()
-        {
-            Catch pages = new Catch();
-            MessageCenter.Instance.GetObserver(AreaCode.VIDEO_LIST).Add("SET_VIDEO_LIST", pages);
-            return pages;
-        }
-
         /// <summary>The host's login answer, read as the code reads it (GET_LOGIN_INFO).</summary>
         static void LogIn(string userId)
         {
-            AndroidJavaObject.HostAnswers["isLogin"] = "{\"Avatar\":\"\",\"NickName\":\"tester\",\"UserId\":\"" + userId + "\",\"SessId\":\"s-" + userId + "\",\"isVeltatiaVip\":false}";
+            AndroidJavaObject.HostAnswers["isLogin"] = LoginAnswer(userId, "tester");
             MessageCenter.Instance.Dispatch(AreaCode.USER, "GET_LOGIN_INFO", null);
             Assert.Equal(userId, UserGlobal.USER_USERID);
-        }
-
-        /// <summary>Frames until the reply arrives (bounded: 10 s of frames).</summary>
-        static void RunUntil(Func<bool> done)
-        {
-            for (int frame = 0; frame < 600 && !done(); frame++)
-            {
-                Engine.Step(FrameTime);
-                Thread.Sleep(15);
-            }
-            Assert.True(done(), "no reply within 600 frames");
         }
 
         /// <summary>A field of a payload whose class the project keeps internal.</summary>
@@ -239,10 +163,6 @@ namespace VeltaTia.Tests
             return o.GetType().GetField(name).GetValue(o);
         }
 
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
-        }
         #endregion
     }
 }

@@ -12,7 +12,6 @@ namespace VeltaTia.Tests
     /// brings that one back; the notice shows over the page; resetting goes back to the main page,
     /// refreshing it or not.
     /// </summary>
-    [Collection("Engine")]
     public class PanelManagerTests
     {
         PanelManager panelManager;
@@ -20,16 +19,10 @@ namespace VeltaTia.Tests
         ListPagePanel listPage;
         NoticePanel notice;
 
-        static bool messageCenterReady;
-
         public PanelManagerTests()
         {
-            Engine.Reset();
-            if (!messageCenterReady)
-            {
-                SingletonWithoutMono<MessageCenter>.Instance.Init();
-                messageCenterReady = true;
-            }
+            JobScene.Reset();
+            SingletonWithoutMono<MessageCenter>.Instance.Init();
 
             // The players' managers, switched on after the players are bound, as MainManager.Awake
             // does it.

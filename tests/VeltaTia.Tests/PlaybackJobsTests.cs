@@ -1,9 +1,6 @@
 using System;
-using System.IO;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using VeltaTia.App;
 using Xunit;
@@ -15,42 +12,16 @@ namespace VeltaTia.Tests
     /// user and a 20 s film), the content server replacement in-process, and the start's own
     /// commands (host messages, gaze, keys, pause). One test per job, then the rules they rest on.
     /// </summary>
-    [Collection("Engine")]
-    public class PlaybackJobsTests : IDisposable
+    public class PlaybackJobsTests : JobScene
     {
-        const float Frame = 1f / 60f;
         const string Film101 = "{\"id\":\"101\",\"videoName\":\"深海迷踪\",\"is3D\":\"1\",\"is180\":\"0\",\"isOver\":\"0\",\"shouldAutorotate\":\"0\"}";
         const string Film201 = "{\"id\":\"201\",\"videoName\":\"舞台中央\",\"is3D\":\"0\",\"is180\":\"0\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}";
         const string Cell = "PanelManager/ListPagePanel/Page/listPageGrid/pagePrefab(Clone)#0/bgTriggerImg";
 
-        readonly ContentServer.Server server;
-        readonly TextWriter console;
-        readonly StringWriter output = new StringWriter();
-        readonly Commands commands;
-
         public PlaybackJobsTests()
         {
-            Engine.Reset();
-            // The state layers are singletons that outlive a scene: the layer manager's teardown
-            // lets go of the states an earlier scene left.
-            UnityEngine.Object.DestroyImmediate(new GameObject("UIStateLayerManager").AddComponent<UIStateLayerManager>().gameObject);
-            server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            console = Console.Out;
-            Console.SetOut(output);
-            commands = new Commands(output);
-            HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-            Host("isLogin", "{\"Avatar\":\"\",\"NickName\":\"小明\",\"UserId\":\"10001\",\"SessId\":\"s10001\",\"isVeltatiaVip\":false}");
+            Host("isLogin", LoginAnswer("10001"));
             Host("videoDuration", "20000");
-            NetworkManager.ServerUrl = server.BaseUrl;
-        }
-
-        public void Dispose()
-        {
-            UnityEngine.Object.DestroyImmediate(SingletonManager<UIStateLayerManager>.Instance.gameObject);
-            Console.SetOut(console);
-            server.Stop();
-            Engine.Reset();
         }
 
         #region jobs
@@ -67,7 +38,7 @@ namespace VeltaTia.Tests
             Assert.EndsWith("/video/101_hd.mp4", Video.currentVideoUrl);
             Assert.InRange(Video.currentPlayer.Position, 0.25f, 0.3f);
             Assert.Equal(VideoPlayModeEnum._3DLeftRight, Panel.currentVideoMode);
-            Assert.Contains("uploadPlayCount?id=101", Output);
+            Assert.Contains("uploadPlayCount?id=101", Log);
         }
 
         [Fact]
@@ -80,7 +51,7 @@ namespace VeltaTia.Tests
             NoticePanel notice = SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel);
             Assert.True(Until(() => notice.networkAbnormal.gameObject.activeInHierarchy));
             Run(0.5f);
-            Assert.DoesNotContain("[player] Load", Output);
+            Assert.DoesNotContain("[player] Load", Log);
         }
 
         [Fact]
@@ -99,8 +70,8 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
             Assert.Equal("/sdcard/Movies/beach.mp4", Video.currentVideoUrl);
             Assert.Equal(VideoPlayModeEnum._PanoOriginal, Panel.currentVideoMode);
-            Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Output);
-            Assert.Contains("[player] Seek 0.3 (6000 ms)", Output);
+            Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Log);
+            Assert.Contains("[player] Seek 0.3 (6000 ms)", Log);
         }
 
         [Fact]
@@ -109,8 +80,8 @@ namespace VeltaTia.Tests
             Start();
             Do("send VELTATIAManager SendMoviePlayURL {\"videoName\":\"海边\",\"url\":\"\",\"is3D\":\"0\",\"isOver\":\"0\",\"source\":\"0\",\"is180\":\"0\",\"shouldAutorotate\":\"0\"}");
 
-            Assert.True(Until(() => Output.Contains("请求播放影片出错")));
-            Assert.DoesNotContain("[player] Load", Output);
+            Assert.True(Until(() => Log.Contains("请求播放影片出错")));
+            Assert.DoesNotContain("[player] Load", Log);
             Assert.False(Video.isVideoReady);
         }
 
@@ -155,9 +126,9 @@ namespace VeltaTia.Tests
             Run(5f);
             Do("key Escape");
 
-            Assert.True(Until(() => Output.Contains("uploadHistory?id=101&totaltime=20&time=5&")));
-            Assert.Matches(new Regex(@"\[host\] UnitySaveMoviePostion\(5\d\d\d, 深海迷踪\)"), Output);
-            Assert.Matches(new Regex(@"\[host\] UnitySendWatchDuration\([45]\)"), Output);
+            Assert.True(Until(() => Log.Contains("uploadHistory?id=101&totaltime=20&time=5&")));
+            Assert.Matches(new Regex(@"\[host\] UnitySaveMoviePostion\(5\d\d\d, 深海迷踪\)"), Log);
+            Assert.Matches(new Regex(@"\[host\] UnitySendWatchDuration\([45]\)"), Log);
             Assert.False(Panel.gameObject.activeInHierarchy);
             Assert.True(SingletonManager<PanelManager>.Instance.GetPanel<MainPagePanel>(PanelType.MainPgePanel).gameObject.activeInHierarchy);
         }
@@ -172,7 +143,7 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => VideoPlayerInfobarLayer.Instance.GetState() == VideoPlayerInfobarEnum.End));
             Assert.Equal(RecommandEnum.Both, RecommandInfobarLayer.Instance.GetState());
             Assert.True(Panel.videoInfobarPanel.playAgainBtn.gameObject.activeInHierarchy);
-            Assert.True(Until(() => Output.Contains("uploadHistory?id=101&totaltime=4&time=0&")));
+            Assert.True(Until(() => Log.Contains("uploadHistory?id=101&totaltime=4&time=0&")));
         }
 
         [Fact]
@@ -284,7 +255,7 @@ namespace VeltaTia.Tests
             Gaze(Cell + "/playImg");
 
             Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
-            Assert.Contains("[player] Seek 0.5 (10000 ms)", Output);
+            Assert.Contains("[player] Seek 0.5 (10000 ms)", Log);
             // The list gives no is180: the film keeps its side-by-side layout.
             Assert.Equal(VideoPlayModeEnum._3DLeftRight, Panel.currentVideoMode);
         }
@@ -317,19 +288,9 @@ namespace VeltaTia.Tests
 
         #region helpers
 
-        static VideoManager Video
-        {
-            get { return SingletonManager<VideoManager>.Instance; }
-        }
-
         static VideoPanel Panel
         {
-            get { return SingletonManager<PanelManager>.Instance.GetPanel<VideoPanel>(PanelType.VideoPanel); }
-        }
-
-        string Output
-        {
-            get { return output.ToString(); }
+            get { return Panel<VideoPanel>(PanelType.VideoPanel); }
         }
 
         static void Host(string method, string answer)
@@ -342,21 +303,10 @@ namespace VeltaTia.Tests
         /// </summary>
         void Start()
         {
-            SceneBuilder.Build();
-            Engine.Step(Frame);
+            Boot();
             Do("send VELTATIAManager SendScreenOrientation 0");
-            MainPagePanel main = SingletonManager<PanelManager>.Instance.GetPanel<MainPagePanel>(PanelType.MainPgePanel);
+            MainPagePanel main = Panel<MainPagePanel>(PanelType.MainPgePanel);
             Assert.True(Until(() => main.gameObject.activeInHierarchy && main.selectItems[0].movieName.text.Length > 0));
-        }
-
-        /// <summary>
-        /// A command of the start, then the frame it asks for.
-        /// </summary>
-        void Do(string line)
-        {
-            commands.Execute(line, 0);
-            Engine.Step(Frame);
-            commands.FrameDone();
         }
 
         /// <summary>
@@ -368,45 +318,10 @@ namespace VeltaTia.Tests
             Run(2f);
         }
 
-        /// <summary>
-        /// Frames of game time, without waiting for the network.
-        /// </summary>
-        static void Run(float seconds)
-        {
-            for (float t = 0f; t < seconds; t += Frame)
-            {
-                Engine.Step(Frame);
-            }
-        }
-
-        /// <summary>
-        /// Frames (with a little real time for the server's replies) until the condition holds,
-        /// at most about 10 s.
-        /// </summary>
-        static bool Until(Func<bool> condition)
-        {
-            for (int frame = 0; frame < 600 && !condition(); frame++)
-            {
-                Engine.Step(Frame);
-                Thread.Sleep(10);
-            }
-            return condition();
-        }
-
-        int Count(string text)
-        {
-            return Regex.Matches(Output, Regex.Escape(text)).Count;
-        }
-
         static string Reply(string url, params string[] types)
         {
             string list = string.Join(",", Array.ConvertAll(types, t => "{\"type\":\"" + t + "\",\"url\":\"" + url + "\"}"));
             return "{\"body\":{\"list\":[" + list + "],\"playurl\":\"" + url + "\"}}";
-        }
-
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
         }
 
         #endregion

@@ -13,7 +13,6 @@ namespace VeltaTia.Tests
     /// strips 80 wide) with a 300 x 100 button centred 400 units of arc right of the middle, and
     /// the gaze on the cylinder's axis.
     /// </summary>
-    [Collection("Engine")]
     public class SolvodexTests
     {
         const float Radius = 1000f;

@@ -1,11 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Text.Json;
-using System.Threading;
 using UnityEngine;
 using VeltaTia.App;
 using Xunit;
@@ -18,64 +15,37 @@ namespace VeltaTia.Tests
     /// the main page (SendScreenOrientation 0): it fades in and gets the featured tiles; the back
     /// key leaves Unity through the host's exitUnity.
     /// </summary>
-    [Collection("Engine")]
-    public class StartTests
+    public class StartTests : JobScene
     {
-        const float FrameTime = 1f / 60f;
-
         [Fact]
         public void MainPageGetsTheFeaturedTilesAndTheBackKeyLeavesUnity()
         {
-            Engine.Reset();
-            ContentServer.Server server = new ContentServer.Server(RepoPath(Path.Combine("stubs", "ContentServer", "data")), 0);
-            server.Start();
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
+            Boot();
+            Message("SendScreenOrientation", "0");
+
+            MainPagePanel mainPage = Panel<MainPagePanel>(PanelType.MainPgePanel);
+            List<string> expected = FeaturedNames(server.BaseUrl).Take(mainPage.selectItems.Length).ToList();
+            Assert.NotEmpty(expected);
+            Material fade = SingletonManager<VeltaTiaResourceManager>.Instance.GvrUnlitTexture;
+
+            // Bounded: the featured list and the fade (50 frames) both within 10 s.
+            Until(() => Names(mainPage).SequenceEqual(expected) && fade.GetFloat("_darkness") >= 1f);
+
+            Assert.True(mainPage.gameObject.activeInHierarchy);
+            Assert.Equal(expected, Names(mainPage));
+            Assert.Equal(1f, fade.GetFloat("_darkness"));
+            Assert.Contains("[host] UnityInitDone()", Log);
+
+            // The screen as the start's `show` prints it: the tiles' names.
+            StringWriter screen = new StringWriter();
+            new Commands(screen).Execute("show PanelManager/MainPagePanel/SelectedPanel", 0);
+            foreach (string name in expected)
             {
-                HostSettings.Load(RepoPath(Path.Combine("app", "host.json")));
-                NetworkManager.ServerUrl = server.BaseUrl;
-                SceneBuilder.Build();
-                Engine.Step(FrameTime);
-
-                Assert.True(Engine.SendMessage("VELTATIAManager", "SendScreenOrientation", "0"));
-
-                MainPagePanel mainPage = SingletonManager<PanelManager>.Instance.GetPanel<MainPagePanel>(PanelType.MainPgePanel);
-                List<string> expected = FeaturedNames(server.BaseUrl).Take(mainPage.selectItems.Length).ToList();
-                Assert.NotEmpty(expected);
-                Material fade = SingletonManager<VeltaTiaResourceManager>.Instance.GvrUnlitTexture;
-
-                // Bounded: the featured list and the fade (50 frames) both within 10 s.
-                for (int frame = 0; frame < 600 && !(Names(mainPage).SequenceEqual(expected) && fade.GetFloat("_darkness") >= 1f); frame++)
-                {
-                    Engine.Step(FrameTime);
-                    Thread.Sleep(15);
-                }
-
-                Assert.True(mainPage.gameObject.activeInHierarchy);
-                Assert.Equal(expected, Names(mainPage));
-                Assert.Equal(1f, fade.GetFloat("_darkness"));
-                Assert.Contains("[host] UnityInitDone()", output.ToString());
-
-                // The screen as the start's `show` prints it: the tiles' names.
-                StringWriter screen = new StringWriter();
-                new Commands(screen).Execute("show PanelManager/MainPagePanel/SelectedPanel", 0);
-                foreach (string name in expected)
-                {
-                    Assert.Contains("movieName  \"" + name + "\"", screen.ToString());
-                }
-
-                Engine.PressKey(KeyCode.Escape);
-                Engine.Step(FrameTime);
-                Assert.Contains("[host] exitUnity()", output.ToString());
+                Assert.Contains("movieName  \"" + name + "\"", screen.ToString());
             }
-            finally
-            {
-                Console.SetOut(console);
-                server.Stop();
-                Engine.Reset();
-            }
+
+            Key(KeyCode.Escape);
+            Assert.Contains("[host] exitUnity()", Log);
         }
 
         static List<string> Names(MainPagePanel mainPage)
@@ -100,14 +70,6 @@ namespace VeltaTia.Tests
                 }
                 return names;
             }
-        }
-
-        /// <summary>
-        /// A path of the repository (this file is tests/VeltaTia.Tests/StartTests.cs).
-        /// </summary>
-        static string RepoPath(string relative, [CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", relative));
         }
     }
 }

@@ -9,7 +9,6 @@ namespace VeltaTia.Tests
     /// The gaze trigger: resting the gaze fills the ring and fires the listener once; leaving first
     /// does not fire.
     /// </summary>
-    [Collection("Engine")]
     public class TriggerControllerTests
     {
         const float Frame = 0.02f;
