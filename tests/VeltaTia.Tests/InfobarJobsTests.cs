@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -475,11 +474,7 @@ namespace VeltaTia.Tests
 
         bool Collected(string id)
         {
-            using (HttpClient client = new HttpClient())
-            {
-                string list = client.GetStringAsync(server.BaseUrl + "/getCollectionList?userid=10001&sessid=s10001").Result;
-                return list.Contains("\"id\":\"" + id + "\"");
-            }
+            return Get("getCollectionList?userid=10001&sessid=s10001").Contains("\"id\":\"" + id + "\"");
         }
 
         #endregion

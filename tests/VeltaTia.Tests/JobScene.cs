@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using UnityEngine;
 using VeltaTia.App;
 using Xunit;
@@ -90,6 +90,19 @@ namespace VeltaTia.Tests
             server = new ContentServer.Server(dataDir, 0);
             server.Start();
             NetworkManager.ServerUrl = server.BaseUrl;
+        }
+
+        /// <summary>
+        /// A GET of the content server's route (as another client of the server), its body.
+        /// </summary>
+        protected string Get(string route)
+        {
+            using (HttpClient client = new HttpClient())
+            using (HttpResponseMessage reply = client.Send(new HttpRequestMessage(HttpMethod.Get, server.BaseUrl + "/" + route)))
+            using (StreamReader body = new StreamReader(reply.Content.ReadAsStream()))
+            {
+                return body.ReadToEnd();
+            }
         }
 
         protected static string DataDir
@@ -223,31 +236,30 @@ namespace VeltaTia.Tests
         }
 
         /// <summary>
-        /// One frame, as the start's loop runs it (the engine's frame, then the commands').
+        /// One frame, as the start's loop runs it (the engine's frame, then the commands'), once
+        /// the requests made before it are answered: a reply lands on the frame after its request,
+        /// however fast the machine.
         /// </summary>
         protected void Step()
         {
+            WWW.WaitForAnswers();
             Engine.Step(FrameTime);
             commands.FrameDone();
         }
 
         /// <summary>
-        /// Frames, each followed by sleep milliseconds of real time (for the server's replies).
+        /// Frames.
         /// </summary>
-        protected void Frames(int count, int sleep = 0)
+        protected void Frames(int count)
         {
             for (int i = 0; i < count; i++)
             {
                 Step();
-                if (sleep > 0)
-                {
-                    Thread.Sleep(sleep);
-                }
             }
         }
 
         /// <summary>
-        /// Frames of game time, without waiting for the network.
+        /// Frames of game time.
         /// </summary>
         protected void Run(float seconds)
         {
@@ -258,14 +270,14 @@ namespace VeltaTia.Tests
         }
 
         /// <summary>
-        /// Frames (sleeping a little for the server's replies) until the condition holds, at most
-        /// 600 frames (10 s of game time); returns whether it holds.
+        /// Frames until the condition holds, at most 600 frames (10 s of game time); returns
+        /// whether it holds.
         /// </summary>
         protected bool Until(Func<bool> condition)
         {
             for (int frame = 0; frame < 600 && !condition(); frame++)
             {
-                Frames(1, 10);
+                Step();
             }
             return condition();
         }

@@ -366,7 +366,7 @@ namespace VeltaTia.Tests
         void Gaze(string path)
         {
             EnterGaze(path);
-            Frames(72, 5);
+            Frames(72);
             commands.Execute("exit " + path, 0);
             Frames(2);
         }

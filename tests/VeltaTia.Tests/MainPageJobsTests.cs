@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
@@ -144,8 +143,8 @@ namespace VeltaTia.Tests
             Assert.Equal("1/1", list.pageTxt.text);
             Assert.Empty(Cells(list.listPageGrid.transform));
 
-            Server("uploadHistory?id=102&time=30&totaltime=120&userid=7001&sessid=s7001");
-            Server("addCollection?id=101&userid=7001&sessid=s7001");
+            Get("uploadHistory?id=102&time=30&totaltime=120&userid=7001&sessid=s7001");
+            Get("addCollection?id=101&userid=7001&sessid=s7001");
             Gaze(MenuCell + 2);
             Assert.True(Until(() => Cells(list.listPageGrid.transform).SequenceEqual(new[] { "城市夜行" })));
             Assert.False(list.noVideoImg.enabled);
@@ -157,7 +156,7 @@ namespace VeltaTia.Tests
         public void PickingAListedFilmPlaysItAndBackReturnsToTheMainPage()
         {
             Open();
-            Server("addCollection?id=101&userid=7001&sessid=s7001");
+            Get("addCollection?id=101&userid=7001&sessid=s7001");
             Gaze(UserCell + 3);
             Assert.True(Until(() => Cells(list.listPageGrid.transform).Count == 1));
             Assert.True(Module.CheckUserDataValid("收藏"));
@@ -364,16 +363,7 @@ namespace VeltaTia.Tests
                 commands.Execute("enter " + path, 0);
                 Frames(1);
             }
-            Frames(70);
-            Frames(10, 15);
-        }
-
-        void Server(string route)
-        {
-            using (HttpClient client = new HttpClient())
-            {
-                client.GetStringAsync(server.BaseUrl + "/" + route).Wait();
-            }
+            Frames(80);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using VeltaTia.App;
@@ -244,10 +243,7 @@ namespace VeltaTia.Tests
         [Fact]
         public void AHistoryPickResumesAtTheSavedSecond()
         {
-            using (HttpClient client = new HttpClient())
-            {
-                client.GetStringAsync(server.BaseUrl + "/uploadHistory?id=101&totaltime=20&time=10&userid=10001&sessid=s10001").Wait();
-            }
+            Get("uploadHistory?id=101&totaltime=20&time=10&userid=10001&sessid=s10001");
             Start();
             Gaze("PanelManager/MainPagePanel/UserMenuPanel/UserDataGrid/menuPrefab(Clone)#2");
             Assert.True(Until(() => Scene.Find(Cell) != null && Scene.Find(Cell).activeInHierarchy));

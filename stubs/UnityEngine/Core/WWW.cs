@@ -2,6 +2,7 @@
 using System;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -13,6 +14,8 @@ namespace UnityEngine
     public partial class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        static readonly object s_InFlightLock = new object();
+        static int s_InFlight;
 
         readonly string m_Url;
         volatile bool m_Done;
@@ -23,6 +26,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             m_Url = url;
+            lock (s_InFlightLock) s_InFlight++;
             Task.Run(Run);
         }
 
@@ -43,6 +47,20 @@ namespace UnityEngine
             finally
             {
                 m_Done = true;
+                lock (s_InFlightLock)
+                {
+                    s_InFlight--;
+                    Monitor.PulseAll(s_InFlightLock);
+                }
+            }
+        }
+
+        /// <summary>Blocks until every request made so far is done (the tests tie each reply to the frame after its request).</summary>
+        public static void WaitForAnswers()
+        {
+            lock (s_InFlightLock)
+            {
+                while (s_InFlight > 0) Monitor.Wait(s_InFlightLock);
             }
         }
 
