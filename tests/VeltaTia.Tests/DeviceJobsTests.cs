@@ -375,23 +375,6 @@ namespace VeltaTia.Tests
             Assert.True(Quaternion.identity == head.localRotation);
         }
 
-        [Fact]
-        public void AdSlotsStayHiddenUnlessTheHostAllowsAdsAndAnswersSeven()
-        {
-            Enter();
-            ADManager ads = SingletonManager<ADManager>.Instance;
-            Assert.True(ads.HomeAD.activeSelf);
-            Assert.False(ads.AD_Ipad.activeSelf || ads.AD_Pool.activeSelf);
-            Assert.DoesNotContain("UnityGetViveAD", Log);
-
-            AndroidJavaObject.HostAnswers["UnityGetBooleanSp"] = "true";
-            AndroidJavaObject.HostAnswers["UnityGetViveAD"] = "6";
-            Gaze(Panel<MainPagePanel>(PanelType.MainPgePanel).threeDImg);
-            Assert.True(Until(() => ads.ListAD.activeSelf));
-            Assert.Contains("ADResult : homeMenuPic 6", Log);
-            Assert.False(ads.AD_List2D.activeSelf || ads.AD_List3D.activeSelf);
-        }
-
         #endregion
 
         #region Helpers

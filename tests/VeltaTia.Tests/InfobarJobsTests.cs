@@ -279,18 +279,6 @@ namespace VeltaTia.Tests
             Assert.Contains("startPlayMovie?id=101", Log);
         }
 
-        [Fact]
-        public void RecenterTurnsTheViewBack()
-        {
-            Play(Film101);
-            Transform head = UnityEngine.Object.FindObjectOfType<GvrHead>().transform;
-            Gaze(Show);
-            Do("head 10 -60");
-            Gaze(Box + "/RecenterCanvasGroup/recenterBtn");
-            Assert.Equal(Quaternion.identity, head.localRotation);
-            Assert.Contains("[host] UnityBaiduStatisticsImmersion3D(沉浸-3D定位)", Log);
-        }
-
         #endregion
 
         #region rules

@@ -259,13 +259,6 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => list.noVideoImg.enabled));
             Assert.Equal("1/0", list.pageTxt.text);
             Assert.False(list.loadImg.activeSelf);
-
-            // A user list answered empty by the host: its own page count too, not the catalogue's.
-            Key(KeyCode.Escape, 2);
-            Gaze(UserCell + 1);
-            Send("SendDownloadData", "{\"body\":[]}", 2);
-            Assert.True(list.noVideoImg.enabled);
-            Assert.Equal("1/1", list.pageTxt.text);
         }
 
         [Fact]

@@ -1,8 +1,4 @@
-using System;
-using System.Reflection;
-using UGUIExt;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace VeltaTia.Tests
@@ -12,64 +8,20 @@ namespace VeltaTia.Tests
     /// brings that one back; the notice shows over the page; resetting goes back to the main page,
     /// refreshing it or not.
     /// </summary>
-    public class PanelManagerTests
+    public class PanelManagerTests : JobScene
     {
-        PanelManager panelManager;
-        MainPagePanel mainPage;
-        ListPagePanel listPage;
-        NoticePanel notice;
+        readonly PanelManager panelManager;
+        readonly MainPagePanel mainPage;
+        readonly ListPagePanel listPage;
+        readonly NoticePanel notice;
 
         public PanelManagerTests()
         {
-            JobScene.Reset();
-            SingletonWithoutMono<MessageCenter>.Instance.Init();
-
-            // The players' managers, switched on after the players are bound, as MainManager.Awake
-            // does it.
-            VideoManager videoManager = Disabled<VideoManager>();
-            videoManager.androidPlayer = new GameObject("androidPlayer").AddComponent<MediaPlayerCtrl>();
-            LCLiveManager liveManager = Disabled<LCLiveManager>();
-            liveManager.androidPlayer = new GameObject("liveAndroidPlayer").AddComponent<MediaPlayerCtrl>();
-            ADManager adManager = new GameObject("ADManager").AddComponent<ADManager>();
-            Fill(adManager);
-            new GameObject("UIManager").AddComponent<UIManager>().cursor = new GameObject("cursor");
-            VeltaTiaResourceManager resources = new GameObject("VeltaTiaResourceManager").AddComponent<VeltaTiaResourceManager>();
-            resources.loadImg = new GameObject("loadImg");
-
-            panelManager = new GameObject("PanelManager").AddComponent<PanelManager>();
-            mainPage = Panel<MainPagePanel>();
-            listPage = Panel<ListPagePanel>();
-            notice = Panel<NoticePanel>();
-            Panel<VideoPanel>().vrNoticeContainer = new GameObject("vrNoticeContainer").AddComponent<CanvasGroup>();
-            HandPanel handPanel = Panel<HandPanel>();
-            handPanel.handNoticeContainer = new GameObject("handNoticeContainer").AddComponent<CanvasGroup>();
-            handPanel.hideMoreVideo = new GameObject("hideMoreVideo").AddComponent<Button>();
-
-            Fill(mainPage);
-            mainPage.selectItems = new SelectItem[0];
-            GameObject menuPrefab = new GameObject("menuPrefab");
-            new GameObject("graphic").AddComponent<SelectableGraphic>().transform.SetParent(menuPrefab.transform, false);
-            mainPage.UserDataGrid._prefab = menuPrefab;
-            resources.menuPrefab = menuPrefab;
-            resources.pagePrefab = menuPrefab;
-
-            Fill(listPage);
-            listPage.listMenuGrid.gameObject.AddComponent<GridLayoutGroup>();
-            foreach (Component button in new Component[] { listPage.leftClickBtn, listPage.rightClickBtn, listPage.backBtn.transform, listPage.recenterBtn.transform })
-            {
-                button.gameObject.AddComponent<Image>();
-                button.gameObject.AddComponent<TriggerController>();
-            }
-
-            notice.gameObject.AddComponent<CanvasGroup>();
-            Fill(notice);
-
-            SingletonWithoutMono<VeltaTiaEnvironment>.Instance.SetEnvironment(EnvironmentEnum.Editor);
-            SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentADEnvironment.InitAD();
-            videoManager.enabled = true;
-            liveManager.enabled = true;
-
-            panelManager.InitPanel();
+            Boot();
+            panelManager = Panels;
+            mainPage = Panel<MainPagePanel>(PanelType.MainPgePanel);
+            listPage = Panel<ListPagePanel>(PanelType.ListPagePanel);
+            notice = Notice;
         }
 
         [Fact]
@@ -154,68 +106,5 @@ namespace VeltaTia.Tests
             Assert.True(SingletonManager<UIManager>.Instance.isShowCursor);
             Assert.Equal("before", mainPage.UserNameText.text);
         }
-
-        #region Scene
-
-        T Panel<T>() where T : BasePanel
-        {
-            GameObject go = new GameObject(typeof(T).Name);
-            go.transform.SetParent(panelManager.transform, false);
-            go.SetActive(false);
-            return go.AddComponent<T>();
-        }
-
-        static T Disabled<T>() where T : MonoBehaviour
-        {
-            GameObject go = new GameObject(typeof(T).Name);
-            go.SetActive(false);
-            T component = go.AddComponent<T>();
-            component.enabled = false;
-            go.SetActive(true);
-            return component;
-        }
-
-        /// <summary>
-        /// What the inspector would have set: every empty public GameObject or component field of the
-        /// behaviour gets a child object (with the component), every array an empty one.
-        /// </summary>
-        static void Fill(MonoBehaviour behaviour)
-        {
-            foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                Type type = field.FieldType;
-                if (field.GetValue(behaviour) != null && !(field.GetValue(behaviour) is UnityEngine.Object o && o == null))
-                {
-                    continue;
-                }
-                if (type.IsArray)
-                {
-                    field.SetValue(behaviour, Array.CreateInstance(type.GetElementType(), 0));
-                    continue;
-                }
-                if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
-                {
-                    continue;
-                }
-
-                GameObject child = new GameObject(field.Name);
-                child.transform.SetParent(behaviour.transform, false);
-                if (type == typeof(GameObject))
-                {
-                    field.SetValue(behaviour, child);
-                }
-                else if (typeof(Transform).IsAssignableFrom(type))
-                {
-                    field.SetValue(behaviour, child.transform);
-                }
-                else
-                {
-                    Type concrete = type == typeof(Graphic) ? typeof(Image) : type;
-                    field.SetValue(behaviour, child.AddComponent(concrete));
-                }
-            }
-        }
-
-        #endregion
     }
 }
