@@ -26,8 +26,8 @@
 //     component) until the code shows them.
 //   - SceneReferences: the fields that refer to the scene's frame (the panels' canvas, the head's
 //     canvas, the head, the camera) rather than to a placeholder.
-//   - SameAs: the fields that refer to another scene class's placeholder (one object two classes
-//     reach).
+//   - SameAs: the fields that refer to a scene class's placeholder or group object (one object two
+//     fields reach).
 //   - Prefabs: the fields that hold prefabs (instantiated by the code, never in the scene): made as
 //     prefab assets (Engine.CreatePrefab), not as children.
 using System;
@@ -90,13 +90,15 @@ namespace VeltaTia.App
             { "ListPageCell.playImg", new[] { typeof(TriggerController) } },
 
             { "RecommandItem.PlayBtn", new[] { typeof(InfobarTriggerController) } },
-            { "HandFollowContainer.headImg", new[] { typeof(Button) } },
             { "RankItem.headImg", new[] { typeof(Button) } },
 
             { "NoticePanel.goonBtn", new[] { typeof(TriggerController) } },
             { "NoticePanel.backBtn", new[] { typeof(TriggerController) } },
             { "NoticePanel.downloadConfirm", new[] { typeof(TriggerController) } },
             { "NoticePanel.downloadCancel", new[] { typeof(TriggerController) } },
+            // The notices' groups (VideoPanel.vrNoticeContainer, HandPanel.handNoticeContainer).
+            { "NoticePanel.vrNoticeContainer", new[] { typeof(CanvasGroup) } },
+            { "NoticePanel.handNoticeContainer", new[] { typeof(CanvasGroup) } },
 
             { "VeltaTiaResourceManager.loadImg", new[] { typeof(Image) } },
             // The grids' cells (DataGrid._prefab.GetComponentInChildren<SelectableGraphic>()).
@@ -150,6 +152,7 @@ namespace VeltaTia.App
             { "HandPanel.writeBarrageGuid", new[] { typeof(CanvasGroup) } },
             { "HandPanel.inputSlider", new[] { typeof(CanvasGroup) } },
             { "HandPanel.followRect", new[] { typeof(CanvasGroup) } },
+            { "HandPanel.BarrageContainer", new[] { typeof(CanvasGroup) } },
             { "HandPanel.handCanvas", new[] { typeof(CanvasGroup) } },
             { "HandPanel.followBtn", new[] { typeof(Image) } },
             { "HandPanel.headImg", new[] { typeof(Button) } },
@@ -161,6 +164,7 @@ namespace VeltaTia.App
 
             // Player info bar (the ImmersionButton of each InfobarTriggerController comes from its class entry).
             { "VideoInfobarPanel.inputSlider", new[] { typeof(CanvasGroup) } },
+            { "VideoInfobarPanel.barrageCanvas", new[] { typeof(CanvasGroup) } },
             { "VideoInfobarPanel.threeDBtnTrigger", new[] { typeof(Image) } },
             { "VideoInfobarPanel.collect", new[] { typeof(Image) } },
             { "VideoInfobarPanel.cancelCollect", new[] { typeof(Image) } },
@@ -333,6 +337,28 @@ namespace VeltaTia.App
             { "HandPanel.hideHighQualityText", "hideQuality" },
             { "HandPanel.hideOriginalQualityText", "hideQuality" },
             { "HandPanel.barrageInputText", "barrageInputBG" },
+            // The groups the hand panel's states fade (a tap hides and shows them): the bar
+            // (infoBarCanvasGroup: time, slider, play/pause, barrage, VR, share and the uploader's
+            // card, followRect, with the follow button and the avatar, which a cached film hides)
+            // and the more-video drawer (which a cached film switches off).
+            { "HandPanel.timeSlider", "infoBarCanvasGroup" },
+            { "HandPanel.inputSlider", "infoBarCanvasGroup" },
+            { "HandPanel.currentTime", "infoBarCanvasGroup" },
+            { "HandPanel.totalTime", "infoBarCanvasGroup" },
+            { "HandPanel.pause", "infoBarCanvasGroup" },
+            { "HandPanel.play", "infoBarCanvasGroup" },
+            { "HandPanel.showBarrage", "infoBarCanvasGroup" },
+            { "HandPanel.hideBarrage", "infoBarCanvasGroup" },
+            { "HandPanel.writeBarrage", "infoBarCanvasGroup" },
+            { "HandPanel.VRbtn", "infoBarCanvasGroup" },
+            { "HandPanel.share", "infoBarCanvasGroup" },
+            { "HandPanel.followRect", "infoBarCanvasGroup" },
+            { "HandPanel.followBtn", "followRect" },
+            { "HandPanel.handFollowContainer", "followRect" },
+            { "HandPanel.headImg", "handFollowContainer" },
+            { "HandPanel.moreVideo", "moreVideoContainerCanvasGroup" },
+            { "HandPanel.moreVideoContainerRect", "moreVideoContainerCanvasGroup" },
+            { "HandPanel.moreVideoContainer", "moreVideoContainerRect" },
 
             // The live room, grouped as the gift and quick-message states show and hide it: the
             // anchor card (Follow), the rank (Rank), the gift button (btnNoticeContainer) and the
@@ -389,6 +415,15 @@ namespace VeltaTia.App
             { "NoticePanel.downloadCancel", "downloadNotice" },
             { "NoticePanel.twoDGoon", "twoDNotice" },
             { "NoticePanel.twoDBack", "twoDNotice" },
+            // The VR notices and the hand (2D) ones, each on its group.
+            { "NoticePanel.notice", "vrNoticeContainer" },
+            { "NoticePanel.downloadNotice", "vrNoticeContainer" },
+            { "NoticePanel.networkAbnormal", "vrNoticeContainer" },
+            { "NoticePanel.twoDNotice", "handNoticeContainer" },
+            { "NoticePanel.twoDNetworkAbnormal", "handNoticeContainer" },
+            { "NoticePanel.twoDLoginPlease", "handNoticeContainer" },
+            { "NoticePanel.twoDFollowSuccess", "handNoticeContainer" },
+            { "NoticePanel.twoDFollowFail", "handNoticeContainer" },
             { "NoticePanel.graphicText", "errorGraphic" },
             { "LockPanel.volumeTxt", "volumeObj" },
             { "LockPanel.volumeIcon", "volumeObj" },
@@ -436,10 +471,10 @@ namespace VeltaTia.App
         };
 
         /// <summary>
-        /// Fields that refer to another scene class's placeholder ("Class.field"), one object two
-        /// classes reach: the live panel's quick-message list, which the chat room fills and the
-        /// panel listens to, its chat lines' parent and entry banner, its gift panel and gift slots
-        /// (the gift system's), its rank list (the rank system's).
+        /// Fields that refer to a scene class's placeholder or group object ("Class.field"), one
+        /// object two fields reach: the live panel's quick-message list, which the chat room fills
+        /// and the panel listens to, its chat lines' parent and entry banner, its gift panel and gift
+        /// slots (the gift system's), its rank list (the rank system's).
         /// </summary>
         public static readonly Dictionary<string, string> SameAs = new Dictionary<string, string>
         {
@@ -449,6 +484,14 @@ namespace VeltaTia.App
             { "LCGiftSystem.giftPanel", "LCLandscapePanel.giftPanel" },
             { "LCGiftSystem.giftContainer", "LCLandscapePanel.giftContainer" },
             { "LCRankSystem.rankContainer", "LCLandscapePanel.RankContainer" },
+            // The uploader's avatar (the hand panel's button, the card's picture), the notices'
+            // groups (on the notice panel), and the barrage's object with its rect and group.
+            { "HandFollowContainer.headImg", "HandPanel.headImg" },
+            { "VideoPanel.vrNoticeContainer", "NoticePanel.vrNoticeContainer" },
+            { "HandPanel.handNoticeContainer", "NoticePanel.handNoticeContainer" },
+            { "VideoInfobarPanel.barrageCanvasRect", "VideoInfobarPanel.barrageCanvas" },
+            { "VideoInfobarPanel.barrageCanvasCanvasGroup", "VideoInfobarPanel.barrageCanvas" },
+            { "HandPanel.BarrageContainerCanvasGroup", "HandPanel.BarrageContainer" },
         };
 
         /// <summary>

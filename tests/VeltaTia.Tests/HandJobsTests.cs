@@ -83,11 +83,16 @@ namespace VeltaTia.Tests
             Click(hand.Recenter);
             Assert.Contains("[在线, 视角重定位]", Log);
 
+            Component[] bar = { hand.pause, hand.share, hand.followBtn, hand.moreVideo };
             Tap(hand.hideUIBtn);
+            Run(0.3f);
             Assert.Equal(HandPanelStateEnum.HideUI, HandPanelLayer.Instance.GetState());
             Assert.False(hand.back.GetComponent<CanvasGroup>().blocksRaycasts);
+            Assert.DoesNotContain(bar, Shown);
             Tap(hand.showUIBtn);
+            Run(0.3f);
             Assert.Equal(HandPanelStateEnum.PlayVideo, HandPanelLayer.Instance.GetState());
+            Assert.All(bar, control => Assert.True(Shown(control)));
 
             Click(hand.back);
             Assert.Contains("[在线, 返回]", Log);
@@ -174,7 +179,7 @@ namespace VeltaTia.Tests
 
             Click(hand.reward);
             Assert.Contains("[host] UnityVideoReward(9001, " + server.BaseUrl + "/img/anchor9001.png, 205)", Log);
-            Click(hand.headImg);
+            Do("click " + PathOf(hand.handFollowContainer) + "/headImg");
             Assert.Contains("[host] UnityNavToUpmaster(9001)", Log);
             Click(hand.share);
             Assert.Contains("[host] UnityShareVideo(205, " + server.BaseUrl + "/img/m205_cross.png", Log);
@@ -209,8 +214,8 @@ namespace VeltaTia.Tests
 
         /// <summary>
         /// The hand statistics and controls follow where the film comes from (HandIslocalLayer,
-        /// joined in VideoManager.HandRequestPlay): a cached film gets the "缓存" variants, no quality
-        /// and no barrage switch; a streamed one the "在线" variants.
+        /// joined in VideoManager.HandRequestPlay): a cached film gets the "缓存" variants, no quality,
+        /// no barrage switch, no follow, avatar or more-video; a streamed one the "在线" variants.
         /// </summary>
         [Fact]
         public void HandStatisticsAndControlsFollowTheFilmsSource()
@@ -221,6 +226,7 @@ namespace VeltaTia.Tests
             Assert.Equal(HandIslocalEnum.Local, HandIslocalLayer.Instance.GetState());
             Assert.False(hand.quality.gameObject.activeSelf);
             Assert.False(hand.showBarrage.interactable);
+            Assert.False(Shown(hand.followBtn) || Shown(hand.headImg) || Shown(hand.moreVideo));
             Click(hand.pause);
             Assert.Contains("[缓存, 暂停]", Log);
 
@@ -228,6 +234,7 @@ namespace VeltaTia.Tests
             Assert.Equal(HandIslocalEnum.Network, HandIslocalLayer.Instance.GetState());
             Assert.True(hand.quality.gameObject.activeSelf);
             Assert.True(hand.showBarrage.interactable);
+            Assert.True(Shown(hand.followBtn) && Shown(hand.headImg) && Shown(hand.moreVideo));
             Click(hand.pause);
             Assert.Contains("[在线, 暂停]", Log);
         }
@@ -345,6 +352,15 @@ namespace VeltaTia.Tests
             long before = SingletonManager<VideoManager>.Instance.currentPlayer.Time;
             Run(0.25f);
             return SingletonManager<VideoManager>.Instance.currentPlayer.Time > before;
+        }
+
+        /// <summary>
+        /// Whether the control is seen and takes touches: active, and no group above it faded out or
+        /// closed to touches.
+        /// </summary>
+        static bool Shown(Component control)
+        {
+            return control.gameObject.activeInHierarchy && control.GetComponentsInParent<CanvasGroup>(true).All(g => g.alpha > 0f && g.blocksRaycasts);
         }
 
         static void Pointer<T>(GameObject target, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler

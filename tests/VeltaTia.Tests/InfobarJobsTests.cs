@@ -177,7 +177,8 @@ namespace VeltaTia.Tests
 
             Gaze("showInfobarBtn");
             Gaze("hideBarrageBtn");
-            Assert.Equal(0f, Info.barrageCanvasCanvasGroup.alpha);
+            Assert.Equal(0f, Info.barrageCanvas.GetComponent<CanvasGroup>().alpha);
+            Assert.Contains("转身看后面！", Barrage());
             Assert.True(On(Info.showBarrageBtn));
             Assert.False(Info.hideBarrageBtn.gameObject.activeSelf);
         }
@@ -233,7 +234,7 @@ namespace VeltaTia.Tests
             Gaze(Films3D + "/isThreeDLocal/downloadContainer/download");
             Assert.True(Notice.downloadNotice.activeInHierarchy);
             Assert.DoesNotContain("[host] UnityDownload(", Log);
-            Gaze("PanelManager/NoticePanel/downloadNotice/downloadConfirm");
+            Gaze("PanelManager/NoticePanel/vrNoticeContainer/downloadNotice/downloadConfirm");
             Assert.Contains("[host] UnityDownload(101, 深海迷踪, " + server.BaseUrl + "/img/m101_cross.png, 1, 0)", Log);
             Assert.True(On(Info.canceldownload));
         }
@@ -246,9 +247,10 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => Notice.notice.activeInHierarchy));
             Run(0.1f);
             Assert.Equal("您当前的网络为 2/3/4G", Notice.noticeTxt.text);
+            Assert.Equal(0f, Notice.twoDNotice.GetComponentInParent<CanvasGroup>().alpha);
             Assert.False(Video.isPlaying);
 
-            Gaze("PanelManager/NoticePanel/notice/goonBtn");
+            Gaze("PanelManager/NoticePanel/vrNoticeContainer/notice/goonBtn");
             Assert.Contains("[host] UnityPutBooleanVeltatiaSp(key_sp_enable_4g_play, true)", Log);
             Assert.True(Video.isPlaying);
             Assert.False(Notice.notice.activeInHierarchy);
