@@ -1,6 +1,8 @@
 // The commands of the start, one a line (blank lines and lines starting with # are skipped); each
 // echoes "> command" first, then prints what it produces:
 //   send OBJECT METHOD [ARG]   the host's UnitySendMessage (ARG is the rest of the line)
+//   host METHOD ANSWER         the host's answer to that Java method from now on (ANSWER is the
+//                              rest of the line, as the host settings give it: isLogin's JSON)
 //   enter PATH | exit PATH     the pointer (gaze) enters / leaves the object at that hierarchy path
 //   down PATH | up PATH | click PATH   pointer press, release, click on the object at PATH
 //   key KEY                    a key held for one frame (Escape is the Android back key)
@@ -30,7 +32,7 @@ namespace VeltaTia.App
 {
     public class Commands
     {
-        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
+        const string Usage = "commands: send OBJECT METHOD [ARG] | host METHOD ANSWER | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
 
         readonly TextWriter output;
         double waitUntil;
@@ -86,6 +88,9 @@ namespace VeltaTia.App
                     case "send":
                         Send(rest);
                         break;
+                    case "host":
+                        Host(rest);
+                        break;
                     case "enter":
                     case "exit":
                     case "down":
@@ -138,6 +143,20 @@ namespace VeltaTia.App
             {
                 output.WriteLine("no active object " + parts[0] + " with a method " + parts[1]);
             }
+        }
+
+        /// <summary>
+        /// The host answers its Java method so from now on (a login or logout during the run).
+        /// </summary>
+        void Host(string rest)
+        {
+            string[] parts = rest.Split(new[] { ' ' }, 2);
+            if (parts[0].Length == 0)
+            {
+                output.WriteLine(Usage);
+                return;
+            }
+            AndroidJavaObject.HostAnswers[parts[0]] = parts.Length > 1 ? parts[1].Trim() : string.Empty;
         }
 
         /// <summary>

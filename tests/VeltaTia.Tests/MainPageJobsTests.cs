@@ -62,16 +62,19 @@ namespace VeltaTia.Tests
         }
 
         [Fact]
-        public void LoginViewMasksAPhoneNumberAndSendLoginRefreshesIt()
+        public void LoginViewMasksAPhoneNumberAndALogoutAndALoginDuringTheRunRefreshIt()
         {
             Open();
             Assert.Equal("138****5678", main.UserNameText.text);
             Assert.True(Until(() => main.headImg.texture.name == server.BaseUrl + "/img/u7001.png"));
 
-            AndroidJavaObject.HostAnswers["isLogin"] = LoggedOut;
-            Message("SendLogin", "");
+            Do("host isLogin " + LoggedOut);
+            Do("send VELTATIAManager SendLogin");
             Assert.Equal("部分功能需登录后使用", main.UserNameText.text);
             Assert.Equal("logoutTexture", main.headImg.texture.name);
+            Do("host isLogin " + LoginAnswer("7002", "小红"));
+            Do("send VELTATIAManager SendLogin");
+            Assert.Equal("小红", main.UserNameText.text);
         }
 
         [Fact]
@@ -81,8 +84,8 @@ namespace VeltaTia.Tests
             Assert.Equal(new[] { "本地", "缓存", "历史", "收藏" }, Cells(main.UserDataGrid.transform));
             Assert.True(main.UserDataGrid.cellList.All(cell => cell.enabled));
 
-            AndroidJavaObject.HostAnswers["isLogin"] = LoggedOut;
-            Send("SendLogin", "");
+            Do("host isLogin " + LoggedOut);
+            Do("send VELTATIAManager SendLogin");
             Assert.Equal(new[] { true, true, false, false }, main.UserDataGrid.cellList.Select(cell => cell.enabled));
         }
 
