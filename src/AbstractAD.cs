@@ -1,3 +1,4 @@
+using BestHTTP.Authentication;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

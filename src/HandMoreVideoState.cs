@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using DG.Tweening;
+using Libs.Utils;
 
 /// <summary>
 /// Slides the recommended video list up and fills it, keeping the last response so reopening for

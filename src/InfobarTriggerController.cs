@@ -1,4 +1,5 @@
 using System;
+using Libs.Core;
 using Libs.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,7 @@
 using UGUIExt;
 using UnityEngine;
+using Libs.Core;
+using Libs.Utils;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

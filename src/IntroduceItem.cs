@@ -1,3 +1,5 @@
+using Libs.Core;
+using Libs.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UGUIExt;
+using Libs.Core;
 public class LCBaseButton : LCBaseUI
 {
     

@@ -1,3 +1,4 @@
+using Libs.Core;
 
 /// <summary>
 /// Base model

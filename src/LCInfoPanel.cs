@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using Libs.Utils;
 using DG.Tweening;
 
 /// <summary>

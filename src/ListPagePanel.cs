@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Libs.Core;
 using Libs.Utils;
 using UGUIExt;
 using UnityEngine;

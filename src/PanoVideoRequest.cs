@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Libs.Utils;
 using UnityEngine;
 /// <summary>
 /// Panoramic catalogue: each server page is split into three client pages of six videos each.

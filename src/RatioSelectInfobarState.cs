@@ -1,4 +1,5 @@
 using DG.Tweening;
+using Libs.Core;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Libs.Core;
 using Libs.Utils;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using Libs.Core;
+using Libs.Utils;
 using DG.Tweening;
 using UnityEngine.UI;
 using System.Text;

@@ -1,4 +1,5 @@
 using System;
+using Libs.Core;
 using UnityEngine;
 using UnityEngine.UI;
 
