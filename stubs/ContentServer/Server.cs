@@ -88,9 +88,6 @@ namespace ContentServer
 
         public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
 
-        /// <summary>The route names, one per NetworkManager request method.</summary>
-        public IEnumerable<string> Routes { get { return routes.Keys; } }
-
         #region start and stop
         /// <summary>Starts listening on 127.0.0.1 and returns the port (a free one when the port asked is 0).</summary>
         public int Start()

@@ -166,12 +166,6 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Whether a scene object with that name or path exists (inactive ones included).</summary>
-        public static bool Exists(string nameOrPath) => Find(nameOrPath) != null;
-
-        /// <summary>Whether the object exists and was not destroyed.</summary>
-        public static bool IsAlive(Object obj) => !Object.IsNull(obj);
-
         /// <summary>The hierarchy path of an object, "Root/Child/Leaf".</summary>
         public static string PathOf(GameObject go)
         {
