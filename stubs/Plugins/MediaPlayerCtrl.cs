@@ -79,7 +79,7 @@ public class MediaPlayerCtrl : MonoBehaviour
                 }
                 else if (!string.IsNullOrEmpty(m_strFileName))
                 {
-                    // Stopped before the film was ready: load it again.
+                    // Stopped: the film is no longer ready, so it is loaded again.
                     BeginLoad();
                 }
                 break;
@@ -100,7 +100,8 @@ public class MediaPlayerCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops playback and goes back to the start; a load still pending is cancelled.
+    /// Stops playback and goes back to the start; a load still pending is cancelled, and the film
+    /// is no longer ready (its length unknown) until it is loaded again.
     /// </summary>
     public void Stop()
     {
@@ -109,6 +110,7 @@ public class MediaPlayerCtrl : MonoBehaviour
         {
             state = State.Stopped;
         }
+        ready = false;
         positionMs = 0;
     }
 
@@ -149,10 +151,10 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     #region Media
 
-    /// <summary>Length in ms; 0 until the film is ready.</summary>
+    /// <summary>Length in ms; -1 (unknown) while the film is not ready.</summary>
     public int GetDuration()
     {
-        return ready ? durationMs : 0;
+        return ready ? durationMs : -1;
     }
 
     /// <summary>Width in pixels; 0 until the film is ready.</summary>

@@ -134,6 +134,22 @@ namespace VeltaTia.Tests
         }
 
         [Fact]
+        public void LeavingAFilmThatNeverLoadedUploadsNoHistory()
+        {
+            Start();
+            Do("send VELTATIAManager SendMovieMessage " + Film101);
+            Assert.True(Until(() => Video.isVideoReady));
+            Do("key Escape");
+            Assert.True(Until(() => Log.Contains("uploadHistory?id=101&")));
+
+            Do("send VELTATIAManager SendMovieMessage {\"id\":\"999\",\"videoName\":\"无\",\"is3D\":\"1\",\"is180\":\"0\",\"isOver\":\"0\",\"shouldAutorotate\":\"0\"}");
+            Assert.True(Until(() => Log.Contains("Request failed : " + server.BaseUrl + "/startPlayMovie?id=999")));
+            Do("key Escape");
+            Assert.False(Panel.gameObject.activeInHierarchy);
+            Assert.DoesNotContain("uploadHistory?id=999", Log);
+        }
+
+        [Fact]
         public void TheEndShowsReplayAndRecommendations()
         {
             Host("videoDuration", "4000");
