@@ -38,6 +38,8 @@ namespace ContentServer
         public string CreateTime { get; set; }
         public string Uploader { get; set; }
         public bool Featured { get; set; }
+        /// <summary>The featured tile's kind (getHomePageData's rectype): "movie" opens the player; none is sent when the data gives none.</summary>
+        public string Rectype { get; set; }
         public string Summary { get; set; }
         /// <summary>Play URLs per quality type; the first one is played by default.</summary>
         public List<PlayUrl> Play { get; set; } = new List<PlayUrl>();
@@ -66,7 +68,6 @@ namespace ContentServer
     public class RoomUser
     {
         public string UserId { get; set; }
-        public string Nickname { get; set; }
         public int Authority { get; set; }
     }
 
@@ -84,7 +85,6 @@ namespace ContentServer
 
     public class RankEntry
     {
-        public string UserId { get; set; }
         public string Username { get; set; }
         public string UserAvatar { get; set; }
         public int Level { get; set; }
@@ -182,6 +182,16 @@ namespace ContentServer
             if (cls.All)
                 return Movies.Where(m => Class(m.ClassId).Flag == cls.Flag).ToList();
             return Movies.Where(m => m.ClassId == cls.ClassId).ToList();
+        }
+
+        /// <summary>Whether an image, video or live path ("/img/x.png") is one the data names.</summary>
+        public bool Names(string path)
+        {
+            return Movies.Any(m => m.Image == path || m.CrossImage == path || m.Play.Any(p => p.Url == path))
+                || Anchors.Any(a => a.Avatar == path)
+                || Rooms.Any(r => r.Image == path || r.LiveURL == path)
+                || Gifts.Any(g => g.Image == path)
+                || GiftRank.Values.Any(rank => rank.Any(e => e.UserAvatar == path));
         }
 
         public List<RoomUser> UsersOf(string roomId)

@@ -20,7 +20,9 @@ namespace ContentServer
     /// known, lacks an argument or needs a login gets HTTP 404/400/401 with
     /// <c>{"header":{"retStatus":N,"retMessage":"..."}}</c>, so the client's WWW reports an error.
     /// Image, video and live paths in the data are written relative ("/img/x.png") and answered
-    /// absolute, from the Host the request came to.
+    /// absolute, from the Host the request came to; only the paths the data names are served (a
+    /// blank image, an empty stream), any other path is a 404. A reply holds only the fields the
+    /// game's parsers read.
     /// </summary>
     public class Server
     {
@@ -187,15 +189,13 @@ namespace ContentServer
             string path = context.Request.Url.AbsolutePath;
             string origin = context.Request.Url.GetLeftPart(UriPartial.Authority);
 
-            if (path.StartsWith("/img/"))
-            {
-                Send(response, 200, "image/png", BlankPng.Bytes);
-                return;
-            }
-            if (path.StartsWith("/video/") || path.StartsWith("/live/"))
+            if (data.Names(path))
             {
                 // The streams are not real: the player stand-ins never fetch them.
-                Send(response, 200, path.StartsWith("/video/") ? "video/mp4" : "video/x-flv", new byte[0]);
+                if (path.StartsWith("/img/"))
+                    Send(response, 200, "image/png", BlankPng.Bytes);
+                else
+                    Send(response, 200, path.StartsWith("/video/") ? "video/mp4" : "video/x-flv", new byte[0]);
                 return;
             }
 
@@ -381,15 +381,17 @@ namespace ContentServer
         #endregion
 
         #region films: lists
-        /// <summary>body.movieList: the featured films (VideoListModule.AnalyzeSelectVideoData).</summary>
+        /// <summary>
+        /// body.movieList: the featured films (VideoListModule.AnalyzeSelectVideoData); rectype only
+        /// where the data gives one (the client takes "movie" for none).
+        /// </summary>
         JsonObject GetHomePageData(Args a)
         {
             var list = new JsonArray();
             foreach (Movie m in data.Movies.Where(m => m.Featured))
             {
-                list.Add(new JsonObject
+                var entry = new JsonObject
                 {
-                    ["rectype"] = "movie",
                     ["id"] = m.Id,
                     ["chinesename"] = m.Name,
                     ["pptvmovieid"] = "",
@@ -407,7 +409,10 @@ namespace ContentServer
                     ["crossimages"] = a.Abs(m.CrossImage),
                     ["playnum"] = PlayNum(m).ToString(CultureInfo.InvariantCulture),
                     ["recommend"] = 1,
-                });
+                };
+                if (m.Rectype != null)
+                    entry["rectype"] = m.Rectype;
+                list.Add(entry);
             }
             return new JsonObject { ["body"] = new JsonObject { ["movieList"] = list } };
         }
@@ -436,7 +441,7 @@ namespace ContentServer
             return new JsonObject
             {
                 ["body"] = new JsonObject { ["movieList"] = list },
-                ["page"] = new JsonObject { ["count"] = all.Count, ["page"] = page, ["size"] = ClassPageSize },
+                ["page"] = new JsonObject { ["count"] = all.Count },
             };
         }
 
@@ -449,7 +454,6 @@ namespace ContentServer
                 ["classid"] = m.ClassId,
                 ["is3d"] = m.Is3d,
                 ["isover"] = m.IsOver,
-                ["is180"] = m.Is180,
                 ["type"] = m.Type,
                 ["pptvmovieid"] = "",
                 ["movie_definition"] = m.Definition,
@@ -468,7 +472,6 @@ namespace ContentServer
                 ["title"] = m.Name,
                 ["is3d"] = m.Is3d,
                 ["isover"] = m.IsOver,
-                ["is180"] = m.Is180,
                 ["type"] = m.Type,
                 ["pptvmovieid"] = "",
                 ["movie_definition"] = m.Definition,
@@ -508,7 +511,7 @@ namespace ContentServer
             List<HistoryEntry> list = ListOf(history, user);
             list.RemoveAll(h => h.MovieId == m.Id);
             list.Insert(0, new HistoryEntry { MovieId = m.Id, Time = time, TotalTime = total });
-            return new JsonObject { ["body"] = new JsonObject { ["id"] = m.Id, ["time"] = time, ["totaltime"] = total } };
+            return new JsonObject();
         }
 
         /// <summary>The user's favourites, the latest first (with the watched time from the history).</summary>
@@ -529,15 +532,15 @@ namespace ContentServer
             List<string> list = ListOf(favourites, user);
             list.Remove(m.Id);
             list.Insert(0, m.Id);
-            return new JsonObject { ["body"] = new JsonObject { ["retMessage"] = "ok", ["id"] = m.Id } };
+            return new JsonObject();
         }
 
         JsonObject DelCollection(Args a)
         {
             string user = a.User();
             Movie m = KnownMovie(a);
-            bool removed = ListOf(favourites, user).Remove(m.Id);
-            return new JsonObject { ["body"] = new JsonObject { ["retMessage"] = removed ? "ok" : "not collected", ["id"] = m.Id } };
+            ListOf(favourites, user).Remove(m.Id);
+            return new JsonObject();
         }
 
         JsonObject UploadPlayCount(Args a)
@@ -546,7 +549,7 @@ namespace ContentServer
             long n;
             playCounts.TryGetValue(m.Id, out n);
             playCounts[m.Id] = n + 1;
-            return new JsonObject { ["body"] = new JsonObject { ["id"] = m.Id, ["playnum"] = PlayNum(m) } };
+            return new JsonObject();
         }
         #endregion
 
@@ -560,10 +563,10 @@ namespace ContentServer
             Movie m = KnownMovie(a);
             var list = new JsonArray();
             foreach (PlayUrl p in m.Play)
-                list.Add(new JsonObject { ["type"] = p.Type, ["url"] = a.Abs(p.Url) });
+                list.Add(new JsonObject { ["type"] = p.Type });
             return new JsonObject
             {
-                ["body"] = new JsonObject { ["id"] = m.Id, ["list"] = list, ["playurl"] = a.Abs(m.Play[0].Url) },
+                ["body"] = new JsonObject { ["list"] = list, ["playurl"] = a.Abs(m.Play[0].Url) },
             };
         }
 
@@ -575,7 +578,7 @@ namespace ContentServer
             PlayUrl p = m.Play.FirstOrDefault(x => x.Type == type);
             if (p == null)
                 throw new ApiError(404, "film " + m.Id + " has no quality type " + type);
-            return new JsonObject { ["body"] = new JsonObject { ["id"] = m.Id, ["type"] = p.Type, ["playurl"] = a.Abs(p.Url) } };
+            return new JsonObject { ["body"] = new JsonObject { ["playurl"] = a.Abs(p.Url) } };
         }
 
         /// <summary>
@@ -637,7 +640,7 @@ namespace ContentServer
             var list = new JsonArray();
             foreach (Barrage b in all.Skip((int)Math.Min(int.MaxValue, (page - 1) * size)).Take((int)Math.Min(int.MaxValue, size)))
                 list.Add(new JsonObject { ["t"] = b.T, ["x"] = b.X, ["y"] = b.Y, ["z"] = b.Z, ["c"] = b.C, ["u"] = b.U });
-            return new JsonObject { ["body"] = new JsonObject { ["list"] = list, ["count"] = all.Count } };
+            return new JsonObject { ["body"] = new JsonObject { ["list"] = list } };
         }
 
         /// <summary>
@@ -686,15 +689,15 @@ namespace ContentServer
             string user = a.User();
             Anchor anchor = KnownAnchor(a);
             follows.Add(FollowKey(user, anchor));
-            return new JsonObject { ["body"] = new JsonObject { ["retMessage"] = "ok" } };
+            return new JsonObject();
         }
 
         JsonObject DeleteFollow(Args a)
         {
             string user = a.User();
             Anchor anchor = KnownAnchor(a);
-            bool removed = follows.Remove(FollowKey(user, anchor));
-            return new JsonObject { ["body"] = new JsonObject { ["retMessage"] = removed ? "ok" : "not followed" } };
+            follows.Remove(FollowKey(user, anchor));
+            return new JsonObject();
         }
 
         /// <summary>body.balance.account (seeds) and beam (sunshine): 0 unless a test set it.</summary>
@@ -734,7 +737,7 @@ namespace ContentServer
 
         /// <summary>
         /// body.data.count (the room's users and the anchor; the client shows count - 1) and
-        /// body.data.member (userid, nickname, authority; 7 is a guard).
+        /// body.data.member (userid, authority; 7 is a guard).
         /// </summary>
         JsonObject GetUserList(Args a)
         {
@@ -742,7 +745,7 @@ namespace ContentServer
             List<RoomUser> users = data.UsersOf(room.Id);
             var members = new JsonArray();
             foreach (RoomUser u in users)
-                members.Add(new JsonObject { ["userid"] = u.UserId, ["nickname"] = u.Nickname, ["authority"] = u.Authority });
+                members.Add(new JsonObject { ["userid"] = u.UserId, ["authority"] = u.Authority });
             return new JsonObject
             {
                 ["body"] = new JsonObject { ["data"] = new JsonObject { ["count"] = users.Count + 1, ["member"] = members } },
@@ -802,7 +805,6 @@ namespace ContentServer
             {
                 list.Add(new JsonObject
                 {
-                    ["userid"] = e.UserId,
                     ["username"] = e.Username,
                     ["useravatar"] = a.Abs(e.UserAvatar),
                     ["level"] = e.Level,

@@ -395,7 +395,7 @@ namespace VeltaTia.Tests
             Gaze("showQualityBtn");
             Assert.False(Info.QualityContainer.activeSelf);
             Assert.Equal(SelectEnum.Normal, SelectInfobarLayer.Instance.GetState());
-            Assert.Contains("\"list\":[],\"count\":0", Log);
+            Assert.Contains("\"body\":{\"list\":[]}", Log);
             Run(6f);
             Assert.Empty(Barrage());
         }

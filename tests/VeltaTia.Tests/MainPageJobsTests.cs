@@ -62,11 +62,22 @@ namespace VeltaTia.Tests
         }
 
         [Fact]
+        public void AFeaturedTileOfAnotherKindOpensNoPlayer()
+        {
+            Open(DataCopy(movies => Film(movies, "102")["rectype"] = "mixed"));
+            Gaze(Main + "/SelectedPanel/selectItems[1]", Main + "/SelectedPanel/selectItems[1]/playImg");
+
+            Assert.Equal("mixed", main.selectItems[1].Data.rectype);
+            Assert.False(Panel<VideoPanel>(PanelType.VideoPanel).gameObject.activeInHierarchy);
+            Assert.DoesNotContain("startPlayMovie", Log);
+        }
+
+        [Fact]
         public void LoginViewMasksAPhoneNumberAndSendLoginRefreshesIt()
         {
             Open();
             Assert.Equal("138****5678", main.UserNameText.text);
-            Assert.True(Until(() => main.headImg.texture.name == server.BaseUrl + "/img/u7001.png"));
+            Assert.True(Until(() => main.headImg.texture.name == server.BaseUrl + "/img/user10001.png"));
 
             AndroidJavaObject.HostAnswers["isLogin"] = LoggedOut;
             Message("SendLogin", "");
@@ -99,6 +110,26 @@ namespace VeltaTia.Tests
             Gaze(Main + "/classifyPanel/panoramaImg");
             Assert.Equal("全景视频", list.menuTitleTxt.text);
             Assert.Equal("全部", Cells(list.listMenuGrid.transform).First());
+        }
+
+        [Fact]
+        public void EveryCatalogueTabAnswers()
+        {
+            Open();
+            Catch pages = CatchVideoList();
+            foreach (string catalogue in new[] { "threeDImg", "panoramaImg" })
+            {
+                Gaze(Main + "/classifyPanel/" + catalogue);
+                List<string> tabs = Cells(list.listMenuGrid.transform);
+                for (int i = 1; i < tabs.Count; i++)
+                {
+                    int answered = pages.Messages.Count;
+                    Gaze(MenuCell + i);
+                    Assert.True(Until(() => pages.Messages.Count > answered), tabs[i] + " got no page");
+                    Assert.Equal(tabs[i], list.contentTitleTxt.text);
+                }
+                Key(KeyCode.Escape, 2);
+            }
         }
 
         [Fact]
@@ -319,7 +350,7 @@ namespace VeltaTia.Tests
             {
                 Serve(data);
             }
-            AndroidJavaObject.HostAnswers["isLogin"] = LoginAnswer("7001", "13812345678", server.BaseUrl + "/img/u7001.png");
+            AndroidJavaObject.HostAnswers["isLogin"] = LoginAnswer("7001", "13812345678", server.BaseUrl + "/img/user10001.png");
             NetworkManager.ServerUrl = serverUrl ?? server.BaseUrl;
             Boot();
             main = Panel<MainPagePanel>(PanelType.MainPgePanel);

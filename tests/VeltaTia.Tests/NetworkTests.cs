@@ -133,19 +133,19 @@ namespace VeltaTia.Tests
         [Fact]
         public void UnknownClassGoesToTheFailurePath()
         {
-            Assert.Null(data.Class("21"));
+            Assert.Null(data.Class("99"));
             Catch pages = CatchVideoList();
             NoticePanel notice = SingletonManager<PanelManager>.Instance.GetPanel<NoticePanel>(PanelType.NoticePanel);
             VideoListModule module = ModuleManager.Instance.GetModule<VideoListModule>(VeltaTiaModule.videoListModule);
             module.CurrentVideoRequest = module.videoRequestDic[VideoRequestEnum.ThreeDVideo];
             notice.networkAbnormal.gameObject.SetActive(false);
 
-            MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "GET_VIDEO_LIST", new VideoListPageRequestValueObject { searchClass = "21", searchPage = 1 });
+            MessageCenter.Instance.Dispatch(AreaCode.VIDEO_LIST, "GET_VIDEO_LIST", new VideoListPageRequestValueObject { searchClass = "99", searchPage = 1 });
             Assert.True(Until(() => notice.networkAbnormal.gameObject.activeSelf));
 
             Assert.True(notice.networkAbnormal.gameObject.activeSelf);
             Assert.Empty(pages.Messages);
-            Assert.Contains("Request failed : " + server.BaseUrl + "/getClassList?classId=21", Log);
+            Assert.Contains("Request failed : " + server.BaseUrl + "/getClassList?classId=99", Log);
         }
 
         #region helpers
