@@ -1,8 +1,10 @@
 // The commands of the start, one a line (blank lines and lines starting with # are skipped); each
 // echoes "> command" first, then prints what it produces:
 //   send OBJECT METHOD [ARG]   the host's UnitySendMessage (ARG is the rest of the line)
-//   enter PATH | exit PATH     the pointer (gaze) enters / leaves the object at that hierarchy path
-//   down PATH | up PATH | click PATH   pointer press, release, click on the object at PATH
+//   enter PATH [X] | exit PATH the pointer (gaze) enters / leaves the object at that hierarchy path
+//   down PATH [X] | up PATH [X] | click PATH   pointer press, release, click on the object at PATH
+//                              X: the point across the object the pointer falls on, a fraction of
+//                              its width from the left (default 0.5); an up at a point drags there
 //   key KEY                    a key held for one frame (Escape is the Android back key)
 //   wait SECONDS               let frames run on the real clock
 //   show [PATH]                the active objects under PATH (default: every root) with their texts
@@ -30,13 +32,14 @@ namespace VeltaTia.App
 {
     public class Commands
     {
-        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
+        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH [X] | exit PATH | down PATH [X] | up PATH [X] | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
 
         readonly TextWriter output;
         double waitUntil;
         int waitFrames;
         GameObject hovered;
         GameObject pressed;
+        PointerEventData data;
 
         public Commands(TextWriter output)
         {
@@ -184,6 +187,19 @@ namespace VeltaTia.App
 
         void Pointer(string verb, string path)
         {
+            // enter, down and up take a point across the object after the path (a fraction of its
+            // width, from its left edge); else the pointer falls on its middle.
+            float across = 0.5f;
+            bool atPoint = false;
+            float given;
+            int space = path.LastIndexOf(' ');
+            if ((verb == "enter" || verb == "down" || verb == "up") && space > 0
+                && float.TryParse(path.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out given))
+            {
+                across = given;
+                path = path.Substring(0, space).TrimEnd();
+                atPoint = true;
+            }
             GameObject target = Scene.Find(path);
             if (target == null)
             {
@@ -198,7 +214,17 @@ namespace VeltaTia.App
             // The input module delivers the event during a frame: the following commands wait
             // for that frame to run (so a trigger switched on by this event has started).
             waitFrames = 1;
-            PointerEventData data = new PointerEventData(EventSystem.current);
+            // The module keeps one pointer's data, its raycast on the point the pointer falls on.
+            if (data == null)
+            {
+                data = new PointerEventData(EventSystem.current);
+            }
+            RectTransform rect = (RectTransform)target.transform;
+            data.pointerCurrentRaycast = new RaycastResult
+            {
+                gameObject = target,
+                worldPosition = rect.TransformPoint(new Vector3(rect.rect.xMin + rect.rect.width * across, rect.rect.center.y, 0f)),
+            };
             data.pointerEnter = hovered;
             data.pointerPress = pressed;
             switch (verb)
@@ -221,6 +247,11 @@ namespace VeltaTia.App
                     Report(verb, pressed);
                     break;
                 case "up":
+                    // A pointer released at a point has dragged there while pressed.
+                    if (atPoint && pressed != null)
+                    {
+                        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.dragHandler);
+                    }
                     Report(verb, ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler));
                     pressed = null;
                     break;

@@ -247,7 +247,8 @@ namespace VeltaTia.App
             { "VideoInfobarPanel.playAgainBtn", "InfobarBG" },
             { "VideoInfobarPanel.timeSlider", "InfobarBG" },
             { "VideoInfobarPanel.inputSlider", "InfobarBG" },
-            { "VideoInfobarPanel.inputSliderTrigger", "InfobarBG" },
+            // The seek trigger covers the slider (whose group the player states block).
+            { "VideoInfobarPanel.inputSliderTrigger", "inputSlider" },
             { "VideoInfobarPanel.currentTimeText", "InfobarBG" },
             { "VideoInfobarPanel.inputTimeText", "InfobarBG" },
             { "VideoInfobarPanel.totalTimeText", "InfobarBG" },
@@ -449,6 +450,9 @@ namespace VeltaTia.App
             { "LCGiftSystem.giftPanel", "LCLandscapePanel.giftPanel" },
             { "LCGiftSystem.giftContainer", "LCLandscapePanel.giftContainer" },
             { "LCRankSystem.rankContainer", "LCLandscapePanel.RankContainer" },
+            // The seek slider's and the preview time label's own rects.
+            { "VideoInfobarPanel.inputSliderRectTransform", "VideoInfobarPanel.inputSlider" },
+            { "VideoInfobarPanel.inputTimeRectTransform", "VideoInfobarPanel.inputTimeText" },
         };
 
         /// <summary>

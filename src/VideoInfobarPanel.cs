@@ -175,7 +175,7 @@ public class VideoInfobarPanel : BasePanel
 
     public Slider timeSlider;
     public Slider inputSlider;
-    public TriggerController inputSliderTrigger;
+    public VideoTriggerController inputSliderTrigger;
 
     public Text currentTimeText;
     public Text inputTimeText;

@@ -65,12 +65,12 @@ namespace VeltaTia.Tests
             Click(hand.play);
             Assert.True(Advances());
 
-            // Seek: while pressed, the time under the bar previews the dragged point.
-            Pointer(hand.inputSlider.gameObject, ExecuteEvents.pointerDownHandler);
-            hand.inputSlider.value = 0.5f;
+            // Seek: while pressed, the time under the bar previews the touched point; the finger
+            // dragged on and lifted seeks to where it lifts.
+            Do("down " + PathOf(hand.inputSlider) + " 0.4");
             Run(0.1f);
-            Assert.Equal("01:00", hand.currentTime.text);
-            Pointer(hand.inputSlider.gameObject, ExecuteEvents.pointerUpHandler);
+            Assert.Equal("00:48", hand.currentTime.text);
+            Do("up " + PathOf(hand.inputSlider) + " 0.5");
             Assert.Contains("[player] Seek 0.5 (60000 ms)", Log);
             Assert.Contains("[在线, 拖动时间轴]", Log);
 

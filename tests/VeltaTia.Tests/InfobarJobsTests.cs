@@ -43,12 +43,15 @@ namespace VeltaTia.Tests
             Assert.Equal(VideoPlayerInfobarEnum.Playing, PlayerState);
             Assert.True(On(Info.pauseBtn));
 
-            // The gaze pointer over the hover slider sets its value; the trigger seeks there.
-            Info.inputSlider.value = 0.5f;
-            Gaze(BarBG + "/inputSliderTrigger");
-            Assert.InRange(Video.currentPlayer.Position, 0.5f, 0.6f);
-            Assert.StartsWith("01:0", Info.currentTimeText.text);
-            Assert.InRange(Info.timeSlider.value, 0.5f, 0.6f);
+            // The gaze a quarter across the seek slider: the preview time and its label go there,
+            // and the filled trigger seeks there.
+            Do("enter " + BarBG + "/inputSlider/inputSliderTrigger 0.25");
+            Run(1.2f);
+            Assert.Equal("00:30", Info.inputTimeText.text);
+            Assert.Equal(-25f, Info.inputTimeRectTransform.localPosition.x, 3);
+            Assert.InRange(Video.currentPlayer.Position, 0.25f, 0.35f);
+            Assert.StartsWith("00:3", Info.currentTimeText.text);
+            Assert.InRange(Info.timeSlider.value, 0.25f, 0.35f);
         }
 
         [Fact]

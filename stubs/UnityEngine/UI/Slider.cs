@@ -1,10 +1,11 @@
-// Stand-in for the Unity engine (UGUI): UnityEngine.UI.Slider, a value between minValue and maxValue with onValueChanged.
+// Stand-in for the Unity engine (UGUI): UnityEngine.UI.Slider, a value between minValue and maxValue with onValueChanged, set by the pointer's press and drag.
 using System;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public partial class Slider : Selectable
+    public partial class Slider : Selectable, IPointerDownHandler, IDragHandler
     {
         [Serializable]
         public partial class SliderEvent : UnityEvent<float>
@@ -49,6 +50,32 @@ namespace UnityEngine.UI
         {
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            UpdateDrag(eventData);
+        }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            UpdateDrag(eventData);
+        }
+
+        /// <summary>
+        /// The value of the pointer's point across the slider's width, from minValue at its left
+        /// edge to maxValue at its right: the point where the pointer's ray meets the slider (the
+        /// engine projects the screen point through the event camera onto the slider's plane).
+        /// </summary>
+        void UpdateDrag(PointerEventData eventData)
+        {
+            if (!IsInteractable())
+            {
+                return;
+            }
+            Rect rect = ((RectTransform)transform).rect;
+            Vector3 point = transform.InverseTransformPoint(eventData.pointerCurrentRaycast.worldPosition);
+            Set(Mathf.Lerp(minValue, maxValue, (point.x - rect.xMin) / rect.width));
         }
 
         protected virtual void Set(float input, bool sendCallback = true)
