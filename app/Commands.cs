@@ -8,10 +8,13 @@
 //   key KEY                    a key held for one frame (Escape is the Android back key)
 //   wait SECONDS               let frames run on the real clock
 //   show [PATH]                the active objects under PATH (default: every root) with their texts
-//                              and image names, <gaze> on gaze triggers, <button> on buttons
+//                              and image names, <gaze> on gaze triggers, <button> on buttons, the
+//                              turn of a turned object
 //   pause on|off               the app goes to the background / comes back (OnApplicationPause)
 //   head PITCH [YAW]           the headset turns the head to PITCH degrees above the horizon (below
 //                              it if negative) and YAW degrees to the right, as its sensor would
+//   drag X1 Y1 X2 Y2           a finger touches the screen at pixel (X1, Y1) (from the bottom left),
+//                              moves to (X2, Y2) over DragFrames frames and lifts
 // PATH is "Root/Child/..." (or a name); NAME#N picks the N-th (from 0) of the children named NAME,
 // e.g. the grids' cells: PanelManager/ListPagePanel/Menu/listMenuGrid/menuPrefab(Clone)#2.
 // Pointer events go through ExecuteEvents as the gaze/controller input module sends them: enter and
@@ -32,7 +35,12 @@ namespace VeltaTia.App
 {
     public class Commands
     {
-        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH [X] | exit PATH | down PATH [X] | up PATH [X] | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
+        const string Usage = "commands: send OBJECT METHOD [ARG] | enter PATH [X] | exit PATH | down PATH [X] | up PATH [X] | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW] | drag X1 Y1 X2 Y2";
+
+        /// <summary>
+        /// The frames a `drag` moves its finger over.
+        /// </summary>
+        const int DragFrames = 5;
 
         readonly TextWriter output;
         double waitUntil;
@@ -40,6 +48,8 @@ namespace VeltaTia.App
         GameObject hovered;
         GameObject pressed;
         PointerEventData data;
+        // The touches of the frames still to come of a `drag`, one frame's each.
+        readonly Queue<Touch[]> touches = new Queue<Touch[]>();
 
         public Commands(TextWriter output)
         {
@@ -51,7 +61,7 @@ namespace VeltaTia.App
         /// </summary>
         public bool Waiting(double now)
         {
-            return waitFrames > 0 || now < waitUntil;
+            return waitFrames > 0 || touches.Count > 0 || now < waitUntil;
         }
 
         /// <summary>
@@ -62,6 +72,10 @@ namespace VeltaTia.App
             if (waitFrames > 0)
             {
                 waitFrames--;
+            }
+            if (touches.Count > 0)
+            {
+                Engine.SetTouches(touches.Dequeue());
             }
             // An object switched off under the gaze is no longer hit: the gaze rests on it again
             // only by a new enter (which then enters it anew, if it was switched on again).
@@ -117,6 +131,9 @@ namespace VeltaTia.App
                     case "head":
                         Head(rest);
                         break;
+                    case "drag":
+                        Drag(rest);
+                        break;
                     default:
                         output.WriteLine(Usage);
                         break;
@@ -168,6 +185,34 @@ namespace VeltaTia.App
             }
             head.transform.localRotation = Quaternion.Euler(-pitch, yaw, 0f);
             waitFrames = 1;
+        }
+
+        /// <summary>
+        /// One finger, as the touch screen reports it: down at the start (Began) in the next frame,
+        /// moved a step a frame to the end (Moved), lifted there (Ended), then no touch; the
+        /// following commands wait until it is lifted.
+        /// </summary>
+        void Drag(string rest)
+        {
+            string[] parts = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            float[] xy = new float[4];
+            for (int i = 0; i < xy.Length; i++)
+            {
+                if (parts.Length != xy.Length || !float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out xy[i]))
+                {
+                    output.WriteLine(Usage);
+                    return;
+                }
+            }
+            Vector2 from = new Vector2(xy[0], xy[1]);
+            Vector2 to = new Vector2(xy[2], xy[3]);
+            Engine.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+            for (int i = 1; i <= DragFrames; i++)
+            {
+                touches.Enqueue(new[] { new Touch { position = from + (to - from) * ((float)i / DragFrames), phase = TouchPhase.Moved } });
+            }
+            touches.Enqueue(new[] { new Touch { position = to, phase = TouchPhase.Ended } });
+            touches.Enqueue(new Touch[0]);
         }
 
         void Key(string rest)
@@ -429,6 +474,15 @@ namespace VeltaTia.App
             if (button != null && button.enabled && button.interactable)
             {
                 what.Append("  <button>");
+            }
+            // An object turned on its parent (the hand view a drag turns, the head) shows its turn.
+            if (go.transform.localRotation != Quaternion.identity)
+            {
+                // Degrees about x, y and z, to a tenth (+ 0f writes -0 as 0).
+                Vector3 angles = go.transform.localEulerAngles;
+                IEnumerable<string> turn = new[] { angles.x, angles.y, angles.z }
+                    .Select(a => ((float)Math.Round(a, 1) + 0f).ToString(CultureInfo.InvariantCulture));
+                what.Append("  (turned ").Append(string.Join(" ", turn)).Append(')');
             }
             return what.ToString();
         }

@@ -9,7 +9,7 @@ namespace VeltaTia.Tests
     /// <summary>
     /// The hand (portrait) mode's jobs as the start runs them: the start's scene, the host's messages
     /// to VELTATIAManager, pointer events on the hand panel's buttons, the content server replacement
-    /// in-process. Dragging uses Engine.SetTouches (the start has no touch command).
+    /// in-process; the start's commands for the seek slider and the drag.
     /// </summary>
     public class HandJobsTests : JobScene
     {
@@ -48,10 +48,12 @@ namespace VeltaTia.Tests
             Assert.Contains("[player] Load " + server.BaseUrl + "/video/205_hd.mp4", Log);
 
             Run(0.6f);
-            Drag(new Vector2(100, 300), new Vector2(140, 300));
-            // 40 pixels to the right turn the pano 10 degrees (0.25 a pixel).
+            Do("drag 100 300 140 300");
+            Run(0.2f);
+            // 40 pixels to the right turn the pano 10 degrees (0.25 a pixel), and the screen says so.
             Assert.True(Quaternion.AngleAxis(10, Vector3.up) == hand.panoDeviation.localRotation);
-            Assert.False(Quaternion.identity == hand.panoDeviation.localRotation);
+            Do("show " + PathOf(hand.panoDeviation));
+            Assert.Contains("panoDeviation  (turned 0 10 0)", Log);
         }
 
         [Fact]
@@ -363,17 +365,6 @@ namespace VeltaTia.Tests
         {
             Pointer(target, ExecuteEvents.pointerDownHandler);
             Pointer(target, ExecuteEvents.pointerUpHandler);
-        }
-
-        /// <summary>One finger put down at from, moved to to, lifted.</summary>
-        static void Drag(Vector2 from, Vector2 to)
-        {
-            Engine.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
-            Engine.Step(FrameTime);
-            Engine.SetTouches(new Touch { position = to, phase = TouchPhase.Moved });
-            Engine.Step(FrameTime);
-            Engine.SetTouches();
-            Engine.Step(FrameTime);
         }
 
         #endregion
