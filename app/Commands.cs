@@ -3,15 +3,20 @@
 //   send OBJECT METHOD [ARG]   the host's UnitySendMessage (ARG is the rest of the line)
 //   host METHOD ANSWER         the host's answer to that Java method from now on (ANSWER is the
 //                              rest of the line, as the host settings give it: isLogin's JSON)
-//   enter PATH | exit PATH     the pointer (gaze) enters / leaves the object at that hierarchy path
-//   down PATH | up PATH | click PATH   pointer press, release, click on the object at PATH
+//   enter PATH [X] | exit PATH the pointer (gaze) enters / leaves the object at that hierarchy path
+//   down PATH [X] | up PATH [X] | click PATH   pointer press, release, click on the object at PATH
+//                              X: the point across the object the pointer falls on, a fraction of
+//                              its width from the left (default 0.5); an up at a point drags there
 //   key KEY                    a key held for one frame (Escape is the Android back key)
 //   wait SECONDS               let frames run on the real clock
 //   show [PATH]                the active objects under PATH (default: every root) with their texts
-//                              and image names, <gaze> on gaze triggers, <button> on buttons
+//                              and image names, <gaze> on gaze triggers, <button> on buttons, the
+//                              turn of a turned object
 //   pause on|off               the app goes to the background / comes back (OnApplicationPause)
 //   head PITCH [YAW]           the headset turns the head to PITCH degrees above the horizon (below
 //                              it if negative) and YAW degrees to the right, as its sensor would
+//   drag X1 Y1 X2 Y2           a finger touches the screen at pixel (X1, Y1) (from the bottom left),
+//                              moves to (X2, Y2) over DragFrames frames and lifts
 // PATH is "Root/Child/..." (or a name); NAME#N picks the N-th (from 0) of the children named NAME,
 // e.g. the grids' cells: PanelManager/ListPagePanel/Menu/listMenuGrid/menuPrefab(Clone)#2.
 // Pointer events go through ExecuteEvents as the gaze/controller input module sends them: enter and
@@ -32,13 +37,21 @@ namespace VeltaTia.App
 {
     public class Commands
     {
-        const string Usage = "commands: send OBJECT METHOD [ARG] | host METHOD ANSWER | enter PATH | exit PATH | down PATH | up PATH | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW]";
+        const string Usage = "commands: send OBJECT METHOD [ARG] | host METHOD ANSWER | enter PATH [X] | exit PATH | down PATH [X] | up PATH [X] | click PATH | key KEY | wait SECONDS | show [PATH] | pause on|off | head PITCH [YAW] | drag X1 Y1 X2 Y2";
+
+        /// <summary>
+        /// The frames a `drag` moves its finger over.
+        /// </summary>
+        const int DragFrames = 5;
 
         readonly TextWriter output;
         double waitUntil;
         int waitFrames;
         GameObject hovered;
         GameObject pressed;
+        PointerEventData data;
+        // The touches of the frames still to come of a `drag`, one frame's each.
+        readonly Queue<Touch[]> touches = new Queue<Touch[]>();
 
         public Commands(TextWriter output)
         {
@@ -50,7 +63,7 @@ namespace VeltaTia.App
         /// </summary>
         public bool Waiting(double now)
         {
-            return waitFrames > 0 || now < waitUntil;
+            return waitFrames > 0 || touches.Count > 0 || now < waitUntil;
         }
 
         /// <summary>
@@ -61,6 +74,10 @@ namespace VeltaTia.App
             if (waitFrames > 0)
             {
                 waitFrames--;
+            }
+            if (touches.Count > 0)
+            {
+                Engine.SetTouches(touches.Dequeue());
             }
             // An object switched off under the gaze is no longer hit: the gaze rests on it again
             // only by a new enter (which then enters it anew, if it was switched on again).
@@ -118,6 +135,9 @@ namespace VeltaTia.App
                         break;
                     case "head":
                         Head(rest);
+                        break;
+                    case "drag":
+                        Drag(rest);
                         break;
                     default:
                         output.WriteLine(Usage);
@@ -186,6 +206,34 @@ namespace VeltaTia.App
             waitFrames = 1;
         }
 
+        /// <summary>
+        /// One finger, as the touch screen reports it: down at the start (Began) in the next frame,
+        /// moved a step a frame to the end (Moved), lifted there (Ended), then no touch; the
+        /// following commands wait until it is lifted.
+        /// </summary>
+        void Drag(string rest)
+        {
+            string[] parts = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            float[] xy = new float[4];
+            for (int i = 0; i < xy.Length; i++)
+            {
+                if (parts.Length != xy.Length || !float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out xy[i]))
+                {
+                    output.WriteLine(Usage);
+                    return;
+                }
+            }
+            Vector2 from = new Vector2(xy[0], xy[1]);
+            Vector2 to = new Vector2(xy[2], xy[3]);
+            Engine.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+            for (int i = 1; i <= DragFrames; i++)
+            {
+                touches.Enqueue(new[] { new Touch { position = from + (to - from) * ((float)i / DragFrames), phase = TouchPhase.Moved } });
+            }
+            touches.Enqueue(new[] { new Touch { position = to, phase = TouchPhase.Ended } });
+            touches.Enqueue(new Touch[0]);
+        }
+
         void Key(string rest)
         {
             KeyCode key;
@@ -203,6 +251,19 @@ namespace VeltaTia.App
 
         void Pointer(string verb, string path)
         {
+            // enter, down and up take a point across the object after the path (a fraction of its
+            // width, from its left edge); else the pointer falls on its middle.
+            float across = 0.5f;
+            bool atPoint = false;
+            float given;
+            int space = path.LastIndexOf(' ');
+            if ((verb == "enter" || verb == "down" || verb == "up") && space > 0
+                && float.TryParse(path.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out given))
+            {
+                across = given;
+                path = path.Substring(0, space).TrimEnd();
+                atPoint = true;
+            }
             GameObject target = Scene.Find(path);
             if (target == null)
             {
@@ -217,7 +278,17 @@ namespace VeltaTia.App
             // The input module delivers the event during a frame: the following commands wait
             // for that frame to run (so a trigger switched on by this event has started).
             waitFrames = 1;
-            PointerEventData data = new PointerEventData(EventSystem.current);
+            // The module keeps one pointer's data, its raycast on the point the pointer falls on.
+            if (data == null)
+            {
+                data = new PointerEventData(EventSystem.current);
+            }
+            RectTransform rect = (RectTransform)target.transform;
+            data.pointerCurrentRaycast = new RaycastResult
+            {
+                gameObject = target,
+                worldPosition = rect.TransformPoint(new Vector3(rect.rect.xMin + rect.rect.width * across, rect.rect.center.y, 0f)),
+            };
             data.pointerEnter = hovered;
             data.pointerPress = pressed;
             switch (verb)
@@ -240,6 +311,11 @@ namespace VeltaTia.App
                     Report(verb, pressed);
                     break;
                 case "up":
+                    // A pointer released at a point has dragged there while pressed.
+                    if (atPoint && pressed != null)
+                    {
+                        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.dragHandler);
+                    }
                     Report(verb, ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler));
                     pressed = null;
                     break;
@@ -417,6 +493,15 @@ namespace VeltaTia.App
             if (button != null && button.enabled && button.interactable)
             {
                 what.Append("  <button>");
+            }
+            // An object turned on its parent (the hand view a drag turns, the head) shows its turn.
+            if (go.transform.localRotation != Quaternion.identity)
+            {
+                // Degrees about x, y and z, to a tenth (+ 0f writes -0 as 0).
+                Vector3 angles = go.transform.localEulerAngles;
+                IEnumerable<string> turn = new[] { angles.x, angles.y, angles.z }
+                    .Select(a => ((float)Math.Round(a, 1) + 0f).ToString(CultureInfo.InvariantCulture));
+                what.Append("  (turned ").Append(string.Join(" ", turn)).Append(')');
             }
             return what.ToString();
         }

@@ -251,7 +251,8 @@ namespace VeltaTia.App
             { "VideoInfobarPanel.playAgainBtn", "InfobarBG" },
             { "VideoInfobarPanel.timeSlider", "InfobarBG" },
             { "VideoInfobarPanel.inputSlider", "InfobarBG" },
-            { "VideoInfobarPanel.inputSliderTrigger", "InfobarBG" },
+            // The seek trigger covers the slider (whose group the player states block).
+            { "VideoInfobarPanel.inputSliderTrigger", "inputSlider" },
             { "VideoInfobarPanel.currentTimeText", "InfobarBG" },
             { "VideoInfobarPanel.inputTimeText", "InfobarBG" },
             { "VideoInfobarPanel.totalTimeText", "InfobarBG" },
@@ -492,6 +493,9 @@ namespace VeltaTia.App
             { "VideoInfobarPanel.barrageCanvasRect", "VideoInfobarPanel.barrageCanvas" },
             { "VideoInfobarPanel.barrageCanvasCanvasGroup", "VideoInfobarPanel.barrageCanvas" },
             { "HandPanel.BarrageContainerCanvasGroup", "HandPanel.BarrageContainer" },
+            // The seek slider's and the preview time label's own rects.
+            { "VideoInfobarPanel.inputSliderRectTransform", "VideoInfobarPanel.inputSlider" },
+            { "VideoInfobarPanel.inputTimeRectTransform", "VideoInfobarPanel.inputTimeText" },
         };
 
         /// <summary>
