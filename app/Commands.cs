@@ -275,6 +275,12 @@ namespace VeltaTia.App
                 output.WriteLine(path + " is not active");
                 return;
             }
+            // The raycaster passes over what a group above blocks.
+            if (verb != "exit" && target.GetComponentsInParent<CanvasGroup>(false).Any(g => g.enabled && !g.blocksRaycasts))
+            {
+                output.WriteLine(path + " does not take the pointer (a group over it blocks it)");
+                return;
+            }
             // The input module delivers the event during a frame: the following commands wait
             // for that frame to run (so a trigger switched on by this event has started).
             waitFrames = 1;

@@ -229,6 +229,8 @@ namespace VeltaTia.Tests
             Assert.False(hand.quality.gameObject.activeSelf);
             Assert.False(hand.showBarrage.interactable);
             Assert.False(Shown(hand.followBtn) || Shown(hand.headImg) || Shown(hand.moreVideo));
+            Do("click " + PathOf(hand.followBtn));
+            Assert.Contains("does not take the pointer", Log);
             Click(hand.pause);
             Assert.Contains("[缓存, 暂停]", Log);
 
