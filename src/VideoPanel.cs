@@ -196,6 +196,7 @@ public class VideoPanel : BasePanel
         // Large scale, 16:9 ratio and hidden comments on every entry.
         Reset();
         videoInfobarPanel.AddEvent();
+        SingletonManager<VideoManager>.Instance.AddPlayerEvent();
         AddPlayerEvent();
         videoInfobarPanel.AddPlayerEvent();
 
@@ -207,7 +208,6 @@ public class VideoPanel : BasePanel
         {
             SingletonManager<VideoManager>.Instance.isEnterAgain = true;
         }
-        SingletonManager<VideoManager>.Instance.AddPlayerEvent();
 
         SingletonManager<PanelManager>.Instance.GetPanel<PhoneInfoPanel>(PanelType.PhoneInfoPanel).gameObject.EMSetActive(false);
 

@@ -155,6 +155,8 @@ namespace VeltaTia.Tests
 
             Assert.True(Until(() => Video.currentVideoUrl != null && Video.currentVideoUrl.EndsWith("/video/202_hd.mp4") && Video.isVideoReady));
             Assert.Equal("202", SingletonManager<VELTATIAManager>.Instance.currentMovieId);
+            Assert.Contains("uploadHistory?id=201&totaltime=4&time=0&", Log);
+            Assert.Contains("[host] UnitySaveMoviePostion(0, 舞台中央)", Log);
         }
 
         [Fact]
