@@ -958,6 +958,7 @@ public class VideoPanel : BasePanel
                     currentVideoTypeEnum = VideoTypeEnum.ThreeD;
                     currentVideoMode = VideoPlayModeEnum._2D;
                 }
+                this.setVideoType(currentVideoTypeEnum);
             }
             // A local video whose is3D is not "0" keeps the mode setMode derived from its
             // metadata.

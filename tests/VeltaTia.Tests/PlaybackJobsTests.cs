@@ -70,6 +70,7 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
             Assert.Equal("/sdcard/Movies/beach.mp4", Video.currentVideoUrl);
             Assert.Equal(VideoPlayModeEnum._PanoOriginal, Panel.currentVideoMode);
+            Assert.Equal(VideoTypeInfobarEnum.Pano, VideoTypeInfobarLayer.Instance.GetState());
             Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Log);
             Assert.Contains("[player] Seek 0.3 (6000 ms)", Log);
         }
