@@ -224,12 +224,9 @@ public class NetworkInfobarState : BaseIsLocalInfobarState
                     }
                     videoInfobarPanel.recommandVO.recommandVideoList = recommandVideoList;
                     videoInfobarPanel.recommandContainer.RecommandData = videoInfobarPanel.recommandVO;
-                    // The first recommendation becomes the next video; when the list is empty the
-                    // "next" panel stays hidden as OnStateEnter left it.
-                    if (recommandVideoList.Count > 0)
-                    {
-                        FillNextVideoInfo(recommandVideoList[0]);
-                    }
+                    // The first recommendation becomes the next video; an empty list clears it and
+                    // the "next" panel stays hidden as OnStateEnter left it.
+                    FillNextVideoInfo(recommandVideoList.Count > 0 ? recommandVideoList[0] : null);
 
                     // 当前视频是用户视频，视频信息栏加载完成需展示该用户视频格式
                     handPanel.handFollowContainer.HandFollowData = videoInfobarPanel.recommandVO;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -285,6 +286,34 @@ namespace VeltaTia.Tests
             Assert.Empty(Panel.originalQualityList);
             Assert.Empty(Panel.hightQualityList);
             Assert.Equal(QualityEnablelEnum.Disable, QualityEnableInfobarLayer.Instance.GetState());
+        }
+
+        /// <summary>
+        /// A film alone in its class (207 moved to the empty class 192) has no recommendation: its
+        /// end does not play the previous film's next (206).
+        /// </summary>
+        [Fact]
+        public void AFilmWithNoRecommendationEndsWithoutPlayingTheLastNext()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "playbackjobs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            foreach (string file in Directory.GetFiles(DataDir))
+            {
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            }
+            string movies = Path.Combine(data, "movies.json");
+            File.WriteAllText(movies, File.ReadAllText(movies).Replace("\"古城雨巷\", \"classId\": \"191\"", "\"古城雨巷\", \"classId\": \"192\""));
+            Serve(data);
+            Directory.Delete(data, true);
+            Start();
+            Do("send VELTATIAManager SendMovieMessage {\"id\":\"205\",\"videoName\":\"冰川之上\",\"is3D\":\"0\",\"is180\":\"1\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}");
+            Assert.True(Until(() => Panel.videoInfobarPanel.nextVideo != null));
+            Do("send VELTATIAManager SendMovieMessage {\"id\":\"207\",\"videoName\":\"古城雨巷\",\"is3D\":\"0\",\"is180\":\"0\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}");
+            Assert.True(Until(() => Count("RecommandCallback : ") == 2 && Log.Contains("[player] Ready " + server.BaseUrl + "/video/207_hd.mp4")));
+
+            Run(21f);
+            Assert.Equal(VideoPlayerInfobarEnum.End, VideoPlayerInfobarLayer.Instance.GetState());
+            Assert.DoesNotContain("startPlayMovie?id=206", Log);
         }
 
         #endregion
