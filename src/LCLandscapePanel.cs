@@ -221,10 +221,6 @@ public class LCLandscapePanel : BasePanel
 
         // 绑定事件
         AddEvent();
-        // Network reports reach __onNetworkChange only while VideoManager checks the network
-        // (VELTATIAManager.NetworkChangeDelay); nothing has switched that on when the room is the
-        // first thing entered after the host opens Unity.
-        SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork = true;
 
         // 加入聊天室
         livecastManager.GetComponent<LCChatRoom>().ChatRoomEnter();

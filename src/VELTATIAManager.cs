@@ -553,6 +553,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
             Camera.main.GetComponent<StereoController>().UpdateStereoValues();
         }
         isReady = true;
+        SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork = true;
         SingletonWithoutMono<MessageCenter>.Instance.Dispatch(0, "RESET_CACHED_PAGE", null);
         // Runs after isReady is set, and may raise OnNetworkChange at once if the last report was
         // not Wifi.

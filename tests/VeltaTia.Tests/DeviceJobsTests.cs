@@ -281,12 +281,7 @@ namespace VeltaTia.Tests
             VELTATIAManager.NetworkState? heard = null;
             host.OnNetworkChange += state => heard = state;
 
-            // The first main page opens before Unity is entered: nothing checks the network yet.
-            Send("SendNetWorkStatus", "0");
-            Run(1.2f);
-            Assert.Null(heard);
-
-            SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork = true;
+            // Checked from the first main page on, which opens before Unity is entered.
             Send("SendNetWorkStatus", "1");
             Run(0.5f);
             Assert.Null(heard);
@@ -296,6 +291,11 @@ namespace VeltaTia.Tests
             Run(1.2f);
             Assert.Equal(VELTATIAManager.NetworkState.Unknown, heard);
             Assert.True(Panel<NoticePanel>(PanelType.NoticePanel).networkAbnormal.gameObject.activeSelf);
+
+            SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork = false;
+            Send("SendNetWorkStatus", "0");
+            Run(1.2f);
+            Assert.Equal(VELTATIAManager.NetworkState.Unknown, heard);
         }
 
         [Fact]
