@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using VeltaTia.App;
 using Xunit;
@@ -29,6 +30,7 @@ namespace VeltaTia.Tests
         protected readonly Commands commands;
         protected ContentServer.Server server;
         readonly TextWriter console;
+        readonly List<string> dataCopies = new List<string>();
 
         protected JobScene()
         {
@@ -55,6 +57,10 @@ namespace VeltaTia.Tests
             Console.SetOut(console);
             server.Stop();
             Reset();
+            foreach (string dir in dataCopies)
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         /// <summary>
@@ -103,6 +109,29 @@ namespace VeltaTia.Tests
             {
                 return body.ReadToEnd();
             }
+        }
+
+        /// <summary>
+        /// A copy of the repository's data folder with movies.json edited.
+        /// </summary>
+        protected string DataCopy(Action<JsonArray> edit)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "jobscene-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            dataCopies.Add(dir);
+            foreach (string file in Directory.GetFiles(DataDir))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            }
+            JsonArray movies = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "movies.json"))).AsArray();
+            edit(movies);
+            File.WriteAllText(Path.Combine(dir, "movies.json"), movies.ToJsonString());
+            return dir;
+        }
+
+        protected static JsonObject Film(JsonArray movies, string id)
+        {
+            return movies.Select(m => m.AsObject()).First(m => (string)m["id"] == id);
         }
 
         protected static string DataDir

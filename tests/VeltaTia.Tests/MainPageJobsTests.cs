@@ -24,18 +24,8 @@ namespace VeltaTia.Tests
         const string PageCell = List + "/Page/listPageGrid/pagePrefab(Clone)#";
         const string LoggedOut = "{\"Avatar\":\"\",\"NickName\":\"\",\"UserId\":\"(null)\",\"SessId\":\"(null)\",\"isVeltatiaVip\":false}";
 
-        readonly List<string> dataCopies = new List<string>();
         MainPagePanel main;
         ListPagePanel list;
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            foreach (string dir in dataCopies)
-            {
-                Directory.Delete(dir, true);
-            }
-        }
 
         #region Jobs
 
@@ -353,29 +343,6 @@ namespace VeltaTia.Tests
             Send("SendScreenOrientation", "0", 2);
             Assert.True(Until(() => SingletonManager<VELTATIAManager>.Instance.canGetSelectedData));
             Frames(2);
-        }
-
-        /// <summary>
-        /// A copy of the repository's data folder with movies.json edited.
-        /// </summary>
-        string DataCopy(Action<JsonArray> edit)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "mainpagejobs-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            dataCopies.Add(dir);
-            foreach (string file in Directory.GetFiles(DataDir))
-            {
-                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-            }
-            JsonArray movies = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "movies.json"))).AsArray();
-            edit(movies);
-            File.WriteAllText(Path.Combine(dir, "movies.json"), movies.ToJsonString());
-            return dir;
-        }
-
-        static JsonObject Film(JsonArray movies, string id)
-        {
-            return movies.Select(m => m.AsObject()).First(m => (string)m["id"] == id);
         }
 
         /// <summary>

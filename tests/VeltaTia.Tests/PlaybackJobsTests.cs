@@ -69,6 +69,7 @@ namespace VeltaTia.Tests
             Assert.True(Until(() => Video.isVideoReady && Video.currentPlayer.Position > 0f));
             Assert.Equal("/sdcard/Movies/beach.mp4", Video.currentVideoUrl);
             Assert.Equal(VideoPlayModeEnum._PanoOriginal, Panel.currentVideoMode);
+            Assert.Equal(VideoTypeInfobarEnum.Pano, VideoTypeInfobarLayer.Instance.GetState());
             Assert.Contains("[host] UnityPutIntSp(key_sp_render_mode, 2)", Log);
             Assert.Contains("[player] Seek 0.3 (6000 ms)", Log);
         }
@@ -170,6 +171,8 @@ namespace VeltaTia.Tests
 
             Assert.True(Until(() => Video.currentVideoUrl != null && Video.currentVideoUrl.EndsWith("/video/202_hd.mp4") && Video.isVideoReady));
             Assert.Equal("202", SingletonManager<VELTATIAManager>.Instance.currentMovieId);
+            Assert.Contains("uploadHistory?id=201&totaltime=4&time=0&", Log);
+            Assert.Contains("[host] UnitySaveMoviePostion(0, 舞台中央)", Log);
         }
 
         [Fact]
@@ -294,6 +297,25 @@ namespace VeltaTia.Tests
             Assert.Empty(Panel.originalQualityList);
             Assert.Empty(Panel.hightQualityList);
             Assert.Equal(QualityEnablelEnum.Disable, QualityEnableInfobarLayer.Instance.GetState());
+        }
+
+        /// <summary>
+        /// A film alone in its class (207 moved to the empty class 192) has no recommendation: its
+        /// end does not play the previous film's next (206).
+        /// </summary>
+        [Fact]
+        public void AFilmWithNoRecommendationEndsWithoutPlayingTheLastNext()
+        {
+            Serve(DataCopy(movies => Film(movies, "207")["classId"] = "192"));
+            Start();
+            Do("send VELTATIAManager SendMovieMessage {\"id\":\"205\",\"videoName\":\"冰川之上\",\"is3D\":\"0\",\"is180\":\"1\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}");
+            Assert.True(Until(() => Panel.videoInfobarPanel.nextVideo != null));
+            Do("send VELTATIAManager SendMovieMessage {\"id\":\"207\",\"videoName\":\"古城雨巷\",\"is3D\":\"0\",\"is180\":\"0\",\"isOver\":\"1\",\"shouldAutorotate\":\"0\"}");
+            Assert.True(Until(() => Count("RecommandCallback : ") == 2 && Log.Contains("[player] Ready " + server.BaseUrl + "/video/207_hd.mp4")));
+
+            Run(21f);
+            Assert.Equal(VideoPlayerInfobarEnum.End, VideoPlayerInfobarLayer.Instance.GetState());
+            Assert.DoesNotContain("startPlayMovie?id=206", Log);
         }
 
         #endregion
