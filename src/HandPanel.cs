@@ -268,6 +268,7 @@ public class HandPanel : BasePanel
         currentHandPanelState = HandPanelLayer.Instance.ChangeState(HandPanelStateEnum.PlayVideo);
         currentHandWriteBarrageState = HandWriteBarrageLayer.Instance.ChangeState(HandWriteBarrageEnum.Normal);
         currentHandVRState = HandVRLayer.Instance.ChangeState(HandVREnum.Hand);
+        isEnterInputSlider = false;
         if (videoInfobarPanel.needStopVideo)
         {
             videoInfobarPanel.currentVideoPlayerInfobarState = VideoPlayerInfobarLayer.Instance.ChangeState(VideoPlayerInfobarEnum.Notready);

@@ -243,6 +243,27 @@ namespace VeltaTia.Tests
             Assert.Contains("[在线, 暂停]", Log);
         }
 
+        /// <summary>
+        /// A seek released just before the panel is left never ends its half-second delay (the
+        /// panel's object is turned off): back in hand mode, the time goes on and a drag turns.
+        /// </summary>
+        [Fact]
+        public void ASeekReleasedBeforeLeavingTheHandPanelDoesNotOutliveIt()
+        {
+            Play("SendHandPanoMovieMessage", Glacier);
+            Do("down " + PathOf(hand.inputSlider) + " 0.25");
+            Do("up " + PathOf(hand.inputSlider) + " 0.25");
+            Click(hand.VRbtn);
+            Engine.PressKey(KeyCode.Escape);
+            Run(0.7f);
+            string shown = hand.currentTime.text;
+            Run(1.1f);
+            Assert.NotEqual(shown, hand.currentTime.text);
+            Do("drag 100 300 140 300");
+            Run(0.2f);
+            Assert.True(Quaternion.AngleAxis(10, Vector3.up) == hand.panoDeviation.localRotation);
+        }
+
         [Fact]
         public void LoggedOutUserIsSentToTheHostsLogin()
         {
