@@ -238,11 +238,11 @@ public class AnchorModel : LCBaseModel
             if (liveRoomList.Count != 0)
             {
                 RoomVO vo = liveRoomList[UnityEngine.Random.Range(0, liveRoomList.Count)];
-                // The retry loop runs only while fewer ids are picked than candidates.
-                // pickedRoomList can hold ids no longer in the list, so this does not prove an
-                // unpicked candidate exists. Otherwise the history is cleared and the first random
-                // room is kept.
-                if (pickedRoomList.Count < liveRoomList.Count)
+                // The retry loop runs only while fewer ids are picked than candidates and at least
+                // one candidate has not been picked yet. Otherwise the history is cleared and the
+                // first random room is kept.
+                if (pickedRoomList.Count < liveRoomList.Count
+                    && liveRoomList.Exists(r => !pickedRoomList.Contains(r.userid.ToString())))
                 {
                     while (pickedRoomList.Contains(vo.userid.ToString()))
                     {
