@@ -11,6 +11,7 @@ public class AndroidLivePlayer : AndroidPlayer
     private int currentbufferPosition = 0;
     private int lastbufferPosition = 0;
     private WaitForSeconds waitHundredMilliseconds = new WaitForSeconds(0.1f);
+    private IEnumerator liveTimer;
 
     /// <summary>
     /// Uses the non-initialising base constructor so only this class's InitPlayer runs and
@@ -34,14 +35,18 @@ public class AndroidLivePlayer : AndroidPlayer
 
     public override void OnEnable()
     {
-        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(LiveTimer());
+        liveTimer = LiveTimer();
+        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(liveTimer);
     }
 
     public override void OnDisable()
     {
-        // LiveTimer() builds a new iterator, so this stop call receives a different instance than
-        // the one started in OnEnable.
-        SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(LiveTimer());
+        // Stops the same iterator instance that was started in OnEnable.
+        if (liveTimer != null)
+        {
+            SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(liveTimer);
+            liveTimer = null;
+        }
     }
 
     /// <summary>
