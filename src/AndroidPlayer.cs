@@ -16,6 +16,7 @@ public class AndroidPlayer : AbstractPlayer
 
     private int bufferCount = 0;
     private WaitForSeconds waitHundredMilliseconds = new WaitForSeconds(0.1f);
+    private IEnumerator timerRoutine;
 
     public AndroidPlayer()
     {
@@ -110,12 +111,15 @@ public class AndroidPlayer : AbstractPlayer
 
     public override void OnEnable()
     {
-        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(Timer());
+        timerRoutine = Timer();
+        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(timerRoutine);
     }
 
     public override void OnDisable()
     {
-        SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(Timer());
+        if (timerRoutine != null)
+            SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(timerRoutine);
+        timerRoutine = null;
         
     }
 
