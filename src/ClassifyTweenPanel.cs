@@ -79,7 +79,7 @@ public class ClassifyTweenPanel : BaseTweenPanel
 
     public override void DisappearImmediate(Action<GameObject> callback = null)
     {
-        ColorTween.DOFade(gameObject, 0.5f, 0f);
+        ColorTween.DOFade(gameObject, 0f, 0f);
         transform.localPosition = new Vector3(-675.2f, 0, 69.3f);
     }
 }
