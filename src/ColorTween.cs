@@ -53,9 +53,11 @@ public class ColorTween : MonoBehaviour
         }
         else
         {
-            // An existing component keeps the end value and duration it read in Awake. Only the
-            // stored entry changes.
+            // An existing component restarts from its current alpha with the new end value and
+            // duration.
             tweenInfo[go] = infos;
+            tween.Awake();
+            tween.Start();
         }
     }
     #endregion
@@ -97,9 +99,8 @@ public class ColorTween : MonoBehaviour
             return;
         }
         GetComponent<Graphic>().material.SetFloat("_Alpha", Mathf.Lerp(startAlpha, endAlpha, friction));
-        // Lerp clamps friction to 1. Once the duration has passed, alpha equals endAlpha exactly
-        // and the component ends.
-        if (Mathf.Abs(GetComponent<Graphic>().material.GetFloat("_Alpha") - endAlpha) == 0)
+        // Lerp clamps friction to 1. Once the duration has passed, the component ends.
+        if (friction >= 1)
         {
             tweenInfo.Remove(gameObject);
             DestroyImmediate(this);
