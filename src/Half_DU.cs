@@ -29,14 +29,14 @@ public class Half_DU : BaseVideoPlayMode, ISetPlayMode, ISetSize
 
         videoPanel.leftHalfRender.material.SetInt("_isLeft", 0);
         videoPanel.leftHalfRender.material.SetInt("_isRight", 0);
-        // The left renderer gets _isUp and the right gets _isDown; the other flags are cleared.
-        videoPanel.leftHalfRender.material.SetInt("_isUp", 1);
-        videoPanel.leftHalfRender.material.SetInt("_isDown", 0);
+        // The left renderer gets _isDown and the right gets _isUp; the other flags are cleared.
+        videoPanel.leftHalfRender.material.SetInt("_isUp", 0);
+        videoPanel.leftHalfRender.material.SetInt("_isDown", 1);
 
         videoPanel.rightHalfRender.material.SetInt("_isLeft", 0);
         videoPanel.rightHalfRender.material.SetInt("_isRight", 0);
-        videoPanel.rightHalfRender.material.SetInt("_isUp", 0);
-        videoPanel.rightHalfRender.material.SetInt("_isDown", 1);
+        videoPanel.rightHalfRender.material.SetInt("_isUp", 1);
+        videoPanel.rightHalfRender.material.SetInt("_isDown", 0);
 
         videoInfobarPanel.currentModeText.text = "180°下上";
         videoInfobarPanel.ThreeDMode.GetComponent<ImmersionButton>().Enable = true;
