@@ -94,9 +94,9 @@ public class HandPanel : BasePanel
     // fields
     private int watchSeconds;
 
-    public StringBuilder currentSb;
-    public StringBuilder totalSb;
-    public StringBuilder seekSb;
+    public StringBuilder currentSb = new StringBuilder();
+    public StringBuilder totalSb = new StringBuilder();
+    public StringBuilder seekSb = new StringBuilder();
     public float seekValue;
     VELTATIAManager.NetworkState cacheNetworkState = VELTATIAManager.NetworkState.None;
     /// <summary>
