@@ -36,13 +36,16 @@ public class ListPageCell : AbstractCell
 		} else {
 			_vo = data as VideoVo;
 			
-			// Shows the default texture while loading. A late callback from an earlier item can
-			// still overwrite it.
+			// Shows the default texture while loading. A late callback from an earlier item is
+			// ignored.
 			movieImg.texture = defaultTexture;
+			var loadVo = _vo;
 			NetworkManager.Instance.LoadImg(_vo.crossImageUrl, delegate(object tex) {
+				if (_vo != loadVo) return;
 				var textTemp = tex as Texture2D;
 				movieImg.texture = textTemp;
 			}, delegate {
+				if (_vo != loadVo) return;
 				movieImg.texture = defaultTexture;
 			});
 

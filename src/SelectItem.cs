@@ -49,16 +49,19 @@ public class SelectItem : MonoBehaviour
                 return;
             }
             // Both branches load crossimages. They differ only in which default texture shows
-            // before the load and after a failure.
+            // before the load and after a failure. A late callback from an earlier item is ignored.
+            var loadData = _data;
             if (isCross && _data.rectype == "movie")
             {
 				movieImg.texture = defaultCrossTexture;
                 SingletonManager<NetworkManager>.Instance.LoadImg(_data.crossimages, (tex) =>
 				{
+					if (_data != loadData) return;
 					Texture2D tex2D = tex as Texture2D;
 					this.movieImg.texture = tex2D;
 				}, delegate (object obj)
 				{
+					if (_data != loadData) return;
 					this.movieImg.texture = this.defaultCrossTexture;
 				});                
             }
@@ -67,10 +70,12 @@ public class SelectItem : MonoBehaviour
 				movieImg.texture = defaltTexture;
                 SingletonManager<NetworkManager>.Instance.LoadImg(_data.crossimages, (tex) =>
 				{
+					if (_data != loadData) return;
 					Texture2D tex2D = tex as Texture2D;
 					this.movieImg.texture = tex2D;
 				}, delegate(object obj)
 				{
+					if (_data != loadData) return;
 					this.movieImg.texture = this.defaltTexture;
 				});
             }
