@@ -11,6 +11,7 @@ public class NewiOSLivePlayer : NewiOSPlayer
     private int currentbufferPosition = 0;
     private int lastbufferPosition = 0;
     private WaitForSeconds waitHundredMilliseconds = new WaitForSeconds(0.1f);
+    private IEnumerator liveTimer;
 
     /// <summary>
     /// Skips the base InitPlayer so the player registers only with LCLiveManager.
@@ -34,13 +35,16 @@ public class NewiOSLivePlayer : NewiOSPlayer
 
     public override void OnEnable()
     {
-        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(LiveTimer());
+        liveTimer = LiveTimer();
+        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(liveTimer);
     }
 
     public override void OnDisable()
     {
-        // LiveTimer() returns a new iterator, not the instance started in OnEnable.
-        SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(LiveTimer());
+        // Stops the iterator instance started in OnEnable.
+        if (liveTimer != null)
+            SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(liveTimer);
+        liveTimer = null;
     }
 
     private IEnumerator LiveTimer()
