@@ -16,6 +16,7 @@ public class NewiOSPlayer : AbstractPlayer
 
     private int bufferCount = 0;
     private WaitForSeconds waitHundredMilliseconds = new WaitForSeconds(0.1f);
+    private IEnumerator timerRoutine;
 
     public NewiOSPlayer()
     {
@@ -116,12 +117,16 @@ public class NewiOSPlayer : AbstractPlayer
 
     public override void OnEnable()
     {
-        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(Timer());
+        timerRoutine = Timer();
+        SingletonManager<LCCoroutineManager>.Instance.LCStartCoroutine(timerRoutine);
     }
 
     public override void OnDisable()
     {
-        SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(Timer());
+        if (timerRoutine == null)
+            return;
+        SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(timerRoutine);
+        timerRoutine = null;
         
     }
 
