@@ -23,6 +23,8 @@ public class SolvodexUIDebugHUD : MonoBehaviour
 
 	public void Log(string str)
 	{
+		if (_outputText == null)
+			return;
 		_outputText.Ref.text = str + "\n" + _outputText.Ref.text;
 		// Keeps only the newest 200 characters; newest messages are prepended, so old ones drop
 		// off the end.
