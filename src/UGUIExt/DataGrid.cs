@@ -122,7 +122,7 @@ namespace UGUIExt
 			get
 			{
 				int index = selectedIndex;
-				if (index < 0)
+				if (index < 0 || index >= _datalist.Length)
 					return null;
 				return _datalist[index];
 			}
