@@ -204,12 +204,12 @@ namespace UGUIExt
 			var img = targetGraphic as Image;
 			if(img!=null)
 			{
-				// A null sprite hides the whole GameObject. Later sprite states do not re-enable
-				// it here.
+				// A null sprite hides the whole GameObject. Later sprite states show it again.
 				if (targetSprite == null) {
 					img.gameObject.SetActive(false);
 				}
 				else{
+					img.gameObject.SetActive(true);
 					img.overrideSprite = targetSprite;
 				}
 			}else{
@@ -220,6 +220,7 @@ namespace UGUIExt
 					solvodexImg.gameObject.SetActive(false);
 				}
 				else{
+					solvodexImg.gameObject.SetActive(true);
 					solvodexImg.RawImage = targetSprite;
 				}
 			}
