@@ -188,9 +188,9 @@ public class VideoInfobarPanel : BasePanel
 
     private AbstractPlayer Player;
 
-    public StringBuilder currentStringBuilder;
-    public StringBuilder totalStringBuilder;
-    public StringBuilder inputStringBuilder;
+    public StringBuilder currentStringBuilder = new StringBuilder();
+    public StringBuilder totalStringBuilder = new StringBuilder();
+    public StringBuilder inputStringBuilder = new StringBuilder();
 
     public float seekValue;
     #endregion
@@ -1319,7 +1319,7 @@ public class VideoInfobarPanel : BasePanel
             inputStringBuilder = SingletonManager<VideoManager>.Instance.CaclulateTimeStr(inputValue);
         }
         // These StringBuilders are only assigned in __onTimeChange and the block above. Until the
-        // first time-change event fires they are null, and these ToString calls would throw.
+        // first time-change event fires they hold their empty initial values.
         currentTimeText.text = currentStringBuilder.ToString();
         inputTimeText.text = inputStringBuilder.ToString();
         totalTimeText.text = totalStringBuilder.ToString();
