@@ -967,8 +967,8 @@ public class VideoPanel : BasePanel
 
         // Fits the frame into the default 960x540 (16:9) screen size. Frames 2:1 or wider count as
         // side-by-side, so half the width is used. Frames taller than wide count as top-bottom, so
-        // half the height is used. Example: 2560x1080 gives 1280x1080, ratio 1.185, size 960 x
-        // 360. Example: 1080x1920 gives 1080x960, ratio 1.125, size 960 x 341.7. Example:
+        // half the height is used. Example: 2560x1080 gives 1280x1080, ratio 1.185, size 640 x
+        // 540. Example: 1080x1920 gives 1080x960, ratio 1.125, size 607.5 x 540. Example:
         // 3840x1080 gives 1920x1080, ratio 1.778, size 960 x 540.
         float playerDefaultRatio = 1.7777778f;
         float playerRatio = (float)width / (float)height;
@@ -982,15 +982,15 @@ public class VideoPanel : BasePanel
             height /= 2;
             playerRatio = (float)width / (float)height;
         }
-        // Wider than 16:9 keeps the height at 540 and stretches the width. Example: ratio 2.0
-        // after halving gives 1080 x 540.
+        // Wider than 16:9 keeps the width at 960 and lowers the height. Example: ratio 2.0
+        // after halving gives 960 x 480.
         if (playerRatio > playerDefaultRatio)
         {
-            ScaleVideoSize = new Vector2(960.0f * playerRatio / playerDefaultRatio, 540.0f);
+            ScaleVideoSize = new Vector2(960.0f, 540.0f * playerDefaultRatio / playerRatio);
         }
         else
         {
-            ScaleVideoSize = new Vector2(960.0f, 540.0f * playerRatio / playerDefaultRatio);
+            ScaleVideoSize = new Vector2(960.0f * playerRatio / playerDefaultRatio, 540.0f);
         }
     }
 

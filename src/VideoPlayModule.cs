@@ -149,14 +149,14 @@ public class VideoPlayModule : VeltaTiaBusinessModule
 			videoRatio = (float)videoWidth / (float)videoHeight;
 		}
 
-		// Fit inside a 960x540 frame: a 2.0 ratio gives (1080, 540); a 4:3 ratio gives (960, 405).
+		// Fit inside a 960x540 frame: a 2.0 ratio gives (960, 480); a 4:3 ratio gives (720, 540).
 		if (videoRatio > screenRatio)
 		{
-			ratio = new Vector2(960 * videoRatio / screenRatio, 540);
+			ratio = new Vector2(960, 540 * screenRatio / videoRatio);
 		}
 		else
 		{
-			ratio = new Vector2(960, 540 * videoRatio / screenRatio);
+			ratio = new Vector2(960 * videoRatio / screenRatio, 540);
 		}
 
 		MessageCenter.Instance.Dispatch(AreaCode.VIDEO_PLAYER, VideoPlayEvent.SET_ORIGINAL_RATIO, ratio);
