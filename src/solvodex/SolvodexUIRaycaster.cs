@@ -79,9 +79,11 @@ public class SolvodexUIRaycaster : GraphicRaycaster {
             if (this.blockingObjects == BlockingObjects.ThreeD || this.blockingObjects == BlockingObjects.All) {
 
                 var hits3D = Physics.RaycastAll(ray, dist, m_BlockingMask);
-                // Only the first returned hit is used as the blocking distance.
-                if (hits3D.Length > 0 && hits3D[0].distance < hitDistance) {
-                    hitDistance = hits3D[0].distance;
+                // The nearest returned hit is used as the blocking distance.
+                for (var h = 0; h < hits3D.Length; h++) {
+                    if (hits3D[h].distance < hitDistance) {
+                        hitDistance = hits3D[h].distance;
+                    }
                 }
             }
 
@@ -182,7 +184,7 @@ public class SolvodexUIRaycaster : GraphicRaycaster {
         // If the ray got an intersection
         var rc = graphic.rectTransform.rect;
         var t = -1.0f; var n = Vector3.zero;
-        if (!RayRectIntersect(local, rc, dist, out t, out n))
+        if (!RayRectIntersect(local, rc, float.MaxValue, out t, out n))
             return false;
 
         // Convert the ray back to world and setup hit info
@@ -192,6 +194,8 @@ public class SolvodexUIRaycaster : GraphicRaycaster {
         // The local hit point is mapped back to world space through the inverse of the same
         // matrix.
         hit.worldPos = w.MultiplyPoint(local.GetPoint(t));
+        if ((hit.worldPos - ray.origin).magnitude > dist)
+            return false;
 
         return true;
     }
@@ -223,7 +227,7 @@ public class SolvodexUIRaycaster : GraphicRaycaster {
         patch.rect = graphic.rectTransform.rect;
  
         var t = -1.0f; var n = Vector3.zero;
-        if (!RayCylinderPatchIntersect(local, patch, dist, out t, out n))
+        if (!RayCylinderPatchIntersect(local, patch, float.MaxValue, out t, out n))
             return false;
 
         // Convert the ray back to world and setup hit info
@@ -231,6 +235,8 @@ public class SolvodexUIRaycaster : GraphicRaycaster {
 
         hit.graph = graphic;
         hit.worldPos = w.MultiplyPoint(local.GetPoint(t));
+        if ((hit.worldPos - ray.origin).magnitude > dist)
+            return false;
 
         return true;
     }
