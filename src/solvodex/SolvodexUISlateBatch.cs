@@ -267,14 +267,14 @@ namespace solvodex
         public float AtlasSizeScale = 1.0f;
 
         /// <summary>
-        /// Clamps both sides to 1..MaxAtlasSize, then derives the shorter side from the longer
-        /// one's aspect ratio, e.g. 300x150 stays 300x150; truncation can turn a short side to 0
+        /// Raises both sides to at least 1, clamps the longer side to MaxAtlasSize and derives the
+        /// shorter side from the aspect ratio, e.g. 300x150 stays 300x150; truncation can turn a short side to 0
         /// when the ratio is under 1/MaxAtlasSize.
         /// </summary>
         public void ModifySize(ref int w, ref int h)
         {
-            w = Mathf.Clamp(w, 1, MaxAtlasSize);
-            h = Mathf.Clamp(h, 1, MaxAtlasSize);
+            w = Mathf.Max(w, 1);
+            h = Mathf.Max(h, 1);
 
             if (w > h)
             {
