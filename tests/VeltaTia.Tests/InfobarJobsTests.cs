@@ -408,6 +408,25 @@ namespace VeltaTia.Tests
             Assert.False(Notice.notice.activeInHierarchy);
         }
 
+        [Fact]
+        public void AFilmsOwnFrameSetsWhatEachEyeSeesAndTheDefaultRatioKeepsItsShape()
+        {
+            // A 180° down-up film (is3D -3): the left eye takes the lower half, the right the upper.
+            Play(Film("205", "冰川之上", "-3", "1", "1"));
+            Assert.Equal(VideoPlayModeEnum._HalfDownUp, VP.currentVideoMode);
+            Material left = VP.leftHalfRender.material, right = VP.rightHalfRender.material;
+            Assert.Equal("0 1 1 0", left.GetInt("_isUp") + " " + left.GetInt("_isDown") + " " + right.GetInt("_isUp") + " " + right.GetInt("_isDown"));
+
+            // A 4:3 frame under the default ratio stays 4:3 inside 960 x 540 (times the scale 1.3).
+            Do("host videoWidth 1440");
+            Do("host videoHeight 1080");
+            Play(Film101);
+            Gaze(Show);
+            Gaze(BarBG + "/showRatioBtn");
+            Gaze(Box + "/RatioContainer/ratioTrigger/ratioOriginalBtn");
+            Assert.Equal(new Vector2(720 * 1.3f, 540 * 1.3f), VP.leftVideoImgRectTransform.sizeDelta);
+        }
+
         #endregion
 
         #region helpers
