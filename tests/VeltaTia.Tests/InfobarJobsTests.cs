@@ -7,7 +7,7 @@ using Xunit;
 namespace VeltaTia.Tests
 {
     /// <summary>
-    /// Issue 8, the playback info bar: the start's scene, host settings (app/host.json, changed where
+    /// The playback info bar: the start's scene, host settings (app/host.json, changed where
     /// a job needs a login, ads or a short film) and commands (`enter PATH`: the gaze fills the
     /// trigger in a second; host messages), the content server in-process. One test per job, then
     /// the rules the jobs rest on.

@@ -8,7 +8,7 @@ using Xunit;
 namespace VeltaTia.Tests
 {
     /// <summary>
-    /// The livecast room's jobs (issue 10) as the start runs them: the start's scene and host
+    /// The livecast room's jobs as the start runs them: the start's scene and host
     /// settings, the content server replacement in-process on a free port, the host's messages to
     /// VELTATIAManager and the start's gaze clicks. One test per job, then the rules they rest on.
     /// Users: 10001 is a guard of room 501 (anchor 9101), 10002 is not. Every balance is 0 unless a

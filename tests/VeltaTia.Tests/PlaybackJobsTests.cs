@@ -7,7 +7,7 @@ using Xunit;
 namespace VeltaTia.Tests
 {
     /// <summary>
-    /// Issue 7, VR playback: the start's scene, its host settings (app/host.json, then a logged-in
+    /// VR playback: the start's scene, its host settings (app/host.json, then a logged-in
     /// user and a 20 s film), the content server replacement in-process, and the start's own
     /// commands (host messages, gaze, keys, pause). One test per job, then the rules they rest on.
     /// </summary>
