@@ -532,7 +532,7 @@ public class HandPanel : BasePanel
             SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentDataEnvironment.UmengHandSendBarrage();
             // Login info is refreshed through the message center before USER_LOGIN is read. The
             // same step comes before the reward and follow checks.
-            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(1, "GET_LOGIN_INFO", null);
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.USER, "GET_LOGIN_INFO", null);
             Debug.Log("弹幕UserID : " + UserGlobal.USER_USERID);
             if (UserGlobal.USER_LOGIN)
             {
@@ -719,7 +719,7 @@ public class HandPanel : BasePanel
     {
         SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentDataEnvironment.StaReward();
 
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(1, "GET_LOGIN_INFO", null);        
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.USER, "GET_LOGIN_INFO", null);        
         if (UserGlobal.USER_LOGIN == true)
         {
             SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentDataEnvironment.Reward(videoInfobarPanel.recommandVO);
@@ -735,7 +735,7 @@ public class HandPanel : BasePanel
         SingletonWithoutMono<VeltaTiaEnvironment>.Instance.CurrentDataEnvironment.StaFollow();
         Debug.Log("关注播、主");
 
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(1, "GET_LOGIN_INFO", null);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.USER, "GET_LOGIN_INFO", null);
         if (UserGlobal.USER_LOGIN == true)
         {
             SingletonManager<NetworkManager>.Instance.FollowAnchor(UserGlobal.USER_USERID, videoInfobarPanel.recommandVO.anchorid, (jsonTxt, id) =>

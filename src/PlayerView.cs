@@ -21,19 +21,19 @@ class PlayerView : VeltaTiaView
     public override void OnViewCreate()
     {
         base.OnViewCreate();
-        // Listens on observer channel 2 for eleven event codes. Each Add must have a matching
+        // Listens on the VIDEO_PLAYER area for eleven event codes. Each Add must have a matching
         // Remove in OnViewDestroy, or the channel keeps a reference to a destroyed view.
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_PLAY_MODE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_TYPE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_INTERACTIVE_METHOD", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_SCALE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_RATIO", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_QUALITY", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_BARRAGE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_VIDEO_SOURCE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_PLAY_TYPE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("SET_ORIGINAL_RATIO", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Add("CLEAN_VIEW_BARRAGE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_PLAY_MODE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_TYPE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_INTERACTIVE_METHOD", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_SCALE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_RATIO", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_QUALITY", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_BARRAGE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_VIDEO_SOURCE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_PLAY_TYPE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("SET_ORIGINAL_RATIO", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Add("CLEAN_VIEW_BARRAGE", this);
         // Init must run first: InitWithSettings indexes the dictionaries that Init builds.
         Init();
         InitWithSettings();
@@ -41,17 +41,17 @@ class PlayerView : VeltaTiaView
     public override void OnViewDestroy()
     {
         base.OnViewDestroy();
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_PLAY_MODE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_TYPE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_INTERACTIVE_METHOD", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_SCALE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_RATIO", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_QUALITY", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_BARRAGE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_VIDEO_SOURCE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_PLAY_TYPE", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("SET_ORIGINAL_RATIO", this);
-        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(2).Remove("CLEAN_VIEW_BARRAGE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_PLAY_MODE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_TYPE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_INTERACTIVE_METHOD", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_SCALE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_RATIO", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_QUALITY", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_BARRAGE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_VIDEO_SOURCE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_PLAY_TYPE", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("SET_ORIGINAL_RATIO", this);
+        SingletonWithoutMono<MessageCenter>.Instance.GetObserver(AreaCode.VIDEO_PLAYER).Remove("CLEAN_VIEW_BARRAGE", this);
     }
     /// <summary>
     /// For every SET_* code except SET_ORIGINAL_RATIO, message must be a boxed int, because

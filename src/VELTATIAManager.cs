@@ -554,7 +554,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
         }
         isReady = true;
         SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork = true;
-        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(0, "RESET_CACHED_PAGE", null);
+        SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.VIDEO_LIST, "RESET_CACHED_PAGE", null);
         // Runs after isReady is set, and may raise OnNetworkChange at once if the last report was
         // not Wifi.
         if (SingletonManager<VideoManager>.Instance.isNeedToCheckNetwork)
@@ -646,7 +646,7 @@ public class VELTATIAManager : SingletonManager<VELTATIAManager>
             // name.
             StopCoroutine("JustEnterTimer");
             StartCoroutine("JustEnterTimer");
-            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(1, "GET_LOGIN_INFO", null);
+            SingletonWithoutMono<MessageCenter>.Instance.Dispatch(AreaCode.USER, "GET_LOGIN_INFO", null);
             var live = JsonUtility.FromJson<LiveMessageJson>(message);  //模型化
             // isValid "2" is ignored after the login-info request and the enter timer have already
             // started.
