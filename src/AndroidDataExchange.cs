@@ -62,8 +62,7 @@ public class AndroidDataExchange : AbstractDataExchange
         AndroidJavaObject talkToUnityObject = JavaDataProvider.TalkToUnityObject;    
         // Call<string> requires the Java method to return a String. A different return type makes
         // the bridge call fail at runtime instead of converting the value.
-        string info = talkToUnityObject.Call<string>("isLogin");
-        return info;
+        return talkToUnityObject.Call<string>("isLogin");
     }
 
     /// <summary>

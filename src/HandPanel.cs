@@ -23,7 +23,7 @@ public class HandPanel : BasePanel
     public GameObject hideUIBtn;
     public GameObject showUIBtn;
     public GameObject writeBarrageHideKeyboardBtn;
-    private WaitForSeconds waitForSecond = new WaitForSeconds(0.5f);
+    private WaitForSeconds waitHalfSecond = new WaitForSeconds(0.5f);
 
     //大菜单状态机
     public BaseHandQualityState currentQualityState;
@@ -502,7 +502,7 @@ public class HandPanel : BasePanel
     /// </summary>
     IEnumerator SliderUpDelay()
     {
-        yield return waitForSecond;
+        yield return waitHalfSecond;
         isEnterInputSlider = false;
     }
 

@@ -42,8 +42,7 @@ public class ListPageCell : AbstractCell
 			var loadVo = _vo;
 			NetworkManager.Instance.LoadImg(_vo.crossImageUrl, delegate(object tex) {
 				if (_vo != loadVo) return;
-				var textTemp = tex as Texture2D;
-				movieImg.texture = textTemp;
+				movieImg.texture = tex as Texture2D;
 			}, delegate {
 				if (_vo != loadVo) return;
 				movieImg.texture = defaultTexture;

@@ -57,8 +57,7 @@ public class SelectItem : MonoBehaviour
                 SingletonManager<NetworkManager>.Instance.LoadImg(_data.crossimages, (tex) =>
 				{
 					if (_data != loadData) return;
-					Texture2D tex2D = tex as Texture2D;
-					this.movieImg.texture = tex2D;
+					this.movieImg.texture = tex as Texture2D;
 				}, delegate (object obj)
 				{
 					if (_data != loadData) return;
@@ -71,8 +70,7 @@ public class SelectItem : MonoBehaviour
                 SingletonManager<NetworkManager>.Instance.LoadImg(_data.crossimages, (tex) =>
 				{
 					if (_data != loadData) return;
-					Texture2D tex2D = tex as Texture2D;
-					this.movieImg.texture = tex2D;
+					this.movieImg.texture = tex as Texture2D;
 				}, delegate(object obj)
 				{
 					if (_data != loadData) return;

@@ -71,9 +71,9 @@ public class UserVideoRequest : BaseVideoRequest
 
         // Clamp a page left beyond the end after items were removed, e.g. page 4 with 13 items
         // becomes page 3, and store it for this class.
-        if (Math.Ceiling((double)data.Count / 6.0) < (double)module.CurrentClientPage)
+        if (Math.Ceiling(data.Count / 6.0) < module.CurrentClientPage)
         {
-            module.CurrentClientPage = (int)Math.Ceiling((double)data.Count / 6.0);
+            module.CurrentClientPage = (int)Math.Ceiling(data.Count / 6.0);
             module.classCurrentPageDic.EMSave(module.CurrentSearchClass, module.CurrentClientPage);
         }
         // The stored total for the class can be lower still, so clamp a second time.

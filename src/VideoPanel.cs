@@ -1058,8 +1058,8 @@ public class VideoPanel : BasePanel
 
                 if (body.ContainsKey("list"))
                 {
-                    var _data_ = body["list"] as List<object>;
-                    foreach (Dictionary<string, object> entiryDic in _data_)
+                    var qualityEntries = body["list"] as List<object>;
+                    foreach (Dictionary<string, object> entiryDic in qualityEntries)
                     {
                         qualityList.Add(Convert.ToString(entiryDic["type"]));
                     }

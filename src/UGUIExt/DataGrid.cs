@@ -250,7 +250,7 @@ namespace UGUIExt
 
 		protected AbstractCell createCell()
 		{
-			GameObject go = (GameObject)Instantiate(_prefab);
+			GameObject go = Instantiate(_prefab);
 			if (go != null)
 			{
 				RectTransform tf = go.GetComponent<RectTransform>();

@@ -293,8 +293,7 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(name)) return null;
             if (name.IndexOf('/') >= 0)
             {
-                var go = Engine.FindByPath(name, false);
-                return go;
+                return Engine.FindByPath(name, false);
             }
             foreach (var root in Engine.RootArray())
             {
