@@ -122,7 +122,7 @@ namespace UGUIExt
 			get
 			{
 				int index = selectedIndex;
-				if (index < 0)
+				if (index < 0 || index >= _datalist.Length)
 					return null;
 				return _datalist[index];
 			}
@@ -250,7 +250,7 @@ namespace UGUIExt
 
 		protected AbstractCell createCell()
 		{
-			GameObject go = (GameObject)Instantiate(_prefab);
+			GameObject go = Instantiate(_prefab);
 			if (go != null)
 			{
 				RectTransform tf = go.GetComponent<RectTransform>();

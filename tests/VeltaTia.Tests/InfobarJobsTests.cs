@@ -7,7 +7,7 @@ using Xunit;
 namespace VeltaTia.Tests
 {
     /// <summary>
-    /// Issue 8, the playback info bar: the start's scene, host settings (app/host.json, changed where
+    /// The playback info bar: the start's scene, host settings (app/host.json, changed where
     /// a job needs a login, ads or a short film) and commands (`enter PATH`: the gaze fills the
     /// trigger in a second; host messages), the content server in-process. One test per job, then
     /// the rules the jobs rest on.
@@ -406,6 +406,25 @@ namespace VeltaTia.Tests
             Run(1.5f);
             Assert.True(Video.isPlaying);
             Assert.False(Notice.notice.activeInHierarchy);
+        }
+
+        [Fact]
+        public void AFilmsOwnFrameSetsWhatEachEyeSeesAndTheDefaultRatioKeepsItsShape()
+        {
+            // A 180° down-up film (is3D -3): the left eye takes the lower half, the right the upper.
+            Play(Film("205", "冰川之上", "-3", "1", "1"));
+            Assert.Equal(VideoPlayModeEnum._HalfDownUp, VP.currentVideoMode);
+            Material left = VP.leftHalfRender.material, right = VP.rightHalfRender.material;
+            Assert.Equal("0 1 1 0", left.GetInt("_isUp") + " " + left.GetInt("_isDown") + " " + right.GetInt("_isUp") + " " + right.GetInt("_isDown"));
+
+            // A 4:3 frame under the default ratio stays 4:3 inside 960 x 540 (times the scale 1.3).
+            Do("host videoWidth 1440");
+            Do("host videoHeight 1080");
+            Play(Film101);
+            Gaze(Show);
+            Gaze(BarBG + "/showRatioBtn");
+            Gaze(Box + "/RatioContainer/ratioTrigger/ratioOriginalBtn");
+            Assert.Equal(new Vector2(720 * 1.3f, 540 * 1.3f), VP.leftVideoImgRectTransform.sizeDelta);
         }
 
         #endregion
