@@ -43,10 +43,8 @@ public class AndroidLivePlayer : AndroidPlayer
     {
         // Stops the same iterator instance that was started in OnEnable.
         if (liveTimer != null)
-        {
             SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(liveTimer);
-            liveTimer = null;
-        }
+        liveTimer = null;
     }
 
     /// <summary>

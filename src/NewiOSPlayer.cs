@@ -123,9 +123,8 @@ public class NewiOSPlayer : AbstractPlayer
 
     public override void OnDisable()
     {
-        if (timerRoutine == null)
-            return;
-        SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(timerRoutine);
+        if (timerRoutine != null)
+            SingletonManager<LCCoroutineManager>.Instance.LCStopCoroutine(timerRoutine);
         timerRoutine = null;
         
     }
