@@ -320,7 +320,8 @@ namespace solvodex
         }
 
         /// <summary>
-        /// Proxies go back to the atlas; anything else is released directly.
+        /// Proxies give their own surfaces up and their tile back to the atlas; anything else is
+        /// released directly.
         /// </summary>
         public void Free(SolvodexUIRenderTexture r)
         {
@@ -333,6 +334,7 @@ namespace solvodex
 
             _freeCount++;
 
+            proxy.Release();
             batch.Free(proxy.TextureTile);
         }
 

@@ -110,5 +110,24 @@ namespace VeltaTia.Tests
             Assert.Null(batch.Alloc(300, 10));
             batch.Release();
         }
+
+        [Fact]
+        public void SlateBatchFreeGivesUpTheProxysOwnSurfaces()
+        {
+            BuildScene();
+            SolvodexUISlateBatch slateBatch = _raycaster.GetComponent<SolvodexUISlateBatch>();
+
+            // A slate draws into its proxy's image and text surfaces, which End merges into the
+            // proxy's own texture and copies into the tile.
+            SolvodexUIRenderTexture proxy = slateBatch.Alloc(60, 20);
+            proxy.Begin(60, 20, 1f);
+            proxy.End();
+            RenderTexture image = proxy.imageRenderTexture;
+            Assert.True(image);
+
+            slateBatch.Free(proxy);
+            UnityEngine.Engine.Step(1f / 60f);
+            Assert.False(image);
+        }
     }
 }
